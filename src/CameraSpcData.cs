@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraSpcData : MonoBehaviour {
+
+	public string[] list;
+
+	// Use this for initialization
+	void Awake () {
+	
+	}
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections.Generic;
+using DarkTonic.MasterAudio;
+using GameDataEditor;
+using milaTor.Widget;
+
+public class CarListView : Widget
+{
+    public LevelListMaker carButtonsMaker;
+
+    public CarButtonDrag carButtonDrag;
+
+    public List<GameObject> ButtonList;
+
+    public List<GDECarData> cars = new List<GDECarData>();
+
+    Garage garage;
+
+    protected override void Awake()
+    {
+        CreatCarView();
+        garage = FindObjectOfType<Garage>();
+
+        carButtonDrag.maxPage = cars.Count;
+        NotificationCenter.DefaultCenter.AddObserver(this, "FreshButtonState");
+    }
+
+    void OnDestroy()
+    {
+        DestroyWidget();
+    }
+
+    public void CreatCarView()
+    {
+        ButtonList = carButtonsMaker.MakeList(cars.Count);
+
+        for (int i = 0; i < ButtonList.Count; i++)
+        {
+            ButtonList[i].GetComponent<CarPreviewButton>().number = i;
+            ButtonList[i].GetComponent<CarPreviewButton>().LoadData(cars[i]);
+        }
+    }
+
+    public void FreshButtonState()
+    {
+        for (int i = 0; i < ButtonList.Count; i++)
+        {
+            ButtonList[i].GetComponent<CarPreviewButton>().LoadData(cars[i]);
+        }
+    }
+
+    public void DragEnd(int number)
+    {
+        MasterAudio.PlaySound("Menu_Click01");
+        if (cars[number].isunlcok)
+        {
+            garage.nowCar = number;
+        }
+        else
+        {
+            garage.nowCar = number;
+            FindObjectOfType<UnlockAnimate>().shake();
+        }
+    }
+}

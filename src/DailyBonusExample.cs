@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+using DarkTonic.MasterAudio;
+using static_data;
+
+public class DailyBonusExample : MonoBehaviour
+{
+
+    public int d = 0;
+    /// <summary>
+    /// 打开界面
+    /// </summary>
+    public void OnOpen()
+    {
+        GameObject DailyBonus = (GameObject)Instantiate((GameObject)Resources.Load("DailyBonusCanvas"));
+    }
+
+    public void OneDayLater()
+    {
+        DateTime oneday = DateTime.Now;
+        oneday = oneday.AddDays(-d++);
+        PlayerPrefs.SetInt("HasGotReward", 0);
+        PlayerPrefs.SetInt("NowDay", oneday.DayOfYear);
+        Debug.Log("OneDayLater");
+
+    }
+}

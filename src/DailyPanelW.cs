@@ -1,0 +1,26 @@
+/*
+ * Daily panel widget whose only behavior is calling DestroyWidget when destroyed.
+ */
+using milaTor.Widget;
+using UnityEngine;
+using DG.Tweening;
+
+public class DailyPanelW : Widget {
+	
+	
+	protected override void Awake()
+	{
+		
+		
+		
+	}
+
+	void Start () {
+
+    }
+	
+    void OnDestroy()
+    {
+        DestroyWidget();
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+using ExtensityMethodLibrary;
+
+public class DemoScript2 : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TrafficNavigationSpecialArea : TrafficNavigationSpecialAreaRange {
+
+    public Transform navigationPoint;
+
+
+}
