@@ -1,4 +1,3 @@
-using MBS;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using DarkTonic.MasterAudio;
-using static_data;
 
 public class DailyBonusExample : MonoBehaviour
 {

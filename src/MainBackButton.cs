@@ -5,7 +5,6 @@
  * seconds of the last accepted click are ignored. Each accepted click posts SetAllUnchoosed so the
  * top bar buttons clear.
  */
-using SimpleGui.Manager;
 using System;
 using UnityEngine;
 using Random = System.Random;

@@ -4,7 +4,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
-using static_data;
 
 public class NumberShowWithAnim : MonoBehaviour
 {

@@ -6,7 +6,6 @@
  * callbacks.
  */
 using UnityEngine;
-using VelnoLia;
 
 using UnityEngine.UI;
 using System;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DoTween;
 using DG.Tweening;
-using Framework.Game.Inject;
 using DarkTonic.MasterAudio;
 
 public class TestWindow : MonoBehaviour

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
 using System.Text.RegularExpressions;
-using ExtensityMethod;
 
 namespace VelreNex
 {

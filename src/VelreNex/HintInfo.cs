@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ExtensityMethod;
 namespace VelreNex
 {
 	public class HintInfo : MonoBehaviour {
