@@ -13,6 +13,8 @@ namespace UnityEngine
         public static Vector3 mousePosition { get { return Host.MousePosition; } }
         public static float GetAxis(string axisName) { return Host.axes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
+        // A button is held while the Host gives its axis a non-zero value.
+        public static bool GetButton(string buttonName) { return GetAxis(buttonName) != 0f; }
     }
 
     public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
