@@ -268,5 +268,48 @@ namespace UnityEngine
                 return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
             }
         }
+
+        // Added for the UI stand-in: the members the game's UI code calls.
+        public enum Axis { Horizontal, Vertical }
+
+        public Vector3 anchoredPosition3D
+        {
+            get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
+            set { anchoredPosition = new Vector2(value.x, value.y); Vector3 l = localPosition; localPosition = new Vector3(l.x, l.y, value.z); }
+        }
+
+        // The lower left corner of the rect relative to the lower left anchor.
+        public Vector2 offsetMin
+        {
+            get { Vector2 a = anchoredPosition; return new Vector2(a.x - m_SizeDelta.x * m_Pivot.x, a.y - m_SizeDelta.y * m_Pivot.y); }
+            set
+            {
+                Vector2 d = value - offsetMin;
+                Vector2 a = anchoredPosition;
+                m_SizeDelta -= d;
+                anchoredPosition = new Vector2(a.x + d.x * (1f - m_Pivot.x), a.y + d.y * (1f - m_Pivot.y));
+            }
+        }
+
+        // The upper right corner of the rect relative to the upper right anchor.
+        public Vector2 offsetMax
+        {
+            get { Vector2 a = anchoredPosition; return new Vector2(a.x + m_SizeDelta.x * (1f - m_Pivot.x), a.y + m_SizeDelta.y * (1f - m_Pivot.y)); }
+            set
+            {
+                Vector2 d = value - offsetMax;
+                Vector2 a = anchoredPosition;
+                m_SizeDelta += d;
+                anchoredPosition = new Vector2(a.x + d.x * m_Pivot.x, a.y + d.y * m_Pivot.y);
+            }
+        }
+
+        // Makes the rect <paramref name="size"/> long along the axis, keeping the anchors.
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            Rect p = ParentRect;
+            if (axis == Axis.Horizontal) m_SizeDelta.x = size - p.width * (m_AnchorMax.x - m_AnchorMin.x);
+            else m_SizeDelta.y = size - p.height * (m_AnchorMax.y - m_AnchorMin.y);
+        }
     }
 }
