@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using DG.Tweening;
-using ExtensityMethodLibrary.Events;
 public class PurchaseRemoveAdButton : SDKComponent
 {
     public string purchaseId;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExtensityMethodLibrary.Events;
 
 public class SDKComponent : MonoBehaviour {
 
