@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameDataEditor;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using DarkTonic.MasterAudio;
 public class SceneButton :SDKComponent {

@@ -111,7 +111,6 @@ public class SplashScreen : MonoBehaviour
             // Grows the copy to 110% over show plus keep plus hide, for example 0.5 + 0.5 + 0.5 =
             // 1.5 seconds.
             Tween Scale_In = goCopy.transform.DOScale(goCopy.transform.localScale * 1.1f, splashAnims[c].showDuration + splashAnims[c].keepDuration + splashAnims[c].hideDuration); ;
-            Tween doFadeOut = img.DOColor(Color.clear, splashAnims[c].hideDuration);
 
             //组合动画
             _Seq.Append(doFadeIn);

@@ -97,7 +97,20 @@ namespace UnityEngine
                 }
         }
 
-        internal static IEnumerable<FieldInfo> FieldsOf(Type type) { return SerializedFields(type); }
+        // As Unity's serializer does for a new component: no serialized string, array, list or
+        // [Serializable] object (a UnityEvent ...) is left null.
+        internal static void FillDefaults(object o)
+        {
+            foreach (FieldInfo f in SerializedFields(o.GetType()))
+            {
+                if (f.GetValue(o) != null || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                Type t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(o, "");
+                else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+                else if (!t.IsValueType && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    f.SetValue(o, Activator.CreateInstance(t, true));
+            }
+        }
 
         internal static bool IsSerializable(Type t, int depth)
         {

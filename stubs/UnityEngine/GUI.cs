@@ -11,6 +11,8 @@ namespace UnityEngine
         // No one clicks an IMGUI toggle here: it keeps its value.
         public static bool Toggle(Rect position, bool value, string text) { return value; }
 
+        public static void DrawTexture(Rect position, Texture image) { }
+
         static GUI() { Host.Resetting += () => { color = Color.white; depth = 0; }; }
     }
 

@@ -85,6 +85,7 @@ namespace UnityEngine
                 return rt;
             }
             Component c = (Component)Activator.CreateInstance(type, true);
+            Cloner.FillDefaults(c);
             c.gameObject = this;
             components.Add(c);
             if (inScene) Host.Added(c);

@@ -6,6 +6,10 @@ namespace UnityEngine
     {
         // Set by whatever makes the sprite (a placeholder is 0 x 0).
         public Rect rect { get; internal set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { rect = rect }; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
 
     public sealed class Font : Object { }

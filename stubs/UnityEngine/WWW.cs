@@ -25,5 +25,8 @@ namespace UnityEngine
         public string error { get; private set; }
 
         public byte[] bytes { get; private set; } = new byte[0];
+
+        // Images are not decoded here: a blank texture stands for what was read.
+        public Texture2D texture { get { return new Texture2D(8, 8); } }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for DOTween (Demigiant's tweening plugin for Unity): the shortcuts on UI and rendering
 // types (Graphic, CanvasGroup, Material, Light, SpriteRenderer) that the game calls. This is not
-// DOTween. Not compiled yet: rename to ShortcutsPending.cs once those types are in the stand-in.
+// DOTween.
 using UnityEngine;
 using UnityEngine.UI;
 
