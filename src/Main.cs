@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameDataEditor;
 using TypeSafe;
-using PromotSystemLibrary;
 public class Main : MonoBehaviour {
     public int nowCoins;
     public int nowLevel = 1;

@@ -5,7 +5,7 @@ public class NewUnlockItem : MonoBehaviour {
 
 	public Text MoneyText;
 
-	public RewardWatchAdButton watchbutton;
+	public RewardWatchAdButtonItem watchbutton;
 
 	public RealMoneyBuyButton realmoneybutton;
 
@@ -29,7 +29,7 @@ public class NewUnlockItem : MonoBehaviour {
         UITween.SetTweenTarget(UIAnimationName);
         UITween.SetTweenShow(RealUIAnimationName);
     }
-    void OnWatchVideo(RewardWatchAdButton target)
+    void OnWatchVideo(RewardWatchAdButtonItem target)
     {
         SDKManager.Instance().WatchRewardAd(target);
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PromotSystemLibrary;
 using GameDataEditor;
 using milaTor.Widget;
 
