@@ -1,19 +1,20 @@
 // Stand-in for the ironSource ads SDK's Unity plugin (IronSource.Agent and its types); not that
 // SDK. Nothing is fetched: every ad loads at once and is ready when its event reaches the game,
-// in the next frame, through the IronSourceEvents object (as the SDK's messages do). A shown
-// interstitial is used up; a rewarded video stays available. Host.Reset clears it.
+// in the next frame, through the IronSourceEvents object (as the SDK's messages do). There is no
+// screen: a banner only loads. A shown interstitial is used up; a rewarded video stays available.
+// Host.Reset clears it.
 using System;
 using UnityEngine;
 
 public class IronSource
 {
-    internal static bool interstitialReady, videoAvailable, bannerLoaded, bannerVisible;
+    internal static bool interstitialReady, videoAvailable, bannerLoading;
 
     static IronSource()
     {
         Host.Resetting += () =>
         {
-            interstitialReady = videoAvailable = bannerLoaded = bannerVisible = false;
+            interstitialReady = videoAvailable = bannerLoading = false;
             IronSourceEvents.Clear();
         };
     }
@@ -51,15 +52,15 @@ public class IronSource
     public void loadBanner(IronSourceBannerSize size, IronSourceBannerPosition position)
     {
         Debug.Log("IronSource: loadBanner " + size + ", " + position);
-        bannerVisible = true;
+        bannerLoading = true;
         IronSourceEvents.Send(IronSourceEvents.BannerLoaded);
     }
 
-    public void displayBanner() { bannerVisible = true; }
+    public void displayBanner() { }
 
-    public void hideBanner() { bannerVisible = false; }
+    public void hideBanner() { }
 
-    public void destroyBanner() { bannerLoaded = bannerVisible = false; }
+    public void destroyBanner() { bannerLoading = false; }
 
     public bool isRewardedVideoAvailable() { return videoAvailable; }
 

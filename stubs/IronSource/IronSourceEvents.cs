@@ -9,19 +9,25 @@ public class IronSourceEvents : MonoBehaviour
 {
     static readonly List<Action> messages = new List<Action>();
 
-    public static event Action onBannerAdLoadedEvent, onBannerAdClickedEvent, onBannerAdScreenPresentedEvent,
-        onBannerAdScreenDismissedEvent, onBannerAdLeftApplicationEvent;
-    public static event Action<IronSourceError> onBannerAdLoadFailedEvent;
-
-    public static event Action onInterstitialAdReadyEvent, onInterstitialAdShowSucceededEvent, onInterstitialAdClickedEvent,
-        onInterstitialAdOpenedEvent, onInterstitialAdClosedEvent, onInterstitialAdRewardedEvent;
-    public static event Action<IronSourceError> onInterstitialAdShowFailedEvent, onInterstitialAdLoadFailedEvent;
-
+    public static event Action onBannerAdLoadedEvent;
+    public static event Action onInterstitialAdReadyEvent, onInterstitialAdShowSucceededEvent, onInterstitialAdOpenedEvent,
+        onInterstitialAdClosedEvent;
+    public static event Action<IronSourceError> onInterstitialAdShowFailedEvent, onRewardedVideoAdShowFailedEvent;
     public static event Action onRewardedVideoAdOpenedEvent, onRewardedVideoAdClosedEvent, onRewardedVideoAdStartedEvent,
         onRewardedVideoAdEndedEvent;
-    public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent;
-    public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent, onRewardedVideoAdClickedEvent;
+    public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
     public static event Action<bool> onRewardedVideoAvailabilityChangedEvent;
+
+    // Never raised here: without a screen or a network nobody clicks and nothing fails to load.
+    public static event Action onBannerAdClickedEvent { add { } remove { } }
+    public static event Action onBannerAdScreenPresentedEvent { add { } remove { } }
+    public static event Action onBannerAdScreenDismissedEvent { add { } remove { } }
+    public static event Action onBannerAdLeftApplicationEvent { add { } remove { } }
+    public static event Action<IronSourceError> onBannerAdLoadFailedEvent { add { } remove { } }
+    public static event Action onInterstitialAdClickedEvent { add { } remove { } }
+    public static event Action onInterstitialAdRewardedEvent { add { } remove { } }
+    public static event Action<IronSourceError> onInterstitialAdLoadFailedEvent { add { } remove { } }
+    public static event Action<IronSourcePlacement> onRewardedVideoAdClickedEvent { add { } remove { } }
 
     internal static void Send(Action message) { messages.Add(message); }
 
@@ -32,9 +38,11 @@ public class IronSourceEvents : MonoBehaviour
         foreach (Action message in now) message();
     }
 
+    // A banner destroyed while it loads never arrives.
     internal static void BannerLoaded()
     {
-        IronSource.bannerLoaded = true;
+        if (!IronSource.bannerLoading) return;
+        IronSource.bannerLoading = false;
         onBannerAdLoadedEvent?.Invoke();
     }
 
@@ -73,12 +81,11 @@ public class IronSourceEvents : MonoBehaviour
     internal static void Clear()
     {
         messages.Clear();
-        onBannerAdLoadedEvent = onBannerAdClickedEvent = onBannerAdScreenPresentedEvent = onBannerAdScreenDismissedEvent = onBannerAdLeftApplicationEvent = null;
-        onBannerAdLoadFailedEvent = onInterstitialAdShowFailedEvent = onInterstitialAdLoadFailedEvent = onRewardedVideoAdShowFailedEvent = null;
-        onInterstitialAdReadyEvent = onInterstitialAdShowSucceededEvent = onInterstitialAdClickedEvent = onInterstitialAdOpenedEvent = null;
-        onInterstitialAdClosedEvent = onInterstitialAdRewardedEvent = null;
-        onRewardedVideoAdOpenedEvent = onRewardedVideoAdClosedEvent = onRewardedVideoAdStartedEvent = onRewardedVideoAdEndedEvent = null;
-        onRewardedVideoAdRewardedEvent = onRewardedVideoAdClickedEvent = null;
+        onBannerAdLoadedEvent = onInterstitialAdReadyEvent = onInterstitialAdShowSucceededEvent = onInterstitialAdOpenedEvent = null;
+        onInterstitialAdClosedEvent = onRewardedVideoAdOpenedEvent = onRewardedVideoAdClosedEvent = null;
+        onRewardedVideoAdStartedEvent = onRewardedVideoAdEndedEvent = null;
+        onInterstitialAdShowFailedEvent = onRewardedVideoAdShowFailedEvent = null;
+        onRewardedVideoAdRewardedEvent = null;
         onRewardedVideoAvailabilityChangedEvent = null;
     }
 }

@@ -35,21 +35,19 @@ public class NativeGCM
 
 public static class NativeGCMAgent
 {
-    public static event Action<string> OnDeviceRegistered, OnFailedToRegisterDevice, OnFailedToUnregisterDevice, OnMessageSentToCloud;
-    public static event Action OnDeviceUnregistered;
-    public static event Action<string, string> OnFailedToSendMessageToCloud, OnDeviceRegistrationIdPosted, OnFailedToPostDeviceRegistrationId;
-    public static event Action<Dictionary<string, string>> OnNotificationReceived;
+    public static event Action<string> OnDeviceRegistered;
 
-    static NativeGCMAgent()
-    {
-        Host.Resetting += () =>
-        {
-            OnDeviceRegistered = OnFailedToRegisterDevice = OnFailedToUnregisterDevice = OnMessageSentToCloud = null;
-            OnDeviceUnregistered = null;
-            OnFailedToSendMessageToCloud = OnDeviceRegistrationIdPosted = OnFailedToPostDeviceRegistrationId = null;
-            OnNotificationReceived = null;
-        };
-    }
+    // Never raised here: there is no push server to fail, unregister or send a message.
+    public static event Action<string> OnFailedToRegisterDevice { add { } remove { } }
+    public static event Action OnDeviceUnregistered { add { } remove { } }
+    public static event Action<string> OnFailedToUnregisterDevice { add { } remove { } }
+    public static event Action<string> OnMessageSentToCloud { add { } remove { } }
+    public static event Action<string, string> OnFailedToSendMessageToCloud { add { } remove { } }
+    public static event Action<string, string> OnDeviceRegistrationIdPosted { add { } remove { } }
+    public static event Action<string, string> OnFailedToPostDeviceRegistrationId { add { } remove { } }
+    public static event Action<Dictionary<string, string>> OnNotificationReceived { add { } remove { } }
+
+    static NativeGCMAgent() { Host.Resetting += () => OnDeviceRegistered = null; }
 
     // The first object is kept across scenes; a later one is destroyed.
     public static void RetainGameObject(ref bool instanceFound, GameObject go)

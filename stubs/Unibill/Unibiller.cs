@@ -36,10 +36,15 @@ public static class Unibiller
 
     public static event Action<UnibillState> onBillerReady;
     public static event Action<bool> onTransactionsRestored;
-    public static event Action<PurchasableItem> onPurchaseCancelled, onPurchaseFailed, onPurchaseDeferred;
+    public static event Action<PurchasableItem> onPurchaseFailed;
     public static event Action<PurchaseEvent> onPurchaseCompleteEvent;
-    public static event Action<string, int> onDownloadProgressedEvent;
-    public static event Action<string, string> onDownloadFailedEvent, onDownloadCompletedEventString;
+
+    // Never raised here: no store dialog to cancel, no parent to ask, no downloads.
+    public static event Action<PurchasableItem> onPurchaseCancelled { add { } remove { } }
+    public static event Action<PurchasableItem> onPurchaseDeferred { add { } remove { } }
+    public static event Action<string, int> onDownloadProgressedEvent { add { } remove { } }
+    public static event Action<string, string> onDownloadFailedEvent { add { } remove { } }
+    public static event Action<string, string> onDownloadCompletedEventString { add { } remove { } }
 
     static Unibiller()
     {
@@ -50,10 +55,8 @@ public static class Unibiller
             purchaseCounts.Clear();
             onBillerReady = null;
             onTransactionsRestored = null;
-            onPurchaseCancelled = onPurchaseFailed = onPurchaseDeferred = null;
+            onPurchaseFailed = null;
             onPurchaseCompleteEvent = null;
-            onDownloadProgressedEvent = null;
-            onDownloadFailedEvent = onDownloadCompletedEventString = null;
         };
     }
 

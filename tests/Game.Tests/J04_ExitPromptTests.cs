@@ -1,0 +1,40 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class J04_ExitPromptTests
+{
+    static void PressEscape()
+    {
+        Host.PressKey(KeyCode.Escape);
+        Host.Frame();
+    }
+
+    [Fact]
+    public void J4_EscapeShowsExitGameOnceAndAsksForTheHouseInterstitial()
+    {
+        Host.Reset();
+        AdsLayer.Fresh();
+        InterstitalHouseAdPanel panel = AdsLayer.HouseAdPanel();
+        Main.Sington();
+        Host.Frame();
+        Assert.False(panel.itemRoot.activeSelf);
+        PressEscape();
+        PressEscape();
+        Assert.Single(Object.FindObjectsOfType<GameObject>(), go => go.name == "ExitGame");
+        Assert.True(panel.itemRoot.activeSelf);
+        Assert.Single(Host.Log, l => l.StartsWith("ShowInterstitialAds : InterstitialHouseAd"));
+    }
+
+    [Fact]
+    public void J4_EscapeInGameIsLeftToTheLevel()
+    {
+        Host.Reset();
+        Host.Scenes.Add("ingame");
+        Main.Sington();
+        Application.LoadLevel("ingame");
+        Host.Frame();
+        PressEscape();
+        Assert.Null(GameObject.Find("ExitGame"));
+    }
+}

@@ -1,0 +1,80 @@
+using GameDataEditor;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class J18_PurchaseTests
+{
+    static bool Unlocked(string car)
+    {
+        GDECarData data;
+        Main.Sington().GetGameDate().TryGetCustom(car, out data);
+        return data.isunlcok;
+    }
+
+    [Fact]
+    public void J18_AnUnpaidPurchaseGrantsNothingAndACompletedOneGrantsThePackOnce()
+    {
+        Host.Reset();
+        AdsLayer.Fresh();
+        int grants = 0;
+        RealMoneyBuyButton button = new GameObject("RealBuy").AddComponent<RealMoneyBuyButton>();
+        button.adStateAvailableText = new GameObject("Price").AddComponent<Text>();
+        button.SetButtonInfo("$1.99", "unlock_car2", () => grants++);
+        SDKManager sdk = SDKManager.Instance();
+        Host.Run(0.2f);
+
+        button.OnRealMoneyBuy();
+        Host.Run(1f);
+        Assert.Contains("Purchase failed: unlock_car2", Host.Log);
+        Assert.Equal(0, grants);
+        Assert.True(sdk.isAdmobInterstitialOpen);
+
+        Unibiller.CompletePurchase("unlock_car2");
+        Host.Run(1f);
+        Assert.Equal(1, grants);
+        Assert.False(sdk.isAdmobInterstitialOpen);
+    }
+
+    [Fact]
+    public void J18_TheFirstPurchaseOfferComesAfterThreeLevelsAndOnlyWithNoPurchase()
+    {
+        Host.Reset();
+        AdsLayer.Fresh();
+        RatemeLevelHandler.Instance.CompleteLevelWithoutDialog("level1");
+        RatemeLevelHandler.Instance.CompleteLevelWithoutDialog("level2");
+        FirstPurchaseRewardButton offer = new GameObject("FirstPurchase").AddComponent<FirstPurchaseRewardButton>();
+        Host.Run(1f);
+        Assert.False(offer.gameObject.activeSelf);
+
+        RatemeLevelHandler.Instance.CompleteLevelWithoutDialog("level3");
+        Assert.True(offer.CheckButtonState());
+        Unibiller.CompletePurchase("unlock_map2");
+        Assert.False(offer.CheckButtonState());
+    }
+
+    [Fact]
+    public void J18_ARestoreUnlocksTheOwnedCarAndTheGiftCar()
+    {
+        Host.Reset();
+        AdsLayer.Fresh();
+        Main.Sington();
+        SDKManager.Instance();
+        Host.Run(0.2f);
+        // Bought before, on another install: the store knows it, the game data does not.
+        Unibiller.CompletePurchase("unlock_car2");
+        new GameObject("Check").AddComponent<RestorePurchaseCheck>();
+        Host.Frame();
+        Assert.False(Unlocked("car2"));
+
+        GameObject go = new GameObject("Restore");
+        go.SetActive(false);
+        go.AddComponent<RestorePurchaseButton>().hideButtonOnAndroid = false;
+        go.SetActive(true);
+        go.GetComponent<RestorePurchaseButton>().OnPointerUp(null);
+        new GameObject("Check").AddComponent<RestorePurchaseCheck>();
+        Host.Frame();
+        Assert.True(Unlocked("car2"));
+        Assert.True(Unlocked("car3"));
+    }
+}
