@@ -278,7 +278,7 @@ public class DropDownItem : MonoBehaviour
     {
         selectValue.text = Value;
         for (int i = 0; i < itemButtons.Count; i++) {
-            itemButtons [i].SetToggleWithoutEvent(itemButtons [i].Equals (Value));
+            itemButtons [i].SetToggleWithoutEvent(itemButtons [i].text == Value);
         }
     }
 

@@ -16,7 +16,7 @@ public class hintTest : MonoBehaviour {
         Invoke("ShowHint2",3);
         Invoke("ShowHint3",5);
         Invoke("ShowHint4",8);
-        LorneNix.PlayTween("test");
+        UITween.ShowTween("test");
     }
     
     /// <summary>
