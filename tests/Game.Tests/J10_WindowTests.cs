@@ -1,0 +1,77 @@
+using System.Linq;
+using milaTor.Widget;
+using UnityEngine;
+using Xunit;
+
+public class J10_WindowTests
+{
+    [Fact]
+    public void J10_OpenWindowLoadsTheWindowOnceAndCloseWindowHidesIt()
+    {
+        Host.Reset();
+        GameWindowInterface window = GameWindowInterface.OpenWindow(GameWindow.Setting);
+        Assert.True(window.isActivate);
+        Assert.Equal(Vector3.one, window.transform.localScale);
+        Assert.Same(window, GameWindowInterface.OpenWindow(GameWindow.Setting));
+        Assert.Single(Object.FindObjectsOfType<GameWindowInterface>());
+        GameWindowInterface.CloseWindow(GameWindow.Setting);
+        Assert.False(window.isActivate);
+        Assert.Equal(Vector3.zero, window.transform.localScale);
+    }
+
+    // A scene tween that the shop panel hides while it is shown.
+    static UITween CoinAdder()
+    {
+        UITween tween = new GameObject("CoinAdder").AddComponent<UITween>();
+        tween.tweenName = "CoinAdder";
+        tween.tweenType = UITween.UITweenType.uiScale;
+        tween.showTargetScale = Vector3.one;
+        return tween;
+    }
+
+    [Fact]
+    public void J10_PushShowsThePanelOnTopAndPopHidesItAfterItsTween()
+    {
+        Host.Reset();
+        UITween coinAdder = CoinAdder();
+        Host.Frame();
+        int shown = 0, hidden = 0;
+        WidgetManager.Instance.Push(WidgetName.ShopPanle, true);
+        Widget shop = WidgetManager.Instance.GetTopWidget();
+        shop.OnShow.AddListener(() => shown++);
+        shop.OnHide.AddListener(() => hidden++);
+        Assert.IsType<ShopW>(shop);
+        Assert.Equal(1, WidgetManager.Instance.nowStackSize);
+        Host.Run(0.6f);
+        Assert.Equal(Vector3.zero, coinAdder.transform.localScale);
+        WidgetManager.Instance.Pop(true);
+        Assert.True(shop.gameObject.activeSelf, "hidden only once its tween is over");
+        Host.Run(0.6f);
+        Assert.False(shop.gameObject.activeSelf);
+        Assert.Equal(0, WidgetManager.Instance.nowStackSize);
+        Assert.Equal(1, hidden);
+        Host.Run(0.6f);
+        Assert.Equal(Vector3.one, coinAdder.transform.localScale);
+        WidgetManager.Instance.Push(WidgetName.ShopPanle, true);
+        Assert.Same(shop, WidgetManager.Instance.GetWidget(WidgetName.ShopPanle));
+        Assert.Equal(1, shown);
+    }
+
+    [Fact]
+    public void J10_APanelPushedOverAnotherHidesItUntilPopped()
+    {
+        Host.Reset();
+        WidgetManager.Instance.Push(WidgetName.DailyPanel, true);
+        WidgetManager.Instance.Push(WidgetName.SettingPanel, true);
+        Widget daily = WidgetManager.Instance.GetWidget(WidgetName.DailyPanel);
+        Assert.False(daily.gameObject.activeSelf);
+        WidgetManager.Instance.Pop(false);
+        Assert.True(daily.gameObject.activeSelf);
+        Assert.Same(daily, WidgetManager.Instance.GetTopWidget());
+        // A panel destroyed with its scene is forgotten and loads anew.
+        Object.Destroy(daily.gameObject);
+        Host.Frame();
+        Assert.Equal(0, WidgetManager.Instance.nowStackSize);
+        Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.DailyPanel));
+    }
+}
