@@ -63,4 +63,19 @@ public class J02_SceneTests
         Host.Run(0.6f);
         Assert.False(changer);
     }
+
+    [Fact]
+    public void J2_TheCitySceneIsAddedOnceAfterTheDelay()
+    {
+        Host.Reset();
+        Host.Scenes.AddRange(new[] { "Garage", "CityScene" });
+        int loads = 0;
+        Host.SceneLoaded = name => { if (name == "CityScene") loads++; };
+        new GameObject("Auto1").AddComponent<CitySceneAutoLoad>();
+        new GameObject("Auto2").AddComponent<CitySceneAutoLoad>();
+        Host.Run(1.9f);
+        Assert.Equal(0, loads);
+        Host.Run(0.2f);
+        Assert.Equal(1, loads);
+    }
 }

@@ -6,6 +6,28 @@ using Xunit;
 public class J11_CoinsTests
 {
     [Fact]
+    public void J11_CoinsCountUpToTheNewMoney()
+    {
+        Host.Reset();
+        GameObject go = new GameObject("Coins");
+        go.SetActive(false);
+        Coins coins = go.AddComponent<Coins>();
+        coins.text = go.AddComponent<Text>();
+        moneyShow money = go.AddComponent<moneyShow>();
+        money.text = new GameObject("Money").AddComponent<Text>();
+        go.SetActive(true);
+        int before = Main.Sington().GetUserData().money;
+        Assert.Equal(before.ToString(), coins.text.text);
+        Main.Sington().GetUserData().money = before + 900;
+        Host.Run(1f);
+        Assert.InRange(int.Parse(coins.text.text), before + 1, before + 899);
+        Assert.InRange(int.Parse(money.text.text), before + 1, before + 899);
+        Host.Run(1f);
+        Assert.Equal((before + 900).ToString(), coins.text.text);
+        Assert.Equal((before + 900).ToString(), money.text.text);
+    }
+
+    [Fact]
     public void J11_RewardCoinRisesThenFliesToTheCoinCounterAndFades()
     {
         Host.Reset();

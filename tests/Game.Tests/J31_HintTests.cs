@@ -49,6 +49,24 @@ public class J31_HintTests
     }
 
     [Fact]
+    public void J31_DialogYesSendsItsMessageToTheTargetAndCloses()
+    {
+        Host.Reset();
+        Transform fWindow = new GameObject("FWindow").AddComponent<RectTransform>();
+        GameObject target = new GameObject("Demo");
+        target.AddComponent<MessageBoxDemo>();
+        InfoWindowsCtrl.AddInfo(target, "Show a tip?", "ShowOkTip");
+        InfoWindowsCtrl dialog = Object.FindObjectOfType<InfoWindowsCtrl>();
+        Assert.Equal("Show a tip?", dialog.info.text);
+        Assert.Same(fWindow, dialog.transform.parent);
+        Host.Frame();
+        dialog.OnYes();
+        Host.Frame();
+        Assert.False(dialog);
+        Assert.NotNull(Object.FindObjectOfType<MessageBox>());
+    }
+
+    [Fact]
     public void J31_ReturnTogglesTheConsoleAndRunsTheTypedCommand()
     {
         Host.Reset();
@@ -66,5 +84,35 @@ public class J31_HintTests
         Host.Frame();
         Assert.False(ConsoleCenter.Instance.gameObject.activeSelf);
         Assert.True(ran);
+    }
+
+    [Fact]
+    public void J31_TipPausesTheGameAndATapAfterASecondClosesIt()
+    {
+        Host.Reset();
+        Tip tip = new GameObject("Tip").AddComponent<Tip>();
+        Host.Frame();
+        Assert.Equal(0f, TimeManager.scale);
+        Host.PressKey(KeyCode.Mouse0);
+        Host.Frame();
+        Host.ReleaseKey(KeyCode.Mouse0);
+        Host.Run(1f);
+        Assert.True(tip, "a tap within the first second is ignored");
+        Host.PressKey(KeyCode.Mouse0);
+        Host.Frame();
+        Assert.False(tip);
+        Assert.Equal(1f, TimeManager.scale);
+    }
+
+    [Fact]
+    public void J31_TheScreenNeverSleepsWhileTheGameHasFocus()
+    {
+        Host.Reset();
+        new GameObject("ScreenSleepManager").AddComponent<ScreenSleepManager>();
+        Host.Frame();
+        Host.SendToAll("OnApplicationFocus", true);
+        Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        Host.SendToAll("OnApplicationPause", true);
+        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
     }
 }
