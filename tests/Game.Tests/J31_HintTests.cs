@@ -15,11 +15,13 @@ public class J31_HintTests
     public void J31_HintTestShowsItsHintsInTurnAndEachFadesAway()
     {
         Host.Reset();
-        UITween tween = new GameObject("Test").AddComponent<UITween>();
+        GameObject test = new GameObject("Test");
+        test.AddComponent<RectTransform>();
+        UITween tween = test.AddComponent<UITween>();
         tween.tweenName = "test";
         new GameObject("hintTest").AddComponent<hintTest>();
         Host.Frame();
-        Assert.True(tween.isShow, "hintTest plays the tween named test");
+        Assert.True(tween.isTweening, "hintTest plays the tween named test");
         Host.Run(1.1f);
         Text first = ShownHint("第一句话特别特别特别特别特别特别特别特别特别长");
         Assert.NotNull(first);
