@@ -1,0 +1,120 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using VelreNex;
+using Xunit;
+
+public class J31_HintTests
+{
+    static Text ShownHint(string text)
+    {
+        return Object.FindObjectsOfType<HintInfo>().Select(h => h.showinfo).FirstOrDefault(t => t.text == text);
+    }
+
+    [Fact]
+    public void J31_HintTestShowsItsHintsInTurnAndEachFadesAway()
+    {
+        Host.Reset();
+        GameObject test = new GameObject("Test");
+        test.AddComponent<RectTransform>();
+        UITween tween = test.AddComponent<UITween>();
+        tween.tweenName = "test";
+        new GameObject("hintTest").AddComponent<hintTest>();
+        Host.Frame();
+        Assert.True(tween.isTweening, "hintTest plays the tween named test");
+        Host.Run(1.1f);
+        Text first = ShownHint("第一句话特别特别特别特别特别特别特别特别特别长");
+        Assert.NotNull(first);
+        Host.Run(2f);
+        Assert.Equal(Color.red, ShownHint("第2句话").color);
+        Host.Run(4f);
+        Assert.False(first.gameObject.activeSelf, "the first hint is gone after its 5 s");
+        Assert.True(ShownHint("第2句话").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void J31_MessageBoxTipCallsBackOnItsOkButton()
+    {
+        Host.Reset();
+        MessageBoxDemo demo = new GameObject("Demo").AddComponent<MessageBoxDemo>();
+        demo.ShowOkTip();
+        MessageBox box = Object.FindObjectOfType<MessageBox>();
+        Text message = box.transform.Find("MessageBoxRoot/Message").GetComponent<Text>();
+        Button ok = box.transform.Find("MessageBoxRoot/OK").GetComponent<Button>();
+        Assert.Equal("this is a tip!", message.text);
+        Assert.False(box.transform.Find("MessageBoxRoot/Yes").gameObject.activeSelf);
+        box.OnButtonClick(box.transform.Find("MessageBoxRoot/Cancel").GetComponent<Button>());
+        Assert.Equal("this is a tip!", message.text);
+        box.OnButtonClick(ok);
+        Assert.Equal("You click Ok", message.text);
+        Assert.Single(Object.FindObjectsOfType<MessageBox>());
+    }
+
+    [Fact]
+    public void J31_DialogYesSendsItsMessageToTheTargetAndCloses()
+    {
+        Host.Reset();
+        Transform fWindow = new GameObject("FWindow").AddComponent<RectTransform>();
+        GameObject target = new GameObject("Demo");
+        target.AddComponent<MessageBoxDemo>();
+        InfoWindowsCtrl.AddInfo(target, "Show a tip?", "ShowOkTip");
+        InfoWindowsCtrl dialog = Object.FindObjectOfType<InfoWindowsCtrl>();
+        Assert.Equal("Show a tip?", dialog.info.text);
+        Assert.Same(fWindow, dialog.transform.parent);
+        Host.Frame();
+        dialog.OnYes();
+        Host.Frame();
+        Assert.False(dialog);
+        Assert.NotNull(Object.FindObjectOfType<MessageBox>());
+    }
+
+    [Fact]
+    public void J31_ReturnTogglesTheConsoleAndRunsTheTypedCommand()
+    {
+        Host.Reset();
+        new GameObject("ConsoleStart").AddComponent<ConsoleStart>();
+        Host.Frame();
+        Host.PressKey(KeyCode.Return);
+        Host.Frame();
+        Assert.True(ConsoleCenter.Instance.gameObject.activeSelf);
+        bool ran = false;
+        ConsoleCenter.RegisterCallFunction("J31Test", () => ran = true);
+        ConsoleCenter.inputField.text = "J31Test";
+        Host.ReleaseKey(KeyCode.Return);
+        Host.Frame();
+        Host.PressKey(KeyCode.Return);
+        Host.Frame();
+        Assert.False(ConsoleCenter.Instance.gameObject.activeSelf);
+        Assert.True(ran);
+    }
+
+    [Fact]
+    public void J31_TipPausesTheGameAndATapAfterASecondClosesIt()
+    {
+        Host.Reset();
+        Tip tip = new GameObject("Tip").AddComponent<Tip>();
+        Host.Frame();
+        Assert.Equal(0f, TimeManager.scale);
+        Host.PressKey(KeyCode.Mouse0);
+        Host.Frame();
+        Host.ReleaseKey(KeyCode.Mouse0);
+        Host.Run(1f);
+        Assert.True(tip, "a tap within the first second is ignored");
+        Host.PressKey(KeyCode.Mouse0);
+        Host.Frame();
+        Assert.False(tip);
+        Assert.Equal(1f, TimeManager.scale);
+    }
+
+    [Fact]
+    public void J31_TheScreenNeverSleepsWhileTheGameHasFocus()
+    {
+        Host.Reset();
+        new GameObject("ScreenSleepManager").AddComponent<ScreenSleepManager>();
+        Host.Frame();
+        Host.SendToAll("OnApplicationFocus", true);
+        Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        Host.SendToAll("OnApplicationPause", true);
+        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
+    }
+}
