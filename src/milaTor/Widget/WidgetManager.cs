@@ -21,22 +21,10 @@ namespace milaTor.Widget
 
         /// <param name="anim">play the panel's UITween</param>
         /// <param name="hideLast">hide the panel below until this one is popped</param>
-        /// <param name="clearStack">pop every panel first</param>
-        /// <param name="reload">load the panel anew from Resources</param>
-        public void Push(WidgetName name, bool anim, bool hideLast = true, bool clearStack = false, bool reload = false)
+        /// <param name="flag3">, <param name="flag4"> callers pass false; nothing reads them</param>
+        public void Push(WidgetName name, bool anim, bool hideLast = true, bool flag3 = false, bool flag4 = false)
         {
-            while (clearStack && stack.Count > 0)
-            {
-                SetPopOver(GetTopWidget().Id);
-            }
             Widget widget = GetWidget(name);
-            if (reload && widget != null)
-            {
-                SetPopOver(name);
-                Forget(widget);
-                Destroy(widget.gameObject);
-                widget = null;
-            }
             if (widget == null)
             {
                 widget = Instantiate(Resources.Load<Widget>("Widget/" + name), transform);
