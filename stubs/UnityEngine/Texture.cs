@@ -31,6 +31,22 @@ namespace UnityEngine
 
         Texture2D() { }
 
+        static Texture2D black;
+
+        // A 4x4 opaque black texture, made once.
+        public static Texture2D blackTexture
+        {
+            get
+            {
+                if (black == null)
+                {
+                    black = new Texture2D(4, 4);
+                    for (int i = 0; i < black.pixels.Length; i++) black.pixels[i] = Color.black;
+                }
+                return black;
+            }
+        }
+
         // Coordinates outside the texture wrap around (the default wrap mode, Repeat).
         int Index(int x, int y)
         {
