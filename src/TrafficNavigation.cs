@@ -440,6 +440,8 @@ public class TrafficNavigation : MonoBehaviour
             targetNavigation.matchPaths.Add(SearchNearstCrossPath(sourcePoint.nearstCross, targetPoint.ConnectedCross(), crossList, 10));
             targetNavigation.matchPaths.Add(SearchNearstCrossPath(sourcePoint.ConnectedCross(), targetPoint.ConnectedCross(), crossList, 10));
         }
+        //没有找到的路线不参与匹配
+        targetNavigation.matchPaths.RemoveAll(p => p == null);
         //更新导航路径信息(最近匹配路线长度、端点方向)
         GetNearstCrossPath(targetNavigation, targetNavigation.matchPaths, false);
         TrafficCrossPath newPath = targetNavigation.matchPaths.Count > 0 ? targetNavigation.matchPaths[0] : null;
@@ -501,21 +503,21 @@ public class TrafficNavigation : MonoBehaviour
 
             for (int i = 0; i < matchPaths.Count; i++)
             {
-                List<TrafficCross> path = matchPaths[i];
-                if (path.Count > allCrossList.Count / 2 + 1)
+                List<TrafficCross> crossPath = matchPaths[i];
+                if (crossPath.Count > allCrossList.Count / 2 + 1)
                 {
                     continue;
                 }
-                if (path.Contains(targetTraffic))
+                if (crossPath.Contains(targetTraffic))
                 {
-                    matchList.Add(new TrafficCrossPath(path));
+                    matchList.Add(new TrafficCrossPath(crossPath));
                     if (matchList.Count > mathchCount * 2) break;
                 }
                 else
                 {
                     findpathFlag = true;
                     //获取下一组路径
-                    GetNextPaths(ref searchPathList, path, ref allCrossListCountCache);
+                    GetNextPaths(ref searchPathList, crossPath, ref allCrossListCountCache);
                     nextPathList.AddRange(searchPathList);
                 }
             }
@@ -758,7 +760,7 @@ public class TrafficNavigation : MonoBehaviour
                 crossPath.pathLength = -1;
             }
         }
-        if (navigation.matchPaths == pathList)
+        if (navigation.matchPaths == pathList && pathList.Count > 0)
         {
             TrafficCrossPath sortpath = GetNearstCrossPath(navigation.matchPaths);
             navigation.matchPaths.Remove(sortpath);

@@ -93,7 +93,7 @@ public class TrafficNavigationPath {
     }
     public void CaculatePath(TrafficCrossPath targetCrossPath,bool caculateRoad=false) {
 
-        this.crossPath = targetCrossPath;
+        this.crossPath = targetCrossPath ?? new TrafficCrossPath();
         if (targetCrossPath == null || targetCrossPath.path.Count == 0) {
             Debug.LogError("Empty Cross Path");
             return;
