@@ -50,7 +50,7 @@ public class SelectorTransformCondition : SelectorCondition {
     [ContextMenu("CullTranformLocalRotationX")]
     public void CullTranformLocalRotationX() {
         for(int i = 0; i < targetSelector.results.Count; i++) {
-            if(CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.x, targetValue, flag) == false) {
+            if(CompareFloat(targetSelector.results[i].transform.localRotation.eulerAngles.x, targetValue, flag) == false) {
                 targetSelector.results.RemoveAt(i);
                 i--;
             }
@@ -60,7 +60,7 @@ public class SelectorTransformCondition : SelectorCondition {
     [ContextMenu("CullTranformLocalRotationY")]
     public void CullTranformLocalRotationY() {
         for(int i = 0; i < targetSelector.results.Count; i++) {
-            if(CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.y, targetValue, flag) == false) {
+            if(CompareFloat(targetSelector.results[i].transform.localRotation.eulerAngles.y, targetValue, flag) == false) {
                 targetSelector.results.RemoveAt(i);
                 i--;
             }
@@ -70,7 +70,7 @@ public class SelectorTransformCondition : SelectorCondition {
     [ContextMenu("CullTranformLocalRotationZ")]
     public void CullTranformLocalRotationZ() {
         for(int i = 0; i < targetSelector.results.Count; i++) {
-            if(CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.z, targetValue, flag) == false) {
+            if(CompareFloat(targetSelector.results[i].transform.localRotation.eulerAngles.z, targetValue, flag) == false) {
                 targetSelector.results.RemoveAt(i);
                 i--;
             }

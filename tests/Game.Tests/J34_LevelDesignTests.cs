@@ -1,0 +1,95 @@
+using System.Linq;
+using FluffyUnderware.Curvy;
+using UnityEngine;
+using Xunit;
+
+public class J34_LevelDesignTests
+{
+    static CurvySpline Spline(string name, params Vector3[] points)
+    {
+        CurvySpline spline = new GameObject(name).AddComponent<CurvySpline>();
+        spline.Add(points);
+        return spline;
+    }
+
+    static T Maker<T>(CurvySpline spline) where T : CurvySplineMeshMaker
+    {
+        T maker = spline.gameObject.AddComponent<T>();
+        maker.Reset();
+        return maker;
+    }
+
+    // The face normal of each triangle, as the renderer sees it (clockwise is the front).
+    static Vector3[] FaceNormals(Mesh mesh)
+    {
+        Vector3[] v = mesh.vertices;
+        int[] t = mesh.triangles;
+        return Enumerable.Range(0, t.Length / 3)
+            .Select(i => Vector3.Cross(v[t[i * 3 + 1]] - v[t[i * 3]], v[t[i * 3 + 2]] - v[t[i * 3]]).normalized).ToArray();
+    }
+
+    [Fact]
+    public void J34_PlaneMakerBuildsAMeshOnTheSplinesPoints()
+    {
+        Host.Reset();
+        CurvySpline spline = Spline("Parking", new Vector3(0, 0, 0), new Vector3(0, 0, 8), new Vector3(4, 0, 8), new Vector3(4, 0, 0));
+        spline.transform.position = new Vector3(100, 0, 50);
+        CurvySplinePlaneMaker maker = Maker<CurvySplinePlaneMaker>(spline);
+        maker.textureUnitSize = new Vector2(2, 4);
+
+        maker.UpdateMesh();
+
+        Mesh mesh = spline.GetComponent<MeshFilter>().sharedMesh;
+        Assert.Equal(spline.ControlPoints.Select(cp => spline.transform.InverseTransformPoint(cp.Position)), mesh.vertices);
+        Assert.Equal(new Vector2(2, 2), mesh.uv[2]);
+        Assert.Equal(new[] { 0, 1, 2, 0, 2, 3 }, mesh.triangles);
+        Assert.All(FaceNormals(mesh), n => Assert.Equal(Vector3.up, n));
+        Assert.Same(mesh, spline.GetComponent<MeshCollider>().sharedMesh);
+    }
+
+    [Fact]
+    public void J34_AFenceWithBothHasFrontAndBackFaces()
+    {
+        Host.Reset();
+        CurvySpline spline = Spline("Fence", new Vector3(0, 0, 0), new Vector3(5, 0, 0), new Vector3(10, 0, 0));
+        CurvySplineFenceMaker maker = Maker<CurvySplineFenceMaker>(spline);
+        maker.fenceHeight = 2;
+        maker.UpdateMesh();
+        Mesh front = spline.GetComponent<MeshFilter>().sharedMesh;
+        Assert.Equal(6, front.vertices.Length);
+        Assert.Equal(new Vector3(5, 2, 0), front.vertices[3]);
+        Assert.All(FaceNormals(front), n => Assert.Equal(-Vector3.forward, n));
+
+        maker.normalDirection = NormalDirection.Both;
+        maker.UpdateMesh();
+        Vector3[] normals = FaceNormals(spline.GetComponent<MeshFilter>().sharedMesh);
+        Assert.Equal(8, normals.Length);
+        Assert.Equal(4, normals.Count(n => n == -Vector3.forward));
+        Assert.Equal(4, normals.Count(n => n == Vector3.forward));
+    }
+
+    [Theory]
+    [InlineData(CurvySplineConnectorType.LastConnectFirst, 10, 20, new[] { 0f, 10, 20 })]
+    [InlineData(CurvySplineConnectorType.FirstConnectFirst, 0, -10, new[] { -10f, 0, 10 })]
+    [InlineData(CurvySplineConnectorType.LastConnectLast, 20, 10, new[] { 0f, 10, 20 })]
+    public void J34_ConnectorJoinsTwoSplinesWhoseEndsMeet(CurvySplineConnectorType type, float bFirst, float bLast, float[] joined)
+    {
+        Host.Reset();
+        CurvySplineConnector connector = new GameObject("Roads").AddComponent<CurvySplineConnector>();
+        CurvySpline a = Spline("A", new Vector3(0, 0, 0), new Vector3(10, 0, 0));
+        // The meeting ends are a little apart, within connectMaxOffset.
+        CurvySpline b = Spline("B", new Vector3(bFirst, 0, 0.2f), new Vector3(bLast, 0, 0.2f));
+        CurvySpline far = Spline("Far", new Vector3(0, 0, 50), new Vector3(10, 0, 50));
+        foreach (CurvySpline s in new[] { a, b, far }) s.transform.SetParent(connector.transform);
+        connector.Reset();
+        connector.targetConnectType = type;
+
+        connector.ConnectCurvySplines();
+        Host.Frame();
+
+        Assert.False(b);
+        Assert.True(far);
+        Assert.Equal(joined, a.ControlPoints.Select(cp => cp.Position.x));
+        Assert.Equal(2, far.ControlPointCount);
+    }
+}
