@@ -92,4 +92,58 @@ public class J34_LevelDesignTests
         Assert.Equal(joined, a.ControlPoints.Select(cp => cp.Position.x));
         Assert.Equal(2, far.ControlPointCount);
     }
+
+    [Fact]
+    public void J34_RoadMakerLaysARoadOfItsWidthAlongTheSpline()
+    {
+        Host.Reset();
+        CurvySpline spline = Spline("Road", new Vector3(0, 0, 0), new Vector3(0, 0, 10), new Vector3(0, 0, 20));
+        CurvySplineRoadMaker maker = Maker<CurvySplineRoadMaker>(spline);
+        maker.roadWidth = 4;
+        maker.textureUnitSize = new Vector2(4, 5);
+        maker.UpdateMesh();
+
+        Mesh mesh = spline.GetComponent<MeshFilter>().sharedMesh;
+        Assert.Equal(new Vector3(-2, 0, 10), mesh.vertices[2]);
+        Assert.Equal(new Vector3(2, 0, 20), mesh.vertices[5]);
+        Assert.Equal(new Vector2(1, 4), mesh.uv[5]);
+        Assert.Equal(4, FaceNormals(mesh).Length);
+        Assert.All(FaceNormals(mesh), n => Assert.Equal(Vector3.up, n));
+    }
+
+    [Fact]
+    public void J34_PivotBottomOffsetPutsTheMeshBottomOnTheGround()
+    {
+        Host.Reset();
+        GameObject stone = new GameObject("Stone");
+        stone.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(0, -1, 0), new Vector3(1, 2, 0), new Vector3(0, 0, 1) } };
+        stone.transform.position = new Vector3(3, 5, 0);
+        PivotBottomOffset pivot = stone.AddComponent<PivotBottomOffset>();
+        pivot.CaculateOffset();
+        pivot.SetGroudPosition();
+        Assert.Equal(new Vector3(3, 1, 0), stone.transform.position);
+        Assert.NotNull(stone.GetComponent<TransformAdjust>());
+    }
+
+    [Fact]
+    public void J34_SelectorCullsByLocalRotation()
+    {
+        Host.Reset();
+        GameObject root = new GameObject("Root");
+        root.transform.eulerAngles = new Vector3(0, 90, 0);
+        Transform a = new GameObject("A").transform, b = new GameObject("B").transform;
+        a.SetParent(root.transform, false);
+        b.SetParent(root.transform, false);
+        b.localEulerAngles = new Vector3(0, 60, 0);
+        GameObjectSelector selector = root.AddComponent<GameObjectSelector>();
+        selector.Reset();
+        SelectorTransformCondition condition = root.AddComponent<SelectorTransformCondition>();
+        condition.Reset();
+        condition.targetValue = 45;
+        condition.flag = 1;
+
+        selector.SearchType();
+        condition.CullTranformLocalRotationY();
+        Assert.Equal(new Component[] { root.transform, b }, selector.results);
+    }
 }
