@@ -86,6 +86,13 @@ public class SaveMesh : MonoBehaviour
 	}
 
 
+    [ContextMenu("SaveMeshToFile")]
+    public void SaveMeshToFile()
+    {
+        MeshData[] meshDatas = includeChild ? MeshData.InitMeshDataList(gameObject, includeInactive).ToArray() : new MeshData[1] { MeshData.InitMeshData(gameObject) };
+        MeshesToFile(meshDatas, gameObject.name + ".obj");
+    }
+
     static void Clear()
     {
         vertexOffset = 0;

@@ -146,4 +146,28 @@ public class J34_LevelDesignTests
         condition.CullTranformLocalRotationY();
         Assert.Equal(new Component[] { root.transform, b }, selector.results);
     }
+
+    [Fact]
+    public void J34_SaveMeshWritesTheMeshAsAnObjFile()
+    {
+        Host.Reset();
+        GameObject sign = new GameObject("Sign");
+        sign.transform.position = new Vector3(0, 1, 0);
+        sign.AddComponent<MeshFilter>().sharedMesh = new Mesh
+        {
+            vertices = new[] { new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1) },
+            normals = new[] { Vector3.up, Vector3.up, Vector3.up },
+            uv = new[] { Vector2.zero, Vector2.one, Vector2.zero },
+            triangles = new[] { 0, 1, 2 },
+        };
+        sign.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) { name = "Paint" } };
+        sign.AddComponent<SaveMesh>().SaveMeshToFile();
+
+        string[] lines = System.IO.File.ReadAllLines("Sign.obj");
+        System.IO.File.Delete("Sign.obj");
+        Assert.Equal("g Sign", lines[1]);
+        Assert.Equal("v -1 1 0", lines[2]);
+        Assert.Contains("usemtl Paint", lines);
+        Assert.Equal("f 2/2/2 1/1/1 3/3/3", lines[lines.Length - 1]);
+    }
 }
