@@ -52,12 +52,26 @@ public class J30_DayTimeTests
         Assert.Equal(system.datas[0].GetLightColor(system.nowTime), sun.color);
         Assert.True(sun.color.r > morningRed && sun.color.r < 1f);
         Assert.Equal(0f, building.GetFloat("_LightValue"));
+    }
 
-        // A rainy level switches the preset, and the rain shows with it.
-        LanvozaDayTimeSystem.ChangeWeather("Rainy");
+    [Fact]
+    public void J30_RainFollowsTheLevelsWeatherAndStopsWhereTheBusParks()
+    {
+        Host.Reset();
+        Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).weather = 2;
+        LanvozaDayTimeSystem system = BuildScene(LanvozaDayTimeSystem.TimeInitType.FieldValue, out Light sun, out GameObject rain);
+        SceneChanger changer = new GameObject("SceneChanger").AddComponent<SceneChanger>();
+        NoRainTrigger shelter = new GameObject("Shelter").AddComponent<NoRainTrigger>();
+        shelter.sceneChanger = changer;
+        Host.Run(0.4f);
+        Assert.Equal(1, system.index);
         Assert.True(rain.activeSelf);
-        LanvozaDayTimeSystem.StopSpecialWeatherEffect(false);
+
+        Collider bus = new GameObject("ParkCube").AddComponent<BoxCollider>();
+        shelter.SendMessage("OnTriggerEnter", bus);
         Assert.False(rain.activeSelf);
+        shelter.SendMessage("OnTriggerExit", bus);
+        Assert.True(rain.activeSelf);
     }
 
     [Fact]
