@@ -391,7 +391,7 @@ public class DancePeople : MonoBehaviour
         this.FinishWalk();
         this.FinishWalk(0.5f);
     }
-    public float CaculateWalkTime(Transform[] points, Transform startPosition)
+    public float CaculateWalkTime(Transform[] points, Transform startPosition = null)
     {
         float targetValue = 0;
         float distanceSum = 0;
