@@ -65,7 +65,7 @@ public class J23_PassengerTests
     static void Park(ParkArea area)
     {
         area.center.SendMessage("OnTriggerEnter", InGame.ParkCube);
-        Host.Run(2.5f);
+        Host.Run(3f);
     }
 
     static GetOnBusNode Stop()
@@ -98,7 +98,9 @@ public class J23_PassengerTests
         Assert.True(info.checkFinishActionFlag);
         Assert.False(rule.userCar.canControl);
         Assert.True(rule.uiCtrl.skipWalkingAnimationButton.gameObject.activeSelf);
+        Assert.Equal("GetOnBus", rule.followCamera.nowFollowData.name);
         Host.Run(30f);
+        Assert.Equal("Camera", rule.followCamera.nowFollowData.name);
         Assert.Equal(3, info.totalGetOnCount);
         Assert.Equal("0/3", rule.uiCtrl.peopleCountText.text);
         Assert.Equal("Stop1--Done", stop.name);
