@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class J23_PassengerTests
+{
+    static Transform Point(string name, float x, float z, Transform parent = null)
+    {
+        Transform t = new GameObject(name).transform;
+        if (parent != null) t.SetParent(parent, false);
+        t.position = new Vector3(x, 0, z);
+        return t;
+    }
+
+    static BusRoadInfo.PathInfo Path(params Transform[] points)
+    {
+        return new BusRoadInfo.PathInfo { pathPoints = points.ToList() };
+    }
+
+    // A park box at a stop: its center and four sides take the bus's ParkCube.
+    public static ParkArea ParkBox(Transform parent)
+    {
+        ParkArea area = InGame.Add<ParkArea>("ParkArea", parent);
+        area.center = InGame.Add<ParkTriger>("center", area.transform);
+        area.Sides = Enumerable.Range(0, 4).Select(i => InGame.Add<ParkTriger>("side" + i, area.transform)).ToArray();
+        area.parkinfo = (GameObject)Resources.Load("LoadBar/RestInfo");
+        return area;
+    }
+
+    // The bus with one door (door at x 1 and 2, seats along the aisle) and six seats.
+    static BusRoadInfo Bus()
+    {
+        new GameObject("Sounds").AddComponent<SoundsStmosphere>().humanSounds = new GameObject("Human").AddComponent<AudioSource>();
+        Transform bus = InGame.Rule.userCar.transform;
+        BusRoadInfo info = InGame.ParkCube.gameObject.AddComponent<BusRoadInfo>();
+        Transform outside = Point("DoorOut", 2, 0, bus), inside = Point("DoorIn", 1, 0, bus), aisle = Point("Aisle", 0, 0, bus);
+        info.getInPathList.Add(Path(outside, inside));
+        info.getInInverseInitPathList.Add(Path());
+        info.inDoorPositionList.Add(inside);
+        info.getOffPathList.Add(Path(inside, outside));
+        info.getOffInverseInitPathList.Add(Path());
+        info.outDoorPositionList.Add(outside);
+        info.seatManager = InGame.Add<BusSeatManager>("Seats", bus);
+        for (int i = 0; i < 6; i++)
+        {
+            BusSeatPosition seat = InGame.Add<BusSeatPosition>("Seat" + i, info.seatManager.transform);
+            seat.transform.position = new Vector3(0, 0, -1 - i);
+            seat.getOnPath.AddRange(new[] { aisle, seat.transform });
+            seat.getOffPath.AddRange(new[] { aisle });
+            info.seatManager.seatPositionList.Add(seat);
+        }
+        InGame.Rule.busRoadInfo = info;
+        return info;
+    }
+
+    static PeoplePositions Positions(Transform parent, string kind, int count)
+    {
+        PeoplePositions positions = InGame.Add<PeoplePositions>("Positions", parent);
+        List<Transform> list = kind == "in" ? positions.emptyGetInPosition : positions.emptyGetOffPosition;
+        for (int i = 0; i < count; i++) list.Add(Point(kind + i, 5, i - 1, positions.transform));
+        return positions;
+    }
+
+    static void Park(ParkArea area)
+    {
+        area.center.SendMessage("OnTriggerEnter", InGame.ParkCube);
+        Host.Run(3f);
+    }
+
+    static GetOnBusNode Stop()
+    {
+        GetOnBusNode stop = InGame.Node<GetOnBusNode>("Stop1");
+        stop.waitPeopleCount = 3;
+        stop.parkAre = ParkBox(stop.transform);
+        stop.peoplePositions = Positions(stop.transform, "in", 3);
+        return stop;
+    }
+
+    [Fact]
+    public void J23_ThreeBoardAtTheStopThenTwoGetOff()
+    {
+        Host.Reset();
+        CarParkGameRule rule = InGame.Build();
+        BusRoadInfo info = Bus();
+        GetOnBusNode stop = Stop();
+        GetOffBusNode last = InGame.Node<GetOffBusNode>("Stop2");
+        last.peopleNumber = 2;
+        last.busStation = new GameObject("Station");
+        last.parkAre = ParkBox(last.transform);
+        last.peoplePositions = Positions(last.transform, "off", 2);
+        Host.Run(0.1f);
+        Assert.Equal(3, stop.getInList.Count);
+        Assert.True(stop.isActive && stop.parkAre.gameObject.activeSelf);
+        Assert.Equal(new[] { stop }, rule.getOnMissionList);
+
+        Park(stop.parkAre);
+        Assert.True(info.checkFinishActionFlag);
+        Assert.False(rule.userCar.canControl);
+        Assert.True(rule.uiCtrl.skipWalkingAnimationButton.gameObject.activeSelf);
+        Assert.Equal("GetOnBus", rule.followCamera.nowFollowData.name);
+        Host.Run(30f);
+        Assert.Equal("Camera", rule.followCamera.nowFollowData.name);
+        Assert.Equal(3, info.totalGetOnCount);
+        Assert.Equal("0/3", rule.uiCtrl.peopleCountText.text);
+        Assert.Equal("Stop1--Done", stop.name);
+        Assert.True(rule.userCar.canControl);
+        // The first levels seat people in the front half only.
+        Assert.Equal(stop.getInList.OrderBy(p => p.GetInstanceID()), info.seatManager.seatPositionList.Take(3).Select(s => s.people).OrderBy(p => p.GetInstanceID()));
+        Assert.All(info.seatManager.seatPositionList.Skip(3), s => Assert.Null(s.people));
+        Assert.True(last.isActive);
+
+        Park(last.parkAre);
+        Host.Run(30f);
+        Assert.Equal("2/3", rule.uiCtrl.peopleCountText.text);
+        Assert.Equal("Stop2--Done", last.name);
+        Assert.Equal(2, last.getOutList.Count);
+        Assert.Equal(5, info.seatManager.seatPositionList.Count(s => s.people == null));
+        Assert.Equal(1, info.PassagerNumber());
+    }
+
+    [Fact]
+    public void J23_TheSkipButtonSeatsEveryoneAtOnce()
+    {
+        Host.Reset();
+        CarParkGameRule rule = InGame.Build();
+        BusRoadInfo info = Bus();
+        GetOnBusNode stop = Stop();
+        Host.Run(0.1f);
+        Park(stop.parkAre);
+        Assert.Equal(0, info.totalGetOnCount);
+        rule.uiCtrl.skipWalkingAnimationButton.onClick.Invoke();
+        Host.Frame();
+        Assert.Equal(3, info.totalGetOnCount);
+        Assert.Equal("Stop1--Done", stop.name);
+        Assert.False(rule.uiCtrl.skipWalkingAnimationButton.gameObject.activeSelf);
+    }
+}
