@@ -201,12 +201,16 @@ public class CarParkGameRule : MonoBehaviour
         uiCtrl.skipWalkingAnimationButton.gameObject.SetActive(flag);
     }
 
-    //跳过上下车动画
+    //跳过上下车动画和放学动画
     public void SkipAnimation()
     {
         if (busRoadInfo != null)
         {
             busRoadInfo.SkipWalk();
+        }
+        if (FinishSchool.single != null)
+        {
+            FinishSchool.single.SkipAnimation();
         }
     }
 
