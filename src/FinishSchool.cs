@@ -39,6 +39,7 @@ public class FinishSchool : MonoBehaviour
         for (int i = 0; i < animationStudentCount; i++)
         {
             DancePeople people = Instantiate(peopleload.RandomDancePeoplePrefab());
+            people.gameObject.SetActive(true);
             nowStudents.Add(people);
         }
     }

@@ -135,4 +135,49 @@ public class J23_PassengerTests
         Assert.Equal("Stop1--Done", stop.name);
         Assert.False(rule.uiCtrl.skipWalkingAnimationButton.gameObject.activeSelf);
     }
+    [Fact]
+    public void J23_SchoolCutSceneShowsTheStudentsAndTheSkipButtonEndsIt()
+    {
+        Host.Reset();
+        CarParkGameRule rule = InGame.Build();
+        InitLevelDataNode node = InGame.Node<InitLevelDataNode>("School");
+        FinishSchool school = InGame.Add<FinishSchool>("FinishSchool");
+        school.peopleload = PeoplePrefabLoader.GetSington();
+        school.animationStudentCount = 3;
+        FinishSchoolAnimationPoint point = InGame.Add<FinishSchoolAnimationPoint>("SchoolPoint", school.transform);
+        point.targetCamera = InGame.Add<Camera>("SchoolCamera", point.transform);
+        point.targetCamera.enabled = false;
+        point.cameraTween = point.targetCamera.gameObject.AddComponent<LPCameraTween>();
+        point.cameraTween.animList.Add(new AnimationInfo(0) { _StartPosition = new Vector3(0, 5, 0), _EndPosition = new Vector3(10, 5, 0), durationTime = 2 });
+        point.cameraTween.animList.Add(new AnimationInfo(1) { _StartPosition = new Vector3(10, 5, 0), _EndPosition = new Vector3(10, 5, 10), durationTime = 2 });
+        for (int i = 0; i < 4; i++) point.studentPosition.Add(Point("Place" + i, i, 10, point.transform));
+        school.schoolPoints.Add(point);
+        rule.uiCtrl.skipWalkingAnimationButton.gameObject.SetActive(false);
+        Host.Run(0.1f);
+        Assert.False(rule.userCar.canControl);
+        Host.Run(0.5f);
+        List<DancePeople> students = school.nowStudents.ToList();
+        Assert.Equal(3, students.Count);
+        Assert.All(students, s => Assert.True(s.gameObject.activeInHierarchy));
+        Assert.True(point.targetCamera.enabled);
+        Assert.False(rule.followCamera.gameObject.activeSelf);
+        Assert.False(rule.uiCtrl.skipWalkingAnimationButton.gameObject.activeSelf);
+        float time = rule.time;
+        Host.Run(2f);
+        Assert.Equal(time, rule.time);
+        Assert.True(rule.uiCtrl.skipWalkingAnimationButton.gameObject.activeSelf);
+        Host.Run(0.5f);
+        Assert.InRange(point.targetCamera.transform.position.x, 2f, 8f);
+
+        rule.uiCtrl.skipWalkingAnimationButton.onClick.Invoke();
+        Host.Frame();
+        Assert.All(students, s => Assert.False(s));
+        Assert.False(point.targetCamera.enabled);
+        Assert.True(rule.followCamera.gameObject.activeSelf);
+        Assert.False(rule.uiCtrl.skipWalkingAnimationButton.gameObject.activeSelf);
+        Assert.True(rule.userCar.canControl);
+        Assert.Equal("School--Done", node.name);
+        Host.Run(1f);
+        Assert.InRange(rule.time, rule.levelTime - 1.1f, rule.levelTime - 0.9f);
+    }
 }
