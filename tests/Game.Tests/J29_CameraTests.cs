@@ -72,4 +72,33 @@ public class J29_CameraTests
         Host.Run(0.4f);
         Assert.Equal(Vector3.zero, camera.localPosition);
     }
+    [Fact]
+    public void J29_CameraTweenPlaysItsPartsInTurnAndEndStopsIt()
+    {
+        Host.Reset();
+        LPCameraTween tween = new GameObject("SchoolCamera").AddComponent<LPCameraTween>();
+        tween.animList.Add(new AnimationInfo(0) { _EndPosition = new Vector3(10, 0, 0) });
+        tween.animList.Add(new AnimationInfo(1) { _StartPosition = new Vector3(10, 0, 0), _EndPosition = new Vector3(10, 0, 10), _EndRotation = new Vector3(0, 90, 0), durationTime = 2 });
+        int ends = 0;
+        tween.Play(() => ends++);
+        Host.Run(0.5f);
+        Near(new Vector3(5, 0, 0), tween.transform.position, 0.5f);
+        Host.Run(1.5f);
+        Near(new Vector3(10, 0, 5), tween.transform.position, 0.5f);
+        Assert.Equal(45f, tween.transform.eulerAngles.y, 0);
+        Assert.Equal(0, ends);
+        Host.Run(1.5f);
+        Near(new Vector3(10, 0, 10), tween.transform.position);
+        Assert.Equal(1, ends);
+        Assert.False(tween.GetAnimationState());
+
+        tween.Play(() => ends++);
+        Host.Run(0.5f);
+        tween.End();
+        Vector3 stopped = tween.transform.position;
+        Host.Run(1f);
+        Assert.Equal(stopped, tween.transform.position);
+        Assert.Equal(2, ends);
+        Assert.False(tween.animList[0].nowPlaying);
+    }
 }
