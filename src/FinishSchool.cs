@@ -39,7 +39,6 @@ public class FinishSchool : MonoBehaviour
         for (int i = 0; i < animationStudentCount; i++)
         {
             DancePeople people = Instantiate(peopleload.RandomDancePeoplePrefab());
-            people.gameObject.SetActive(true);
             nowStudents.Add(people);
         }
     }

@@ -25,7 +25,6 @@ public class GetOnBusNode : MissionNode
             Transform position = peoplePositions.RandomGetInPosition();
             people.transform.position = people.GetGroundPosition(position.position);
             people.transform.rotation = position.rotation;
-            people.gameObject.SetActive(true);
             getInList.Add(people);
         }
     }
