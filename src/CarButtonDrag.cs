@@ -68,10 +68,10 @@ public class CarButtonDrag : PageSelect, IPointerUpHandler, IDragHandler, IPoint
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        SendDragEnd();
         draging = false;
         if (nowPage != oldPage)
         {
+            SendDragEnd();
             return;
         }
         if (moveX)
@@ -106,7 +106,7 @@ public class CarButtonDrag : PageSelect, IPointerUpHandler, IDragHandler, IPoint
         {
             nowPage = maxPage - 1;
         }
-
+        SendDragEnd();
     }
     public void OnDrag(PointerEventData eventData)
     {

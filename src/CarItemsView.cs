@@ -46,15 +46,15 @@ public class CarItemsView : EnhancedScrollerCellView
 
 	public void OnClick(){
 		if (_data.isunlcok) {
-						WatchAdToUnlockItem.CloseInfo ();
+						InfoWindowsCtrl.CloseInfo ();
 				} else {
 			switch(type)
 			{
 			case ItemType.paint:
-				WatchAdToUnlockItem.AddInfo(this.gameObject, "Do you wanna unlock this paint?",_data.money.ToString(),"BuyYes","WatchBuyOk");
+				InfoWindowsCtrl.AddWatchADInfo(this.gameObject, "Do you wanna unlock this paint?",_data.money.ToString(),"BuyYes","WatchBuyOk");
 				break;
 			default:
-				WatchAdToUnlockItem.AddInfo(this.gameObject, "Do you wanna unlock this tyre?",_data.money.ToString(),"BuyYes","WatchBuyOk");
+				InfoWindowsCtrl.AddWatchADInfo(this.gameObject, "Do you wanna unlock this tyre?",_data.money.ToString(),"BuyYes","WatchBuyOk");
 				break;
 			}
 		}

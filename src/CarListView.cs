@@ -18,8 +18,9 @@ public class CarListView : Widget
 
     protected override void Awake()
     {
-        CreatCarView();
         garage = FindObjectOfType<Garage>();
+        cars = garage.cars;
+        CreatCarView();
 
         carButtonDrag.maxPage = cars.Count;
         NotificationCenter.DefaultCenter.AddObserver(this, "FreshButtonState");
@@ -61,5 +62,6 @@ public class CarListView : Widget
             garage.nowCar = number;
             FindObjectOfType<UnlockAnimate>().shake();
         }
+        garage.FreashPage();
     }
 }

@@ -130,6 +130,11 @@ public class InfoWindowsCtrl : SDKComponent {
         messTarget.SendMessage(backcall);
         Destroy(gameObject);
     }
+    public static void CloseInfo()
+    {
+        if (sington != null)
+            Destroy(sington.gameObject);
+    }
 	public static void AddInfo(GameObject target,string info,string yesFunction ="",bool isTip = false,string nofunction="",string iteminfo="")
     {
         

@@ -79,6 +79,7 @@ public class ItemListCtrl : MonoBehaviour {
             ItemBuyButton datascript = g.GetComponent<ItemBuyButton>();
 
             datascript.nowIndex = i;
+            datascript.datalist = this;
 
 
             list.Add(g);

@@ -1,3 +1,5 @@
+// The EnhancedScroller plugin's cell view, kept as the game shipped it; it sits with the plugin's
+// stand-in (not that library), which it is built with.
 using UnityEngine;
 using System;
 
