@@ -1,0 +1,59 @@
+using GameDataEditor;
+using UnityEngine;
+using Xunit;
+
+public class J06_PaintWheelTests
+{
+    [Fact]
+    public void J06_AnOwnedPaintOrWheelIsKeptInTheCarsDataALockedOneOnlyTried()
+    {
+        Host.Reset();
+        Garage garage = GarageScene.Build();
+        Host.Frame();
+        GDECarData car = garage.GetNowCar();
+        car.paint_list[2].isunlcok = true;
+        CarItemsView[] paints = GarageScene.Cells<CarItemsView>(garage.paintItemControl.scroller);
+        Assert.Equal(new Color(1, 0.8f, 0.1f, 1), paints[2].view.color);
+
+        paints[2].OnClick();
+        Assert.Equal("car1_paint3", car.nowpaint.Key);
+        paints[1].OnClick();
+        Assert.Equal("car1_paint2", car.temppaint.Key);
+        Assert.Equal("car1_paint3", car.nowpaint.Key);
+
+        // a wheel cell tapped in the carousel is centred, then put on
+        car.wheel_list[1].isunlcok = true;
+        CarItemsView[] wheels = GarageScene.Cells<CarItemsView>(garage.wheelItemControl.scroller);
+        Assert.Equal(6, wheels.Length);
+        wheels[5].OnClick_Jump();
+        Assert.Equal("car1_wheel1", car.nowwheel.Key);
+        Host.Run(0.3f);
+        Assert.Equal("car1_wheel2", car.nowwheel.Key);
+
+        GDECarData saved = GarageScene.LoadAgain<GDECarData>("car1");
+        Assert.Equal("car1_paint3", saved.nowpaint.Key);
+        Assert.Equal("car1_wheel2", saved.nowwheel.Key);
+    }
+
+    [Fact]
+    public void J06_TheEndlessCarouselMapsEveryCellBackToItsItem()
+    {
+        Host.Reset();
+        Garage garage = GarageScene.Build();
+        Host.Frame();
+        garage.GetNowCar().paint_list[1].isunlcok = true;
+        CarItemsView[] paints = GarageScene.Cells<CarItemsView>(garage.paintItemControl.scroller);
+        Assert.Equal(9, paints.Length);
+        for (int i = 0; i < paints.Length; i++)
+        {
+            Assert.Equal(i % 3, paints[i].number);
+            Assert.Same(garage.GetNowCar().paint_list[i % 3], paints[i]._data);
+        }
+
+        // the first cells lie before the middle one: the jump wraps round to the end
+        paints[1].OnClick_Jump();
+        Host.Run(0.3f);
+        Assert.Equal("car1_paint2", garage.GetNowCar().nowpaint.Key);
+        Assert.Equal(8, garage.paintItemControl.scroller.ScrollPosition / garage.paintItemControl.CellViewSize, 3);
+    }
+}
