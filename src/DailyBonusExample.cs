@@ -6,7 +6,7 @@ using DarkTonic.MasterAudio;
 public class DailyBonusExample : MonoBehaviour
 {
 
-    public int d = 0;
+    public int d = 1;
     /// <summary>
     /// 打开界面
     /// </summary>
@@ -18,7 +18,7 @@ public class DailyBonusExample : MonoBehaviour
     public void OneDayLater()
     {
         DateTime oneday = DateTime.Now;
-        oneday = oneday.AddDays(-d++);
+        oneday = oneday.AddDays(-d);
         PlayerPrefs.SetInt("HasGotReward", 0);
         PlayerPrefs.SetInt("NowDay", oneday.DayOfYear);
         Debug.Log("OneDayLater");

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Events (UnityAction, UnityEvent; Unity's engine module); not that
-// library. Only runtime listeners are kept, and they are not copied by Instantiate.
+// library. Runtime listeners are not copied by Instantiate; a UnityEvent's persistent calls (saved
+// with a view) are, and run first.
 using System;
 using System.Collections.Generic;
 
@@ -23,15 +24,29 @@ namespace UnityEngine.Events
         internal Delegate[] Calls() { return listeners.ToArray(); }
     }
 
+    // A listener saved with a view: the method of that name on the target object, given intArgument
+    // when it takes one.
+    [Serializable]
+    public class PersistentCall
+    {
+        public GameObject target;
+        public string methodName;
+        public int intArgument;
+    }
+
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
+        [SerializeField] internal PersistentCall[] m_PersistentCalls = new PersistentCall[0];
+
         public void AddListener(UnityAction call) { Add(call); }
 
         public void RemoveListener(UnityAction call) { Remove(call); }
 
         public void Invoke()
         {
+            foreach (PersistentCall c in m_PersistentCalls)
+                if (c.target) c.target.SendMessage(c.methodName, c.intArgument);
             foreach (Delegate d in Calls()) ((UnityAction)d)();
         }
     }
