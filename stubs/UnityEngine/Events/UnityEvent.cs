@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Events (UnityAction, UnityEvent; Unity's engine module); not that
-// library. Runtime listeners are not copied by Instantiate; a UnityEvent's persistent calls (saved
-// with a view) are, and run first.
+// library. Runtime listeners are not copied by Instantiate; persistent calls (saved with a view)
+// are, and run first.
 using System;
 using System.Collections.Generic;
 
@@ -13,6 +13,7 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
+        [SerializeField] internal PersistentCall[] m_PersistentCalls = new PersistentCall[0];
 
         public void RemoveAllListeners() { listeners.Clear(); }
 
@@ -22,10 +23,16 @@ namespace UnityEngine.Events
 
         // A copy of the list, so a listener may add or remove listeners while it runs.
         internal Delegate[] Calls() { return listeners.ToArray(); }
+
+        internal void InvokePersistent(object arg)
+        {
+            foreach (PersistentCall c in m_PersistentCalls)
+                if (c.target) c.target.SendMessage(c.methodName, this is UnityEvent ? c.intArgument : arg);
+        }
     }
 
-    // A listener saved with a view: the method of that name on the target object, given intArgument
-    // when it takes one.
+    // A listener saved with a view: the method of that name on the target object, given the event's
+    // argument, or intArgument for an event without one.
     [Serializable]
     public class PersistentCall
     {
@@ -37,16 +44,13 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        [SerializeField] internal PersistentCall[] m_PersistentCalls = new PersistentCall[0];
-
         public void AddListener(UnityAction call) { Add(call); }
 
         public void RemoveListener(UnityAction call) { Remove(call); }
 
         public void Invoke()
         {
-            foreach (PersistentCall c in m_PersistentCalls)
-                if (c.target) c.target.SendMessage(c.methodName, c.intArgument);
+            InvokePersistent(null);
             foreach (Delegate d in Calls()) ((UnityAction)d)();
         }
     }
@@ -60,6 +64,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0);
         }
     }
