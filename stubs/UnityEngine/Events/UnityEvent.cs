@@ -27,12 +27,15 @@ namespace UnityEngine.Events
         internal void InvokePersistent(object arg)
         {
             foreach (PersistentCall c in m_PersistentCalls)
-                if (c.target) c.target.SendMessage(c.methodName, this is UnityEvent ? c.intArgument : arg);
+                if (c.target)
+                    foreach (MonoBehaviour mb in c.target.GetComponents<MonoBehaviour>())
+                        if (Host.Call(mb, c.methodName, this is UnityEvent ? c.intArgument : arg))
+                            break;
         }
     }
 
-    // A listener saved with a view: the method of that name on the target object, given the event's
-    // argument, or intArgument for an event without one.
+    // A listener saved with a view: the method of that name on the first component of the target
+    // that has one, active or not, given the event's argument (intArgument for an event without).
     [Serializable]
     public class PersistentCall
     {
