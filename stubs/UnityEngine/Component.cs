@@ -41,7 +41,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
-        public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 
