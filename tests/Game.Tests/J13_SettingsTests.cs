@@ -83,4 +83,29 @@ public class J13_SettingsTests
         Assert.Equal(1f, PersistentAudioSettings.MixerVolume);
         Assert.True(pause.sound.On[0].activeSelf);
     }
+
+    [Fact]
+    public void J13_TheMenusSettingButtonLightsWhileTheSettingWindowIsOpen()
+    {
+        Host.Reset();
+        GameObject go = new GameObject("Setting");
+        go.SetActive(false);
+        ClickChangeSprite button = go.AddComponent<ClickChangeSprite>();
+        Image image = go.AddComponent<Image>();
+        go.AddComponent<Button>();
+        button.ActivateSprite = Resources.Load<Sprite>("UI/SettingOn");
+        button.NoActivateSprite = Resources.Load<Sprite>("UI/SettingOff");
+        go.SetActive(true);
+        TestWindow menu = new GameObject("Menu").AddComponent<TestWindow>();
+        menu.settingobj = button;
+        menu.SettingHideOBJ = new[] { new GameObject("Help") };
+
+        menu.OpenHelp();
+        Assert.Same(button.ActivateSprite, image.sprite);
+        Assert.False(menu.SettingHideOBJ[0].activeSelf);
+        menu.OpenHelp();
+        Assert.False(GameWindowInterface.GetWindow(GameWindow.Setting).isActivate);
+        Assert.Same(button.NoActivateSprite, image.sprite);
+        Assert.True(menu.SettingHideOBJ[0].activeSelf);
+    }
 }
