@@ -16,14 +16,21 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null) return CloneAsset(original);
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject root = CopyTree(source, map);
+            GameObject root = Copy(source, map);
             root.name = source.name + "(Clone)";
-            foreach (KeyValuePair<Object, Object> p in map) CopyFields(p.Key, p.Value, map);
             if (parent != null) root.transform.SetParent(parent, worldSpace);
             place?.Invoke(root.transform);
             Enter(root);
             if (root.activeInHierarchy) Host.Activate(root);
             return original is GameObject ? (Object)root : map[original];
+        }
+
+        // The copied tree, not yet in the scene (also a view nested in another view).
+        internal static GameObject Copy(GameObject source, Dictionary<Object, Object> map)
+        {
+            GameObject root = CopyTree(source, map);
+            foreach (KeyValuePair<Object, Object> p in map) CopyFields(p.Key, p.Value, map);
+            return root;
         }
 
         // An asset (material, mesh ...) is copied field by field, its collections too.

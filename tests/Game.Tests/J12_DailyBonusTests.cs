@@ -51,7 +51,14 @@ public class J12_DailyBonusTests
         Host.Reset();
         AdsLayer.Fresh();
         int start = Money();
-        DailyBonusControl daily = Open(new GameObject("Example").AddComponent<DailyBonusExample>());
+        // The menu's daily button opens the daily window.
+        TestWindow menu = new GameObject("Menu").AddComponent<TestWindow>();
+        menu.Mask = new GameObject("Mask");
+        menu.Mask.SetActive(false);
+        menu.OpenDaily();
+        Host.Frame();
+        Assert.True(menu.Mask.activeSelf);
+        DailyBonusControl daily = Object.FindObjectOfType<DailyBonusControl>();
         daily.getRewardButton.onClick.Invoke();
         Host.Run(2.5f);
         Assert.False(DailyBonusControl.HasGotAdsReward(), "the red point stays while the ad reward waits");

@@ -38,7 +38,7 @@ public class J13_SettingsTests
         Assert.Equal(Vector3.zero, button.transform.localScale);
 
         // The panel goes with its scene; the next one reads what was saved.
-        Object.Destroy(settings.gameObject);
+        Object.Destroy(WidgetManager.Instance.GetWidget(WidgetName.SettingPanel).gameObject);
         Host.Frame();
         settings = OpenSettings();
         Assert.False(settings.music.isOn);
