@@ -61,8 +61,10 @@ public class J08_LevelTests
         LevelSelect window = Object.FindObjectOfType<LevelSelect>();
         Assert.Equal(1, window.Page.nowPage);
         Assert.Equal(7, window.Page.maxPage);
-        Assert.Equal(7, Object.FindObjectsOfType<Image>().Count(i => i.name.StartsWith("Hint")));
-        Assert.Equal(window.pageActivateSprite, Object.FindObjectsOfType<Image>().Where(i => i.name.StartsWith("Hint"))
-            .OrderBy(i => i.GetComponent<RectTransform>().anchoredPosition.x).ElementAt(1).sprite);
+        Image[] hints = Object.FindObjectsOfType<Image>().Where(i => i.name.StartsWith("Hint"))
+            .OrderBy(i => i.rectTransform.anchoredPosition.x).ToArray();
+        Assert.Equal(7, hints.Length);
+        Assert.Same(window.pageActivateSprite, hints[1].sprite);
+        Assert.Same(window.pageNoActivateSprite, hints[0].sprite);
     }
 }
