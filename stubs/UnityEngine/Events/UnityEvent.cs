@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Events (UnityAction, UnityEvent; Unity's engine module); not that
-// library. Only runtime listeners are kept, and they are not copied by Instantiate.
+// library. Runtime listeners are not copied by Instantiate; persistent calls (saved with a view)
+// are, and run first.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +13,7 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
+        [SerializeField] internal PersistentCall[] m_PersistentCalls = new PersistentCall[0];
 
         public void RemoveAllListeners() { listeners.Clear(); }
 
@@ -21,6 +23,25 @@ namespace UnityEngine.Events
 
         // A copy of the list, so a listener may add or remove listeners while it runs.
         internal Delegate[] Calls() { return listeners.ToArray(); }
+
+        internal void InvokePersistent(object arg)
+        {
+            foreach (PersistentCall c in m_PersistentCalls)
+                if (c.target)
+                    foreach (MonoBehaviour mb in c.target.GetComponents<MonoBehaviour>())
+                        if (Host.Call(mb, c.methodName, this is UnityEvent ? c.intArgument : arg))
+                            break;
+        }
+    }
+
+    // A listener saved with a view: the method of that name on the first component of the target
+    // that has one, active or not, given the event's argument (intArgument for an event without).
+    [Serializable]
+    public class PersistentCall
+    {
+        public GameObject target;
+        public string methodName;
+        public int intArgument;
     }
 
     [Serializable]
@@ -32,6 +53,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent(null);
             foreach (Delegate d in Calls()) ((UnityAction)d)();
         }
     }
@@ -45,6 +67,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0);
         }
     }
