@@ -56,4 +56,33 @@ public class J06_PaintWheelTests
         Assert.Equal("car1_paint2", garage.GetNowCar().nowpaint.Key);
         Assert.Equal(8, garage.paintItemControl.scroller.ScrollPosition / garage.paintItemControl.CellViewSize, 3);
     }
+
+    [Fact]
+    public void J06_ThePartyBusWearsTheChosenPaintAndWheelAndTheCarsHandling()
+    {
+        Host.Reset();
+        Garage garage = GarageScene.Build();
+        GameObject bus = new GameObject("car1");
+        bus.SetActive(false);
+        PartyBus party = bus.AddComponent<PartyBus>();
+        party.body = new Material((Shader)null);
+        party.wheel = new Material((Shader)null);
+        RCCCarControllerV2 controller = bus.AddComponent<RCCCarControllerV2>();
+        bus.SetActive(true);
+        Host.Frame();
+        Assert.Equal("car1_red", party.body.GetTexture("_MainTex").name);
+        Assert.Equal("wheel1", party.wheel.GetTexture("_MainTex").name);
+        Assert.Equal(30f, controller.steerAngle);
+        Assert.Equal(60f, controller.maxspeed);
+
+        garage.GetNowCar().paint_list[2].isunlcok = true;
+        garage.GetNowCar().wheel_list[1].isunlcok = true;
+        GarageScene.Cells<CarItemsView>(garage.paintItemControl.scroller)[2].OnClick();
+        garage.WheelDragEnd(1);
+        Assert.Equal("car1_yellow", party.body.GetTexture("_MainTex").name);
+        Assert.Equal("wheel2", party.wheel.GetTexture("_MainTex").name);
+        // a locked paint is only tried on: the bus keeps the owned one
+        GarageScene.Cells<CarItemsView>(garage.paintItemControl.scroller)[1].OnClick();
+        Assert.Equal("car1_yellow", party.body.GetTexture("_MainTex").name);
+    }
 }
