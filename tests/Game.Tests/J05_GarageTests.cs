@@ -1,6 +1,7 @@
 using System.Linq;
 using EnhancedUI.EnhancedScroller;
 using GameDataEditor;
+using milaTor.Widget;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -194,5 +195,22 @@ public class J05_GarageTests
         Assert.False(CarButton(1).lockObj.activeSelf);
         Assert.False(CarButton(2).lockObj.activeSelf);
         Assert.False(GarageScene.Cells<BuyCarItemView>(garage.buyCarControl.scroller)[1].lockObj.activeSelf);
+    }
+
+    [Fact]
+    public void J05_TheGarageTipOpensTheFirstPurchasePanelOnceAndGoes()
+    {
+        Host.Reset();
+        TopBarW bar = TopBar.Build();
+        GarageTip tip = new GameObject("GarageTip").AddComponent<GarageTip>();
+        tip.targetButton = TopBar.Button("TipButton", tip.transform);
+        Host.Frame();
+
+        tip.targetButton._button.onClick.Invoke();
+        Assert.IsType<FirstPurchaseW>(WidgetManager.Instance.GetTopWidget());
+        Assert.True(bar.firstPuechaseButton.choosed);
+        Assert.True(tip.targetButton.choosed);
+        Host.Frame();
+        Assert.False(tip);
     }
 }

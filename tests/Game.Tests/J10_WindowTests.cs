@@ -1,7 +1,38 @@
 using System.Linq;
 using milaTor.Widget;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+
+// The menus' top bar as a scene holds it: the bar with its cash button and the daily, setting and
+// first-purchase buttons, each with its selected image and red point.
+static class TopBar
+{
+    public static ThreeStateButton Button(string name, Transform parent = null)
+    {
+        ThreeStateButton button = new GameObject(name).AddComponent<ThreeStateButton>();
+        button.transform.SetParent(parent);
+        button._button = button.gameObject.AddComponent<Button>();
+        button.selectedObj = new GameObject("SelectedImage");
+        button.selectedObj.transform.SetParent(button.transform);
+        button.redPoint = new GameObject("RedPoint").AddComponent<Image>();
+        button.redPoint.transform.SetParent(button.transform);
+        return button;
+    }
+
+    public static TopBarW Build()
+    {
+        GameObject go = new GameObject("TopBar");
+        go.SetActive(false);
+        TopBarW bar = go.AddComponent<TopBarW>();
+        bar.dailyButton = Button("Daily", go.transform);
+        bar.settingButton = Button("Setting", go.transform);
+        bar.firstPuechaseButton = Button("FirstPurchase", go.transform);
+        bar.cashButton = new GameObject("Cash").AddComponent<Button>();
+        go.SetActive(true);
+        return bar;
+    }
+}
 
 public class J10_WindowTests
 {
@@ -73,5 +104,35 @@ public class J10_WindowTests
         Host.Frame();
         Assert.Equal(0, WidgetManager.Instance.nowStackSize);
         Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.DailyPanel));
+    }
+
+    [Fact]
+    public void J10_TheTopBarOpensOnePanelAtATimeAndItsChosenButtonClosesIt()
+    {
+        Host.Reset();
+        TopBarW bar = TopBar.Build();
+        Host.Frame();
+        Assert.True(bar.dailyButton.redPoint.gameObject.activeSelf, "the ad reward waits");
+
+        bar.cashButton.onClick.Invoke();
+        Assert.IsType<ShopW>(WidgetManager.Instance.GetTopWidget());
+        bar.dailyButton._button.onClick.Invoke();
+        Assert.IsType<DailyPanelW>(WidgetManager.Instance.GetTopWidget());
+        Assert.True(bar.dailyButton.choosed);
+        bar.settingButton._button.onClick.Invoke();
+        Assert.IsType<SettingPanelW>(WidgetManager.Instance.GetTopWidget());
+        Assert.True(bar.settingButton.choosed && !bar.dailyButton.choosed);
+        Host.Run(1f);
+
+        // the chosen button goes back: the panel below shows again once the tween is over
+        bar.settingButton._button.onClick.Invoke();
+        Assert.False(bar.settingButton.choosed);
+        Host.Run(1f);
+        Assert.IsType<DailyPanelW>(WidgetManager.Instance.GetTopWidget());
+        Assert.True(WidgetManager.Instance.GetTopWidget().gameObject.activeSelf);
+        bar.firstPuechaseButton._button.onClick.Invoke();
+        Assert.IsType<FirstPurchaseW>(WidgetManager.Instance.GetTopWidget());
+        Assert.True(bar.firstPuechaseButton.choosed);
+        Assert.Equal(3, WidgetManager.Instance.nowStackSize);
     }
 }
