@@ -4,6 +4,17 @@ using Xunit;
 
 public class J06_PaintWheelTests
 {
+    // The bus's PartyBus with its body and wheel materials, set before it wakes as in the scene.
+    public static PartyBus Party(GameObject bus)
+    {
+        bus.SetActive(false);
+        PartyBus party = bus.AddComponent<PartyBus>();
+        party.body = new Material((Shader)null);
+        party.wheel = new Material((Shader)null);
+        bus.SetActive(true);
+        return party;
+    }
+
     [Fact]
     public void J06_AnOwnedPaintOrWheelIsKeptInTheCarsDataALockedOneOnlyTried()
     {
@@ -62,13 +73,8 @@ public class J06_PaintWheelTests
     {
         Host.Reset();
         Garage garage = GarageScene.Build();
-        GameObject bus = new GameObject("car1");
-        bus.SetActive(false);
-        PartyBus party = bus.AddComponent<PartyBus>();
-        party.body = new Material((Shader)null);
-        party.wheel = new Material((Shader)null);
-        RCCCarControllerV2 controller = bus.AddComponent<RCCCarControllerV2>();
-        bus.SetActive(true);
+        RCCCarControllerV2 controller = new GameObject("car1").AddComponent<RCCCarControllerV2>();
+        PartyBus party = Party(controller.gameObject);
         Host.Frame();
         Assert.Equal("car1_red", party.body.GetTexture("_MainTex").name);
         Assert.Equal("wheel1", party.wheel.GetTexture("_MainTex").name);

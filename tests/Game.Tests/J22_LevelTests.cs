@@ -66,7 +66,7 @@ static class InGame
         Rule.followCamera = Add<SmoothFollow>("FollowCamera");
         Rule.followCamera.gameObject.AddComponent<CarBackCameraDeal>();
         Add<Camera>("AnchorPoint", Rule.followCamera.transform);
-        foreach (string camera in new[] { "Camera", "GetOnBus", "FirstView" })
+        foreach (string camera in new[] { "Camera", "GetOnBus", "FirstView", "CarBackFar" })
             Rule.followCamera.cameraList.Add(new SmoothFollowData { name = camera });
         Root = Add<MissionNode>("Root", new GameObject("Level").transform).transform;
         Rule.missionRoot = Root.GetComponent<MissionNode>();

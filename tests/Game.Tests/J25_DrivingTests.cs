@@ -92,4 +92,30 @@ public class J25_DrivingTests
         rule.userCar.SendMessage("OnCollisionEnter", hit);
         Assert.Equal(1, rule.ingameMission.totalHitTimes);
     }
+
+    [Fact]
+    public void J25_TheBusParkedAtTheTrailerTakesItOnItsJoint()
+    {
+        Host.Reset();
+        CarParkGameRule rule = InGame.Build();
+        PartyBus party = J06_PaintWheelTests.Party(rule.userCar.gameObject);
+        Transform connect = InGame.Add<Transform>("Connect", rule.userCar.transform);
+        connect.localPosition = new Vector3(0, 1, -4);
+        GetBodyNode node = InGame.Node<GetBodyNode>("GetBody");
+        node.parkAre = J23_PassengerTests.ParkBox(node.transform);
+        ConnectBodyToTruck connector = node.parkAre.gameObject.AddComponent<ConnectBodyToTruck>();
+        Rigidbody trailer = InGame.Add<Rigidbody>("Trailer");
+        trailer.isKinematic = true;
+        CharacterJoint joint = trailer.gameObject.AddComponent<CharacterJoint>();
+        connector.body = trailer.gameObject;
+        Host.Run(0.1f);
+
+        node.parkAre.center.SendMessage("OnTriggerEnter", InGame.ParkCube);
+        Host.Run(2.5f);
+        Assert.Equal(connect.position, trailer.transform.position);
+        Assert.Same(rule.userCar.GetComponent<Rigidbody>(), joint.connectedBody);
+        Assert.Same(trailer.gameObject, party.nowConnetBody);
+        Assert.False(trailer.isKinematic);
+        Assert.Equal("GetBody--Done", node.name);
+    }
 }
