@@ -1,4 +1,5 @@
 using GameDataEditor;
+using milaTor.Widget;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -76,5 +77,46 @@ public class J18_PurchaseTests
         Host.Frame();
         Assert.True(Unlocked("car2"));
         Assert.True(Unlocked("car3"));
+    }
+
+    [Fact]
+    public void J18_TheFirstPurchasePackOpensFromTheTopBarAfterThreeLevelsAndItsRewardComesOnce()
+    {
+        Host.Reset();
+        AdsLayer.Fresh();
+        for (int i = 1; i <= 3; i++) RatemeLevelHandler.Instance.CompleteLevelWithoutDialog("level" + i);
+        new GameObject("FirstPurchase").AddComponent<FirstPurchaseSingleton>();
+        new GameObject("GAv4").AddComponent<GoogleAnalyticsV4>();
+        TopBarW bar = TopBar.Build();
+        bar.firstPuechaseButton.gameObject.AddComponent<FirstPurchaseCheckButton>();
+        SDKManager sdk = SDKManager.Instance();
+        Host.Run(1f);
+        Assert.True(bar.firstPuechaseButton.gameObject.activeSelf);
+
+        bar.firstPuechaseButton._button.onClick.Invoke();
+        FirstPurchaseItem pack = WidgetManager.Instance.GetTopWidget().GetComponentInChildren<FirstPurchaseItem>();
+        Host.Frame();
+        pack.GetComponent<Button>().onClick.Invoke();
+        Host.Run(1f);
+        Assert.Contains("Purchase failed: unlock_car2", Host.Log);
+        Assert.False(Unlocked("car2"));
+        int money = Main.Sington().GetUserData().money;
+
+        Unibiller.CompletePurchase("unlock_car2");
+        Host.Run(1f);
+        Assert.True(Unlocked("car2"));
+        Assert.False(sdk.isAdmobInterstitialOpen);
+        Host.Run(9f);
+        Assert.False(bar.firstPuechaseButton.gameObject.activeSelf);
+        Assert.Equal(money + 100000, Main.Sington().GetUserData().money);
+        Assert.IsType<FirstPurchaseW>(WidgetManager.Instance.GetTopWidget());
+
+        // shown again, the pack of the owned car is sold out; a later purchase brings no second reward
+        WidgetManager.Instance.Pop(false);
+        WidgetManager.Instance.Push(WidgetName.FirstPuechasePanel, true);
+        Assert.True(pack.transform.Find("Owned").gameObject.activeSelf);
+        Unibiller.CompletePurchase("unlock_map2");
+        Host.Run(8f);
+        Assert.Equal(money + 100000, Main.Sington().GetUserData().money);
     }
 }
