@@ -75,17 +75,11 @@ namespace UnityEngine
         }
 
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ikPosition[(int)goal] = goalPosition; }
-        public Vector3 GetIKPosition(AvatarIKGoal goal) { return ikPosition[(int)goal]; }
         public void SetIKPositionWeight(AvatarIKGoal goal, float value) { ikPositionWeight[(int)goal] = value; }
-        public float GetIKPositionWeight(AvatarIKGoal goal) { return ikPositionWeight[(int)goal]; }
         public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { ikRotation[(int)goal] = goalRotation; }
-        public Quaternion GetIKRotation(AvatarIKGoal goal) { return ikRotation[(int)goal]; }
         public void SetIKRotationWeight(AvatarIKGoal goal, float value) { ikRotationWeight[(int)goal] = value; }
-        public float GetIKRotationWeight(AvatarIKGoal goal) { return ikRotationWeight[(int)goal]; }
         public void SetIKHintPosition(AvatarIKHint hint, Vector3 hintPosition) { this.hintPosition[(int)hint] = hintPosition; }
-        public Vector3 GetIKHintPosition(AvatarIKHint hint) { return hintPosition[(int)hint]; }
         public void SetIKHintPositionWeight(AvatarIKHint hint, float value) { hintPositionWeight[(int)hint] = value; }
-        public float GetIKHintPositionWeight(AvatarIKHint hint) { return hintPositionWeight[(int)hint]; }
     }
 
     public struct AnimatorStateInfo

@@ -1,24 +1,14 @@
 // Stand-in for UnityEngine.AudioClip (Unity's audio module); not that library. Holds no sound,
-// only what the length is made from.
+// only its length.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        [SerializeField] int m_Samples;
-        [SerializeField] int m_Frequency;
+        [SerializeField] float m_Length;
 
         AudioClip() { }
 
         /// <summary>Length in seconds.</summary>
-        public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            AudioClip clip = new AudioClip();
-            clip.name = name;
-            clip.m_Samples = lengthSamples;
-            clip.m_Frequency = frequency;
-            return clip;
-        }
+        public float length { get { return m_Length; } }
     }
 }
