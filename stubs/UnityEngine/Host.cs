@@ -161,9 +161,11 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(mb.GetType(), name);
             if (m == null) return null;
+            ParameterInfo[] ps = m.GetParameters();
+            if (arg is Component c && ps.Length == 1 && !ps[0].ParameterType.IsInstanceOfType(arg)) arg = c.GetComponent(ps[0].ParameterType);
             try
             {
-                return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
+                return m.Invoke(mb, ps.Length == 0 ? null : new[] { arg });
             }
             catch (TargetInvocationException ex)
             {

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class J04_ExitPromptTests
@@ -24,6 +25,13 @@ public class J04_ExitPromptTests
         Assert.Single(Object.FindObjectsOfType<GameObject>(), go => go.name == "ExitGame");
         Assert.True(panel.itemRoot.activeSelf);
         Assert.Single(Host.Log, l => l.StartsWith("ShowInterstitialAds : InterstitialHouseAd"));
+
+        GameObject exit = GameObject.Find("ExitGame");
+        Assert.Equal("Thanks for playing!", exit.transform.Find("Message").GetComponent<Text>().text);
+        View.Tap(exit.transform, "Close");
+        Assert.False(exit.activeSelf);
+        PressEscape();
+        Assert.True(GameObject.Find("ExitGame").activeSelf);
     }
 
     [Fact]

@@ -22,18 +22,18 @@ public class J07_BuyTests
         Paints(garage)[1].OnClick();
         InfoWindowsCtrl dialog = Object.FindObjectOfType<InfoWindowsCtrl>();
         Assert.Equal("500", dialog.itembuyText.text);
-        dialog.OnYes();
+        View.Tap(dialog, "Body/Buy");
         Assert.Equal(500, user.money);
         Assert.False(Paints(garage)[1].lockObj.activeSelf);
         Assert.Equal("car1_paint2", garage.GetNowCar().nowpaint.Key);
 
         Paints(garage)[2].OnClick();
         Host.Frame();
-        Object.FindObjectOfType<InfoWindowsCtrl>().OnYes();
+        View.Tap(Object.FindObjectOfType<InfoWindowsCtrl>(), "Body/Buy");
         Host.Frame();
         dialog = Object.FindObjectOfType<InfoWindowsCtrl>();
         Assert.Equal("Not enough cash!\nDo you wanna buy some?", dialog.info.text);
-        dialog.OnYes();
+        View.Tap(dialog, "Body/Yes");
         Assert.Equal(WidgetName.ShopPanle, WidgetManager.Instance.GetTopWidget().Id);
         Assert.Equal(500, user.money);
         Assert.True(Paints(garage)[2].lockObj.activeSelf);
@@ -54,7 +54,7 @@ public class J07_BuyTests
 
         wheel.OnClick();
         Host.Run(0.2f);
-        Object.FindObjectOfType<InfoWindowsCtrl>().OnWatchAd();
+        View.Tap(Object.FindObjectOfType<InfoWindowsCtrl>(), "Body/Watch");
         Assert.True(wheel.lockObj.activeSelf);
         Host.Frame();
         Assert.False(wheel.lockObj.activeSelf);

@@ -76,7 +76,7 @@ public class J09_MapTests
 
         Main.Sington().GetUserData().money = 25000;
         seaside.OnBuy();
-        Object.FindObjectOfType<InfoWindowsCtrl>().OnYes();
+        View.Tap(Object.FindObjectOfType<InfoWindowsCtrl>(), "Body/Yes");
         Assert.Equal(5000, Money());
         Assert.False(seaside.lockImage.gameObject.activeSelf);
         Assert.Equal("map2", Main.Sington().GetUserData().nowScene);
@@ -96,9 +96,9 @@ public class J09_MapTests
         seaside.OnClick();
         Assert.Same(seaside, maps.nowButton);
         seaside.OnBuy();
-        Object.FindObjectOfType<InfoWindowsCtrl>().OnYes();
+        View.Tap(Object.FindObjectOfType<InfoWindowsCtrl>(), "Body/Yes");
         Host.Frame();
-        Object.FindObjectOfType<InfoWindowsCtrl>().OnYes();
+        View.Tap(Object.FindObjectOfType<InfoWindowsCtrl>(), "Body/Yes");
         Assert.True(GameWindowInterface.GetWindow(GameWindow.Shop).isActivate);
         Assert.Equal(1000, Money());
         Assert.True(seaside.lockImage.gameObject.activeSelf);

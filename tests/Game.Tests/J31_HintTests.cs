@@ -33,39 +33,54 @@ public class J31_HintTests
     }
 
     [Fact]
-    public void J31_MessageBoxTipCallsBackOnItsOkButton()
+    public void J31_MessageBoxButtonsRunTheirOwnCallbacks()
     {
         Host.Reset();
         MessageBoxDemo demo = new GameObject("Demo").AddComponent<MessageBoxDemo>();
         demo.ShowOkTip();
         MessageBox box = Object.FindObjectOfType<MessageBox>();
         Text message = box.transform.Find("MessageBoxRoot/Message").GetComponent<Text>();
-        Button ok = box.transform.Find("MessageBoxRoot/OK").GetComponent<Button>();
         Assert.Equal("this is a tip!", message.text);
         Assert.False(box.transform.Find("MessageBoxRoot/Yes").gameObject.activeSelf);
-        box.OnButtonClick(box.transform.Find("MessageBoxRoot/Cancel").GetComponent<Button>());
-        Assert.Equal("this is a tip!", message.text);
-        box.OnButtonClick(ok);
+        View.Tap(box, "MessageBoxRoot/OK");
         Assert.Equal("You click Ok", message.text);
+
+        demo.ShowYesNo();
+        View.Tap(box, "MessageBoxRoot/No");
+        Assert.Equal("You click No", message.text);
+        demo.ShowYesNo();
+        View.Tap(box, "MessageBoxRoot/Yes");
+        Assert.Equal("You click Yes", message.text);
+        demo.ShowOption();
+        View.Tap(box, "MessageBoxRoot/Cancel");
+        Assert.Equal("You just give up!", message.text);
         Assert.Single(Object.FindObjectsOfType<MessageBox>());
     }
 
     [Fact]
-    public void J31_DialogYesSendsItsMessageToTheTargetAndCloses()
+    public void J31_DialogNoAndYesSendTheirMessagesToTheTargetAndClose()
     {
         Host.Reset();
         Transform fWindow = new GameObject("FWindow").AddComponent<RectTransform>();
         GameObject target = new GameObject("Demo");
         target.AddComponent<MessageBoxDemo>();
-        InfoWindowsCtrl.AddInfo(target, "Show a tip?", "ShowOkTip");
+        InfoWindowsCtrl.AddInfo(target, "Show a question?", "ShowOkTip", false, "ShowYesNo");
         InfoWindowsCtrl dialog = Object.FindObjectOfType<InfoWindowsCtrl>();
-        Assert.Equal("Show a tip?", dialog.info.text);
         Assert.Same(fWindow, dialog.transform.parent);
         Host.Frame();
-        dialog.OnYes();
+        View.Tap(dialog, "Body/No");
         Host.Frame();
         Assert.False(dialog);
-        Assert.NotNull(Object.FindObjectOfType<MessageBox>());
+        Text message = Object.FindObjectOfType<MessageBox>().transform.Find("MessageBoxRoot/Message").GetComponent<Text>();
+        Assert.Equal("Do you want to have a test!", message.text);
+
+        InfoWindowsCtrl.AddInfo(target, "Show a tip?", "ShowOkTip");
+        dialog = Object.FindObjectOfType<InfoWindowsCtrl>();
+        Assert.Equal("Show a tip?", dialog.info.text);
+        View.Tap(dialog, "Body/Yes");
+        Host.Frame();
+        Assert.False(dialog);
+        Assert.Equal("this is a tip!", message.text);
     }
 
     [Fact]

@@ -27,21 +27,29 @@ namespace UnityEngine.Events
         internal void InvokePersistent(object arg)
         {
             foreach (PersistentCall c in m_PersistentCalls)
-                if (c.target)
-                    foreach (MonoBehaviour mb in c.target.GetComponents<MonoBehaviour>())
-                        if (Host.Call(mb, c.methodName, this is UnityEvent ? c.intArgument : arg))
-                            break;
+            {
+                if (!c.target) continue;
+                object a = c.objectArgument ? c.objectArgument : this is UnityEvent ? c.intArgument : arg;
+                bool called = false;
+                foreach (MonoBehaviour mb in c.target.GetComponents<MonoBehaviour>())
+                    if (called = Host.Call(mb, c.methodName, a)) break;
+                if (!called && c.methodName == "SetActive") c.target.SetActive(c.boolArgument);
+            }
         }
     }
 
     // A listener saved with a view: the method of that name on the first component of the target
-    // that has one, active or not, given the event's argument (intArgument for an event without).
+    // that has one, active or not, given objectArgument when set (a component of the type the
+    // method takes), else the event's argument (intArgument for an event without); or the target's
+    // own SetActive(boolArgument).
     [Serializable]
     public class PersistentCall
     {
         public GameObject target;
         public string methodName;
         public int intArgument;
+        public Object objectArgument;
+        public bool boolArgument;
     }
 
     [Serializable]
