@@ -118,6 +118,8 @@ public class CarParkGameRule : MonoBehaviour
         int starBonus = stars * starReward;
         int timeBonus = (int)time;
         int personBonus = busRoadInfo != null ? busRoadInfo.totalMissionPeopleCount * personReward : 0;
+        //先打开胜利面板, 标签的子文字才找得到
+        uiCtrl.OpenWin();
         uiCtrl.SetWinInfo(starBonus, timeBonus, "STARS," + stars, "TIME," + uiCtrl.GetTimeString(time), personBonus);
 
         GameDataEditor.GDEUserDataData userData = Main.Sington().GetUserData();
@@ -129,7 +131,7 @@ public class CarParkGameRule : MonoBehaviour
         {
             nextLevel.isunlcok = true;
         }
-        uiCtrl.OpenWin();
+        RatemeLevelHandler.Instance.CompleteLevel(levelData.Key);
     }
 
     public void CompleteInGameMission(int missionIndex)

@@ -76,6 +76,10 @@ public class InGameMission : MonoBehaviour
         if (isInCanNotHitTrigger == true)
         {
             totalHitTimes++;
+            if (totalHitTimes == 1)
+            {
+                CarParkGameRule.single.uiCtrl.ShowMissionInfo(FailInfo(3), false);
+            }
         }
     }
     private Vector3 point1;

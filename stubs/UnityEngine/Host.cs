@@ -430,6 +430,9 @@ namespace UnityEngine
         /// <summary>The mouse (or first touch) position in screen pixels.</summary>
         public static Vector3 MousePosition;
 
+        /// <summary>The device's tilt, as its accelerometer reads it (x: left -1 to right 1).</summary>
+        public static Vector3 Acceleration;
+
         /// <summary>Presses a key (or mouse button: KeyCode.Mouse0...) from the next frame on.</summary>
         public static void PressKey(KeyCode key) { nextDown.Add(key); }
 
@@ -520,6 +523,7 @@ namespace UnityEngine
             keysHeld.Clear(); keysDown.Clear(); keysUp.Clear(); nextDown.Clear(); nextUp.Clear();
             axes.Clear();
             MousePosition = Vector3.zero;
+            Acceleration = Vector3.zero;
             Scenes.Clear();
             SceneLoaded = null;
             Log.Clear();

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Input (Unity's engine module); not that library. It reads what a
-// player gives through Host (PressKey, ReleaseKey, SetAxis, MousePosition).
+// player gives through Host (PressKey, ReleaseKey, SetAxis, MousePosition, Acceleration).
 namespace UnityEngine
 {
     public static class Input
@@ -11,6 +11,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static Vector3 mousePosition { get { return Host.MousePosition; } }
+        public static Vector3 acceleration { get { return Host.Acceleration; } }
         public static float GetAxis(string axisName) { return Host.axes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
         // A button is held while the Host gives its axis a non-zero value.

@@ -38,18 +38,31 @@ public class J18_PurchaseTests
     }
 
     [Fact]
-    public void J18_TheFirstPurchaseOfferComesAfterThreeLevelsAndOnlyWithNoPurchase()
+    public void J18_ThreeLevelsWonBringTheFirstPurchaseOfferAndTheRatePromptOnlyWithNoPurchase()
     {
         Host.Reset();
         AdsLayer.Fresh();
-        RatemeLevelHandler.Instance.CompleteLevelWithoutDialog("level1");
-        RatemeLevelHandler.Instance.CompleteLevelWithoutDialog("level2");
-        FirstPurchaseRewardButton offer = new GameObject("FirstPurchase").AddComponent<FirstPurchaseRewardButton>();
+        Host.Scenes.Add("ingame");
+        FirstPurchaseRewardButton offer;
+        for (int level = 1; level <= 3; level++)
+        {
+            offer = new GameObject("FirstPurchase").AddComponent<FirstPurchaseRewardButton>();
+            Host.Run(1f);
+            Assert.False(offer.gameObject.activeSelf);
+            Application.LoadLevel("ingame");
+            Host.Frame();
+            InGame.Build(level);
+            EndTriger end = InGame.Add<EndTriger>("End");
+            Host.Run(0.1f);
+            Assert.Null(Object.FindObjectOfType<MessageBox>());
+            end.SendMessage("OnTriggerEnter", InGame.Body);
+            end.SendMessage("OnTriggerEnter", InGame.Body);
+        }
+        Assert.Equal(3, RatemeLevelHandler.PlayedLevelCount());
+        Assert.StartsWith("Are you enjoying", Object.FindObjectOfType<MessageBox>().transform.Find("MessageBoxRoot/Message").GetComponent<Text>().text);
+        offer = new GameObject("FirstPurchase").AddComponent<FirstPurchaseRewardButton>();
         Host.Run(1f);
-        Assert.False(offer.gameObject.activeSelf);
-
-        RatemeLevelHandler.Instance.CompleteLevelWithoutDialog("level3");
-        Assert.True(offer.CheckButtonState());
+        Assert.True(offer.gameObject.activeSelf);
         Unibiller.CompletePurchase("unlock_map2");
         Assert.False(offer.CheckButtonState());
     }

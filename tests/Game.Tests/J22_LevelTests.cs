@@ -49,8 +49,8 @@ static class InGame
         ui.starBonue = Add<Text>("StarBonus", u);
         ui.timeBonus = Add<Text>("TimeBonus", u);
         ui.totalBonus = Add<Text>("TotalBonus", u);
-        ui.starInfo = LabelWithChild("StarInfo", u);
-        ui.timeInfo = LabelWithChild("TimeInfo", u);
+        ui.starInfo = LabelWithChild("StarInfo", ui.win.transform);
+        ui.timeInfo = LabelWithChild("TimeInfo", ui.win.transform);
         ui.ctrls = new[] { new GameObject("Ctrl") };
         ui.skipWalkingAnimationButton = Add<Button>("Skip", u);
 

@@ -88,9 +88,32 @@ public class J25_DrivingTests
         Assert.Equal(0, rule.ingameMission.totalHitTimes);
         rule.userCar.SendMessage("OnCollisionEnter", hit);
         Assert.Equal(1, rule.ingameMission.totalHitTimes);
+        // Task 3 (no hits) shows failed on the mission bar, once.
+        Assert.Equal(rule.ingameMission.FailInfo(3), rule.uiCtrl.missionInfoUI.infoText.text);
+        Assert.True(rule.uiCtrl.missionInfoUI.FailImage.enabled && !rule.uiCtrl.missionInfoUI.SuccessImage.enabled);
+        rule.userCar.SendMessage("OnCollisionEnter", hit);
+        Assert.Equal(2, rule.ingameMission.totalHitTimes);
+        Assert.Empty(rule.uiCtrl.missionInfoUI.infoList);
         zone.SendMessage("OnTriggerExit", InGame.ParkCube);
         rule.userCar.SendMessage("OnCollisionEnter", hit);
-        Assert.Equal(1, rule.ingameMission.totalHitTimes);
+        Assert.Equal(2, rule.ingameMission.totalHitTimes);
+    }
+
+    [Fact]
+    public void J25_WithTiltChosenADeviceTiltSteersTheBus()
+    {
+        Host.Reset();
+        PlayerPrefs.SetInt("CtrlType", (int)CtrlChoose.CtrlType.Tilt);
+        CarParkGameRule rule = InGame.Build();
+        Cockpit();
+        Host.Run(0.2f);
+        Assert.True(Control<Transform>("Tilt").gameObject.activeSelf);
+        Host.Acceleration = new Vector3(-0.6f, 0f, 0f);
+        Control<DpadAxis>("Gas").OnPointerDown(null);
+        Host.Run(2f);
+        // tilted to the left, the bus turns left
+        Assert.True(rule.userCar.transform.position.z > 5f);
+        Assert.InRange(rule.userCar.transform.eulerAngles.y, 270f, 350f);
     }
 
     [Fact]
