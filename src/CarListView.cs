@@ -16,7 +16,8 @@ public class CarListView : Widget
 
     Garage garage;
 
-    protected override void Awake()
+    //车库在自己的 Awake 里读车, 到 Start 才一定读好
+    void Start()
     {
         garage = FindObjectOfType<Garage>();
         cars = garage.cars;

@@ -1,17 +1,14 @@
 // Stand-in for Unibill (the in-app purchase plugin: Unibiller, PurchasableItem, PurchaseEvent ...);
 // not that library. No store is reached and nobody has paid: the items come from
 // Resources/unibillInventory.json ({"purchasableItems": [{"id", "name", "purchaseType"}]}), every
-// purchase fails, a restore succeeds with nothing owned and every purchase count is 0. Only test
-// code can raise a completed purchase (CompletePurchase). As with the plugin's messages, an
-// exception in a handler is logged, not thrown at the caller. Host.Reset clears it.
+// purchase fails, a restore succeeds with nothing owned and every purchase count is 0. As with the
+// plugin's messages, an exception in a handler is logged, not thrown at the caller. Host.Reset
+// clears it.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text.Json;
 using UnityEngine;
-
-[assembly: InternalsVisibleTo("Game.Tests")]
 
 public enum PurchaseType { Consumable, NonConsumable, Subscription }
 
@@ -108,14 +105,6 @@ public static class Unibiller
     {
         Debug.Log("Unibill: restore, nothing owned (stand-in)");
         Raise(() => onTransactionsRestored?.Invoke(true));
-    }
-
-    // For test code only: the store reports a completed purchase of the item.
-    internal static void CompletePurchase(string id)
-    {
-        PurchasableItem item = GetPurchasableItemById(id);
-        purchaseCounts[id] = GetPurchaseCount(item) + 1;
-        Raise(() => onPurchaseCompleteEvent?.Invoke(new PurchaseEvent { PurchasedItem = item, Receipt = "test receipt " + id }));
     }
 
     static void Raise(Action message)

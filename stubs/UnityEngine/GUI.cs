@@ -8,8 +8,14 @@ namespace UnityEngine
         public static Color color = Color.white;
         public static int depth;
 
-        // No one clicks an IMGUI toggle here: it keeps its value.
-        public static bool Toggle(Rect position, bool value, string text) { return value; }
+        // A mouse click (MouseUp) inside the toggle's rect flips it; any other event keeps its value.
+        public static bool Toggle(Rect position, bool value, string text)
+        {
+            Event e = Event.current;
+            if (e == null || e.type != EventType.MouseUp) return value;
+            Vector2 p = e.mousePosition - position.position;
+            return p.x >= 0 && p.y >= 0 && p.x <= position.width && p.y <= position.height ? !value : value;
+        }
 
         public static void DrawTexture(Rect position, Texture image) { }
 
@@ -27,6 +33,8 @@ namespace UnityEngine
     {
         public EventType type { get; set; }
         public Vector2 delta { get; set; }
+        // In GUI space: pixels from the screen's top left.
+        public Vector2 mousePosition { get; set; }
 
         // The event being handled; null outside OnGUI.
         public static Event current { get; set; }

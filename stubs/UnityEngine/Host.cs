@@ -7,6 +7,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+
+// The tests do the host's part too (Resetting, a clicked push notification).
+[assembly: InternalsVisibleTo("Game.Tests")]
 
 namespace UnityEngine
 {

@@ -134,6 +134,12 @@ namespace UnityEngine
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentTransform) return;
+            for (Transform p = newParent; p != null; p = p.parentTransform)
+                if (p == this)
+                {
+                    Debug.LogError("A transform can't become a child of itself or of one of its children: " + name);
+                    return;
+                }
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             bool was = gameObject.activeInHierarchy;

@@ -57,20 +57,25 @@ static class GarageScene
         wheel.scroller = Scroller("WheelScroller");
         wheel.cellViewPrefab = ItemCell(CarItemsView.ItemType.wheel);
 
-        Garage garage = Make<Garage>("Garage");
+        // A scene load wakes its objects in no set order: here the car list wakes before the garage.
+        Transform scene = Make<Transform>("GarageScene");
+        scene.gameObject.SetActive(false);
+        Garage garage = Make<Garage>("Garage", scene);
         garage.buyCarControl = buyCar;
         garage.paintItemControl = paint;
         garage.wheelItemControl = wheel;
-        garage.carModels = garage.cars.Select(c => new GameObject(c.Key)).ToArray();
+        garage.carModels = Main.Sington().GetAnyData<GDECarData>("Car").Select(c => new GameObject(c.Key)).ToArray();
         buyCar.garage = paint.garage = wheel.garage = garage;
-        CarList(garage);
+        CarList(garage, scene);
+        scene.gameObject.SetActive(true);
         return garage;
     }
 
-    static void CarList(Garage garage)
+    static void CarList(Garage garage, Transform scene)
     {
         GameObject list = new GameObject("CarList");
-        list.SetActive(false);
+        list.transform.SetParent(scene);
+        list.transform.SetAsFirstSibling();
         CarButtonDrag drag = list.AddComponent<CarButtonDrag>();
         drag.rectTransfrom = Make<RectTransform>("Pages", list.transform);
         LevelListMaker maker = list.AddComponent<LevelListMaker>();
@@ -83,7 +88,6 @@ static class GarageScene
         CarListView view = list.AddComponent<CarListView>();
         view.carButtonsMaker = maker;
         view.carButtonDrag = drag;
-        list.SetActive(true);
     }
 
     // What the saved data holds once the game data is loaded again.

@@ -35,7 +35,7 @@ public class J14_ShopTests
         Assert.Equal(start, Money());
         Assert.True(pack);
 
-        Unibiller.CompletePurchase("coins_5000");
+        PaidStore.CompletePurchase("coins_5000");
         Host.Frame();
         Assert.Equal(start + 5000, Money());
         Assert.False(pack);
@@ -84,7 +84,7 @@ public class J14_ShopTests
         Assert.Equal(Vector3.one, panel.transform.localScale);
         int start = Money();
         buy.ClickBuy();
-        Unibiller.CompletePurchase("special_offer");
+        PaidStore.CompletePurchase("special_offer");
         Host.Run(0.6f);
         Assert.Equal(start + 30000, Money());
         Assert.Equal(Vector3.zero, panel.transform.localScale);

@@ -31,7 +31,7 @@ public class J18_PurchaseTests
         Assert.Equal(0, grants);
         Assert.True(sdk.isAdmobInterstitialOpen);
 
-        Unibiller.CompletePurchase("unlock_car2");
+        PaidStore.CompletePurchase("unlock_car2");
         Host.Run(1f);
         Assert.Equal(1, grants);
         Assert.False(sdk.isAdmobInterstitialOpen);
@@ -63,7 +63,7 @@ public class J18_PurchaseTests
         offer = new GameObject("FirstPurchase").AddComponent<FirstPurchaseRewardButton>();
         Host.Run(1f);
         Assert.True(offer.gameObject.activeSelf);
-        Unibiller.CompletePurchase("unlock_map2");
+        PaidStore.CompletePurchase("unlock_map2");
         Assert.False(offer.CheckButtonState());
     }
 
@@ -76,7 +76,7 @@ public class J18_PurchaseTests
         SDKManager.Instance();
         Host.Run(0.2f);
         // Bought before, on another install: the store knows it, the game data does not.
-        Unibiller.CompletePurchase("unlock_car2");
+        PaidStore.CompletePurchase("unlock_car2");
         new GameObject("Check").AddComponent<RestorePurchaseCheck>();
         Host.Frame();
         Assert.False(Unlocked("car2"));
@@ -115,7 +115,7 @@ public class J18_PurchaseTests
         Assert.False(Unlocked("car2"));
         int money = Main.Sington().GetUserData().money;
 
-        Unibiller.CompletePurchase("unlock_car2");
+        PaidStore.CompletePurchase("unlock_car2");
         Host.Run(1f);
         Assert.True(Unlocked("car2"));
         Assert.False(sdk.isAdmobInterstitialOpen);
@@ -128,7 +128,7 @@ public class J18_PurchaseTests
         WidgetManager.Instance.Pop(false);
         WidgetManager.Instance.Push(WidgetName.FirstPuechasePanel, true);
         Assert.True(pack.transform.Find("Owned").gameObject.activeSelf);
-        Unibiller.CompletePurchase("unlock_map2");
+        PaidStore.CompletePurchase("unlock_map2");
         Host.Run(8f);
         Assert.Equal(money + 100000, Main.Sington().GetUserData().money);
     }

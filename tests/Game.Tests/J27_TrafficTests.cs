@@ -202,4 +202,37 @@ public class J27_TrafficTests
         Assert.Equal(80f, adapter.roads[0].Length, 3);
         Assert.Equal(new[] { new Vector3(5, 0, 5), new Vector3(90, 0, 5) }, adapter.roads[1].ControlPoints.Select(p => p.position));
     }
+
+    [Fact]
+    public void J27_AnNpcCarKeepsToTheGroundAndBrakesForABarrierAhead()
+    {
+        Host.Reset();
+        GameObject ground = new GameObject("Ground");
+        ground.layer = 9;
+        ground.transform.position = new Vector3(0, -0.5f, 20);
+        ground.AddComponent<BoxCollider>().size = new Vector3(20, 2, 60);
+        GameObject barrier = new GameObject("Barrier");
+        barrier.layer = 8;
+        barrier.transform.position = new Vector3(0, 1, 6);
+        barrier.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+        TrafficInfoPoint p1 = new GameObject("P1").AddComponent<TrafficInfoPoint>();
+        p1.transform.position = new Vector3(0, 0, 40);
+        GameObject npc = new GameObject("Npc");
+        npc.AddComponent<Rigidbody>();
+        NpcCar car = npc.AddComponent<NpcCar>();
+        car.ray = npc.transform;
+        car.target = p1;
+        car.rayDistance = 4;
+        car.groundLayer = 1 << 9;
+        car.barrierLayer = 1 << 8;
+        Host.Run(1f);
+        Assert.Equal(0.5f, npc.transform.position.y, 3);
+        Assert.Equal(0f, car.nowSpeed);
+        float stoppedAt = npc.transform.position.z;
+        Assert.InRange(stoppedAt, 1f, 2f);
+
+        barrier.SetActive(false);
+        Host.Run(1f);
+        Assert.True(car.nowSpeed > 0 && npc.transform.position.z > stoppedAt);
+    }
 }

@@ -71,4 +71,26 @@ public class J33_EffectsTests
         skin.RandomSkip();
         Assert.Equal(new[] { glass, skin.targetMaterialList[0] }, body.sharedMaterials);
     }
+
+    [Fact]
+    public void J33_AClickOnTheWireframeToggleSwitchesTheMeshesOff()
+    {
+        Host.Reset();
+        SystemInfo.graphicsShaderLevel = 50;
+        GameObject model = new GameObject("Model");
+        MeshRenderer body = model.AddComponent<MeshRenderer>();
+        MeshRenderer wheel = new GameObject("Wheel").AddComponent<MeshRenderer>();
+        wheel.transform.SetParent(model.transform);
+        Wireframe wireframe = model.AddComponent<Wireframe>();
+        Host.Frame();
+        SystemInfo.graphicsShaderLevel = 30;
+        Assert.True(model.activeSelf);
+
+        Event.current = new Event { type = EventType.MouseUp, mousePosition = new Vector2(300, Screen.height - 20) };
+        wireframe.SendMessage("OnGUI");
+        Assert.True(body.enabled && wheel.enabled);
+        Event.current = new Event { type = EventType.MouseUp, mousePosition = new Vector2(20, Screen.height - 20) };
+        wireframe.SendMessage("OnGUI");
+        Assert.False(body.enabled || wheel.enabled);
+    }
 }

@@ -170,4 +170,30 @@ public class J34_LevelDesignTests
         Assert.Contains("usemtl Paint", lines);
         Assert.Equal("f 2/2/2 1/1/1 3/3/3", lines[lines.Length - 1]);
     }
+
+    static Collider Box(string name, int layer, Vector3 position, Vector3 size)
+    {
+        GameObject go = new GameObject(name);
+        go.layer = layer;
+        go.transform.position = position;
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = size;
+        return box;
+    }
+
+    [Fact]
+    public void J34_SetGroundPositionPutsTheCrateOnTheTopOfTheGroundBoxBelowIt()
+    {
+        Host.Reset();
+        Box("Ground", 8, new Vector3(0, 1, 0), new Vector3(4, 2, 4));
+        Box("Roof", 9, new Vector3(0, 3.1f, 0), new Vector3(4, 0.2f, 4));
+        GameObject crate = new GameObject("Crate");
+        crate.transform.position = new Vector3(1, 2.5f, 1);
+        System.Type setGround = typeof(Main).Assembly.GetType("SetGroundPosition");
+        Component command = crate.AddComponent(setGround);
+        setGround.GetField("groundLayer").SetValue(command, (LayerMask)(1 << 8));
+        crate.SendMessage("SetTOGround");
+        Assert.Equal(new Vector3(1, 2.05f, 1), crate.transform.position);
+        Assert.True(crate.activeSelf);
+    }
 }
