@@ -12,8 +12,6 @@ public class Garage : MonoBehaviour
     public BuyCarControl buyCarControl;
     public PaintItemControl paintItemControl;
     public WheelItemControl wheelItemControl;
-    //每辆车的展示模型
-    public GameObject[] carModels;
 
     void Awake()
     {
@@ -37,10 +35,6 @@ public class Garage : MonoBehaviour
     public void FreashPage()
     {
         GDECarData car = GetNowCar();
-        for (int i = 0; i < carModels.Length; i++)
-        {
-            carModels[i].SetActive(i == nowCar);
-        }
         buyCarControl.freshData();
         paintItemControl.FreshView(true);
         paintItemControl.JumpTo(car.paint_list.FindIndex(p => p.Key == car.nowpaint.Key));

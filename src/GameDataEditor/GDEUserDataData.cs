@@ -138,62 +138,6 @@ namespace GameDataEditor
             _freeModeCheckPointReward = GDEDataManager.GetInt(_key + "_" + freeModeCheckPointRewardKey, _freeModeCheckPointReward);
         }
         #endregion
-        #region DATA RESETTING
-
-        public void Reset_money() {
-            GDEDataManager.ResetToDefault(_key, moneyKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(moneyKey, out _money);
-        }
-
-        public void Reset_nowlevel() {
-            GDEDataManager.ResetToDefault(_key, nowlevelKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(nowlevelKey, out _nowlevel);
-        }
-
-        public void Reset_nowScene() {
-            GDEDataManager.ResetToDefault(_key, nowSceneKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(nowSceneKey, out _nowScene);
-        }
-
-        public void Reset_forbiddenSkipLevelCount() {
-            GDEDataManager.ResetToDefault(_key, forbiddenSkipLevelCountKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(forbiddenSkipLevelCountKey, out _forbiddenSkipLevelCount);
-        }
-
-        public void Reset_freeModeInitPeopleCount() {
-            GDEDataManager.ResetToDefault(_key, freeModeInitPeopleCountKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(freeModeInitPeopleCountKey, out _freeModeInitPeopleCount);
-        }
-
-        public void Reset_freeModeCheckPointReward() {
-            GDEDataManager.ResetToDefault(_key, freeModeCheckPointRewardKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(freeModeCheckPointRewardKey, out _freeModeCheckPointReward);
-        }
-
-        public void ResetAll() {
-            GDEDataManager.ResetToDefault(_key, moneyKey);
-            GDEDataManager.ResetToDefault(_key, nowlevelKey);
-            GDEDataManager.ResetToDefault(_key, nowSceneKey);
-            GDEDataManager.ResetToDefault(_key, forbiddenSkipLevelCountKey);
-            GDEDataManager.ResetToDefault(_key, freeModeInitPeopleCountKey);
-            GDEDataManager.ResetToDefault(_key, freeModeCheckPointRewardKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
-    #endregion
 
     }
 }

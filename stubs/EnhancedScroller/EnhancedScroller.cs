@@ -1,7 +1,7 @@
 // Stand-in for the EnhancedScroller plugin's scroller (EnhancedUI.EnhancedScroller); not that
 // library. It asks its delegate for the cells and their views and keeps them all active under its
-// transform (no viewport culling); a jump moves the scroll position, at once or over the host's
-// frames. dataNumberMuti and centerNumber are the game's own additions to the plugin.
+// transform (no viewport culling, no scroll position); a jump completes at once or after its tween
+// time in the host's frames. dataNumberMuti and centerNumber are the game's own additions to the plugin.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,8 +28,6 @@ namespace EnhancedUI.EnhancedScroller
             get { return _delegate; }
             set { _delegate = value; _reloadData = true; }
         }
-
-        public float ScrollPosition { get; private set; }
 
         public int NumberOfCells
         {
@@ -80,32 +78,22 @@ namespace EnhancedUI.EnhancedScroller
             return Instantiate(cellPrefab.gameObject, transform).GetComponent<EnhancedScrollerCellView>();
         }
 
-        // Puts the cell at the start of the scroller (moved by cellOffset of its size); there is no
-        // viewport or spacing here, so scrollerOffset and useSpacing change nothing.
+        // There is no viewport here: only the jump's completion is kept.
         public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0, float cellOffset = 0, bool useSpacing = true,
             TweenType tweenType = TweenType.immediate, float tweenTime = 0f, Action jumpComplete = null)
         {
-            float position = 0;
-            for (int i = 0; i < dataIndex; i++) position += _delegate.GetCellViewSize(this, i);
-            position += cellOffset * _delegate.GetCellViewSize(this, dataIndex);
             StopAllCoroutines();
             if (tweenType == TweenType.immediate || tweenTime <= 0)
             {
-                ScrollPosition = position;
                 if (jumpComplete != null) jumpComplete();
                 return;
             }
-            StartCoroutine(TweenPosition(ScrollPosition, position, tweenTime, jumpComplete));
+            StartCoroutine(CompleteAfter(tweenTime, jumpComplete));
         }
 
-        IEnumerator TweenPosition(float from, float to, float time, Action jumpComplete)
+        IEnumerator CompleteAfter(float time, Action jumpComplete)
         {
-            for (float t = 0; t < time; t += Time.unscaledDeltaTime)
-            {
-                ScrollPosition = Mathf.Lerp(from, to, t / time);
-                yield return null;
-            }
-            ScrollPosition = to;
+            for (float t = 0; t < time; t += Time.unscaledDeltaTime) yield return null;
             if (jumpComplete != null) jumpComplete();
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for MasterAudio (Dark Tonic's audio plugin, DarkTonic.MasterAudio); not that library.
-// No sound: it keeps the names of the sounds played and stopped, in order, the playlist state of
-// its one playlist controller and the playlist volume. Host.Reset clears it.
+// No sound: it keeps the playlist state of its one playlist controller and the playlist volume.
+// Host.Reset clears it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,12 +13,6 @@ namespace DarkTonic.MasterAudio
         static readonly PlaylistController controller = new PlaylistController();
         static float playlistMasterVolume = 1f;
 
-        /// <summary>Every sound group asked to play, in order (stand-in only, for tests).</summary>
-        public static readonly List<string> SoundsPlayed = new List<string>();
-
-        /// <summary>Every sound group asked to stop, in order (stand-in only, for tests).</summary>
-        public static readonly List<string> SoundsStopped = new List<string>();
-
         static MasterAudio()
         {
             Host.Resetting += Clear;
@@ -26,8 +20,6 @@ namespace DarkTonic.MasterAudio
 
         static void Clear()
         {
-            SoundsPlayed.Clear();
-            SoundsStopped.Clear();
             controller.PlaylistState = PlaylistController.PlaylistStates.Stopped;
             controller.PlaylistName = null;
             playlistMasterVolume = 1f;
@@ -43,17 +35,14 @@ namespace DarkTonic.MasterAudio
 
         public static void PlaySound(string sType)
         {
-            SoundsPlayed.Add(sType);
         }
 
         public static void PlaySound3DAtVector3(string sType, Vector3 sourcePosition)
         {
-            SoundsPlayed.Add(sType);
         }
 
         public static void StopAllOfSound(string sType)
         {
-            SoundsStopped.Add(sType);
         }
 
         public static void StartPlaylist(string playlistName)

@@ -18,14 +18,12 @@ public class NativeGCM
 {
     static readonly NativeGCM instance = new NativeGCM();
 
-    public string[] senderIds = new string[0];
     public string serverUrl;
 
     public static NativeGCM Instance() { return instance; }
 
     public void Init(string[] senderIds, bool showNotifications, string serverUrl)
     {
-        this.senderIds = senderIds;
         this.serverUrl = serverUrl;
         Debug.Log("NativeGCM.Init " + string.Join(",", senderIds) + " " + serverUrl);
     }

@@ -16,7 +16,7 @@ public class RCCCreateAudioSource : MonoBehaviour
         source.loop = loop;
         source.spatialBlend = 1f;
         if (playNow) source.Play();
-        if (destroyAfterFinished && audioClip != null) Destroy(audioSourceObject, audioClip.length);
+        if (destroyAfterFinished && audioClip != null) Destroy(audioSourceObject);
         return source;
     }
 }

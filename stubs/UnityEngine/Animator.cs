@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Animator, AnimatorStateInfo, AvatarIKGoal and AvatarIKHint (Unity's
 // animation module); not that library. No controller and no poses: the Animator keeps the state
 // last played, a cross-fade's target (reached after the fade's length in seconds of host time
-// times speed) and the IK goals and hints it was given. OnAnimatorIK is not sent by it: a test
+// times speed); IK goals and hints are taken and not kept. OnAnimatorIK is not sent by it: a test
 // sends that message as the engine would.
 using System;
 
@@ -13,13 +13,6 @@ namespace UnityEngine
         [NonSerialized] string current = "";
         [NonSerialized] string next;
         [NonSerialized] float clock, clockAt, fadeEnd;
-
-        [NonSerialized] readonly Vector3[] ikPosition = new Vector3[4];
-        [NonSerialized] readonly float[] ikPositionWeight = new float[4];
-        [NonSerialized] readonly Quaternion[] ikRotation = { Quaternion.identity, Quaternion.identity, Quaternion.identity, Quaternion.identity };
-        [NonSerialized] readonly float[] ikRotationWeight = new float[4];
-        [NonSerialized] readonly Vector3[] hintPosition = new Vector3[4];
-        [NonSerialized] readonly float[] hintPositionWeight = new float[4];
 
         public float speed
         {
@@ -74,12 +67,12 @@ namespace UnityEngine
             return new AnimatorStateInfo(next);
         }
 
-        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ikPosition[(int)goal] = goalPosition; }
-        public void SetIKPositionWeight(AvatarIKGoal goal, float value) { ikPositionWeight[(int)goal] = value; }
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { ikRotation[(int)goal] = goalRotation; }
-        public void SetIKRotationWeight(AvatarIKGoal goal, float value) { ikRotationWeight[(int)goal] = value; }
-        public void SetIKHintPosition(AvatarIKHint hint, Vector3 hintPosition) { this.hintPosition[(int)hint] = hintPosition; }
-        public void SetIKHintPositionWeight(AvatarIKHint hint, float value) { hintPositionWeight[(int)hint] = value; }
+        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { }
+        public void SetIKPositionWeight(AvatarIKGoal goal, float value) { }
+        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { }
+        public void SetIKRotationWeight(AvatarIKGoal goal, float value) { }
+        public void SetIKHintPosition(AvatarIKHint hint, Vector3 hintPosition) { }
+        public void SetIKHintPositionWeight(AvatarIKHint hint, float value) { }
     }
 
     public struct AnimatorStateInfo

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.AudioSource (Unity's audio module); not that library. No sound is
-// made: Play and Stop keep state, and a clip that does not loop stops being played once its
-// length has passed in the host's unscaled time (audio ignores Time.timeScale).
+// made: Play and Stop keep state; a clip holds no sound here, so one that does not loop is over
+// as soon as it is played.
 using System;
 
 namespace UnityEngine
@@ -17,7 +17,6 @@ namespace UnityEngine
         [SerializeField] float m_MaxDistance = 500f;
 
         [NonSerialized] bool playing;
-        [NonSerialized] float startedAt;
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
@@ -28,13 +27,13 @@ namespace UnityEngine
         public float minDistance { get { return m_MinDistance; } set { m_MinDistance = value; } }
         public float maxDistance { get { return m_MaxDistance; } set { m_MaxDistance = value; } }
 
-        // A disabled or inactive source is not heard; a clip that does not loop ends after its length.
+        // A disabled or inactive source is not heard; a clip that does not loop is over at once.
         public bool isPlaying
         {
             get
             {
                 if (!playing || m_Clip == null || !isActiveAndEnabled) return false;
-                return m_Loop || Time.unscaledTime - startedAt < m_Clip.length;
+                return m_Loop;
             }
         }
 
@@ -43,7 +42,6 @@ namespace UnityEngine
         {
             if (!isActiveAndEnabled) return;
             playing = true;
-            startedAt = Time.unscaledTime;
         }
 
         public void Stop() { playing = false; }

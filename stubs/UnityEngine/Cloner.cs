@@ -55,7 +55,6 @@ namespace UnityEngine
             dst.activeState = src.activeState;
             dst.tag = src.tag;
             dst.layer = src.layer;
-            dst.isStatic = src.isStatic;
             map[src] = dst;
             foreach (Component c in src.components)
             {

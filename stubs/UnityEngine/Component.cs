@@ -49,11 +49,6 @@ namespace UnityEngine
         {
             owner.SendMessageUpwards(methodName, value, options);
         }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.BroadcastMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component
@@ -78,10 +73,6 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool awoken, onEnabled, started;
 
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message) { Debug.Log(message); }
-
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
@@ -89,10 +80,6 @@ namespace UnityEngine
         public void CancelInvoke() { Host.CancelInvoke(this, null); }
 
         public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking() { return Host.IsInvoking(this, null); }
-
-        public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 

@@ -198,11 +198,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)mb && (name == null || i.name == name));
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            return invokes.Exists(i => i.owner == (object)mb && (name == null || i.name == name));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry i in invokes.ToArray())
@@ -424,12 +419,8 @@ namespace UnityEngine
 
         // ---- input a player gives ----
 
-        internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> nextDown = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> nextUp = new HashSet<KeyCode>();
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         /// <summary>The mouse (or first touch) position in screen pixels.</summary>
         public static Vector3 MousePosition;
@@ -437,23 +428,14 @@ namespace UnityEngine
         /// <summary>The device's tilt, as its accelerometer reads it (x: left -1 to right 1).</summary>
         public static Vector3 Acceleration;
 
-        /// <summary>Presses a key (or mouse button: KeyCode.Mouse0...) from the next frame on.</summary>
+        /// <summary>Presses a key (or mouse button: KeyCode.Mouse0...) down in the next frame.</summary>
         public static void PressKey(KeyCode key) { nextDown.Add(key); }
-
-        /// <summary>Releases a key from the next frame on.</summary>
-        public static void ReleaseKey(KeyCode key) { nextUp.Add(key); }
-
-        /// <summary>Sets an input axis (as a joystick or the keys would).</summary>
-        public static void SetAxis(string name, float value) { axes[name] = value; }
 
         static void UpdateInput()
         {
             keysDown.Clear();
-            keysUp.Clear();
-            foreach (KeyCode k in nextDown) { keysDown.Add(k); keysHeld.Add(k); }
-            foreach (KeyCode k in nextUp) { keysUp.Add(k); keysHeld.Remove(k); }
+            keysDown.UnionWith(nextDown);
             nextDown.Clear();
-            nextUp.Clear();
         }
 
         // ---- frames ----
@@ -524,8 +506,7 @@ namespace UnityEngine
             loads.Clear();
             pendingLoad = null;
             fixedTimeAccum = 0f;
-            keysHeld.Clear(); keysDown.Clear(); keysUp.Clear(); nextDown.Clear(); nextUp.Clear();
-            axes.Clear();
+            keysDown.Clear(); nextDown.Clear();
             MousePosition = Vector3.zero;
             Acceleration = Vector3.zero;
             Scenes.Clear();

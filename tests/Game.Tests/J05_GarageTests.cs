@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The Garage scene's objects as the scene holds them: the car, paint and wheel carousels with their
-// cell templates, a model per car, the lock that shakes, the car list with its pager and button
+// cell templates, the lock that shakes, the car list with its pager and button
 // template, the dialog layer and the garage.
 static class GarageScene
 {
@@ -64,7 +64,6 @@ static class GarageScene
         garage.buyCarControl = buyCar;
         garage.paintItemControl = paint;
         garage.wheelItemControl = wheel;
-        garage.carModels = Main.Sington().GetAnyData<GDECarData>("Car").Select(c => new GameObject(c.Key)).ToArray();
         buyCar.garage = paint.garage = wheel.garage = garage;
         CarList(garage, scene);
         scene.gameObject.SetActive(true);
@@ -119,7 +118,6 @@ public class J05_GarageTests
         Garage garage = GarageScene.Build();
         Host.Frame();
         Transform lockIcon = Object.FindObjectOfType<UnlockAnimate>().transform;
-        Assert.True(garage.carModels[0].activeSelf);
         Assert.Equal("car1_paint1", GarageScene.Cells<CarItemsView>(garage.paintItemControl.scroller)[0]._data.Key);
 
         // a quick flick to the left turns one page
@@ -130,8 +128,6 @@ public class J05_GarageTests
         drag.OnEndDrag(flick);
         Assert.Equal(1, drag.nowPage);
         Assert.Equal(1, garage.nowCar);
-        Assert.False(garage.carModels[0].activeSelf);
-        Assert.True(garage.carModels[1].activeSelf);
         Assert.Equal("car2_paint1", GarageScene.Cells<CarItemsView>(garage.paintItemControl.scroller)[0]._data.Key);
         Host.Frame(0.1f);
         Assert.NotEqual(Vector3.zero, lockIcon.localPosition);
@@ -149,7 +145,6 @@ public class J05_GarageTests
 
         CarButton(2).OnClick();
         Assert.Equal(2, garage.nowCar);
-        Assert.True(garage.carModels[2].activeSelf);
         Assert.True(CarButton(2).choosedImage.gameObject.activeSelf);
         Host.Frame(0.1f);
         Assert.NotEqual(Vector3.zero, lockIcon.localPosition);
@@ -179,7 +174,6 @@ public class J05_GarageTests
         Assert.Equal(0, garage.nowCar);
         Host.Run(0.2f);
         Assert.Equal(1, garage.nowCar);
-        Assert.True(garage.carModels[1].activeSelf);
     }
 
     [Fact]

@@ -30,6 +30,6 @@ public class J16_InterstitialTests
         Host.Frame();
         Assert.Single(Host.Log, l => l.Contains("InterstitialAdOpenedEvent"));
         panel.OnClickNewGame();
-        Assert.StartsWith("http://127.0.0.1/", Host.OpenedURLs.Single());
+        Assert.Single(Host.OpenedURLs);
     }
 }

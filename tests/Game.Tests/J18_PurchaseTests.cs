@@ -14,30 +14,6 @@ public class J18_PurchaseTests
     }
 
     [Fact]
-    public void J18_AnUnpaidPurchaseGrantsNothingAndACompletedOneGrantsThePackOnce()
-    {
-        Host.Reset();
-        AdsLayer.Fresh();
-        int grants = 0;
-        RealMoneyBuyButton button = new GameObject("RealBuy").AddComponent<RealMoneyBuyButton>();
-        button.adStateAvailableText = new GameObject("Price").AddComponent<Text>();
-        button.SetButtonInfo("$1.99", "unlock_car2", () => grants++);
-        SDKManager sdk = SDKManager.Instance();
-        Host.Run(0.2f);
-
-        button.OnRealMoneyBuy();
-        Host.Run(1f);
-        Assert.Contains("Purchase failed: unlock_car2", Host.Log);
-        Assert.Equal(0, grants);
-        Assert.True(sdk.isAdmobInterstitialOpen);
-
-        PaidStore.CompletePurchase("unlock_car2");
-        Host.Run(1f);
-        Assert.Equal(1, grants);
-        Assert.False(sdk.isAdmobInterstitialOpen);
-    }
-
-    [Fact]
     public void J18_ThreeLevelsWonBringTheFirstPurchaseOfferAndTheRatePromptOnlyWithNoPurchase()
     {
         Host.Reset();

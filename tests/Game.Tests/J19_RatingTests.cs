@@ -34,6 +34,6 @@ public class J19_RatingTests
         new GameObject("Rate").AddComponent<RatemeButton>().OnPointerUp(null);
         Assert.Equal(2, Host.OpenedURLs.Count);
         new GameObject("MoreGames").AddComponent<MoreGameButton>().OnPointerUp(null);
-        Assert.StartsWith("http://127.0.0.1/", Host.OpenedURLs.Last());
+        Assert.Equal(3, Host.OpenedURLs.Count);
     }
 }

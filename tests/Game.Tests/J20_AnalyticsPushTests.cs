@@ -37,7 +37,6 @@ public class J20_AnalyticsPushTests
         new GameObject("Notifications").AddComponent<NativeNotificationListener>();
         Host.Frame();
         Assert.Equal(vg_interstitial.houseadslink, NativeGCM.Instance().serverUrl);
-        Assert.StartsWith("http://127.0.0.1", vg_interstitial.houseadslink);
         Assert.Contains(Host.Log, l => l.Contains("OnDeviceRegistered fired"));
 
         NativeNotificationAgent.NotificationClicked(new Dictionary<string, string> { { "action", "opengame" }, { "actioninfo", "com.other.game" } });

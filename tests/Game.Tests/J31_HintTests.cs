@@ -95,7 +95,6 @@ public class J31_HintTests
         bool ran = false;
         ConsoleCenter.RegisterCallFunction("J31Test", () => ran = true);
         ConsoleCenter.inputField.text = "J31Test";
-        Host.ReleaseKey(KeyCode.Return);
         Host.Frame();
         Host.PressKey(KeyCode.Return);
         Host.Frame();
@@ -112,7 +111,6 @@ public class J31_HintTests
         Assert.Equal(0f, TimeManager.scale);
         Host.PressKey(KeyCode.Mouse0);
         Host.Frame();
-        Host.ReleaseKey(KeyCode.Mouse0);
         Host.Run(1f);
         Assert.True(tip, "a tap within the first second is ignored");
         Host.PressKey(KeyCode.Mouse0);

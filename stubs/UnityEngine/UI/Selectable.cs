@@ -10,8 +10,6 @@ namespace UnityEngine.UI
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Graphic m_TargetGraphic;
 
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-
         public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
 
         // A control answers while it is active, enabled and interactable.
