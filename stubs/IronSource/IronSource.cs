@@ -87,7 +87,6 @@ public static class IronSourceAdUnits
 
 public class IronSourceBannerSize
 {
-    public static IronSourceBannerSize BANNER = new IronSourceBannerSize("BANNER");
     public static IronSourceBannerSize SMART_BANNER = new IronSourceBannerSize("SMART");
 
     readonly string description;

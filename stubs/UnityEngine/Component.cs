@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
-
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
@@ -44,11 +42,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessageUpwards(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component
@@ -77,25 +70,19 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
 
-        public void CancelInvoke() { Host.CancelInvoke(this, null); }
-
         public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
             object r = Host.CallReturning(this, methodName, value);
-            return r is IEnumerator e ? Host.StartCoroutine(this, e, methodName) : null;
+            return r is IEnumerator e ? Host.StartCoroutine(this, e) : null;
         }
 
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => c.routine == routine); }
-
-        public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(this, c => c == routine); }
-
-        public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c.methodName == methodName); }
 
         public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
     }

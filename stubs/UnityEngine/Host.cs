@@ -157,7 +157,7 @@ namespace UnityEngine
         {
             if (FindMethod(mb.GetType(), name) == null) return false;
             object r = CallReturning(mb, name, arg);
-            if (r is IEnumerator e && (name == "Start" || name == "OnLevelWasLoaded")) StartCoroutine(mb, e, null);
+            if (r is IEnumerator e && (name == "Start" || name == "OnLevelWasLoaded")) StartCoroutine(mb, e);
             return true;
         }
 
@@ -213,9 +213,9 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
-            Coroutine co = new Coroutine { owner = mb, routine = routine, methodName = methodName };
+            Coroutine co = new Coroutine { owner = mb, routine = routine };
             co.stack.Push(routine);
             if (!mb.gameObject.activeInHierarchy)
             {
@@ -528,7 +528,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int frame;
@@ -559,6 +558,5 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }
