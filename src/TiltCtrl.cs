@@ -6,14 +6,12 @@ using CnControls;
 
 public class TiltCtrl : MonoBehaviour
 {
-	public string axisName = "Horizontal";
-
 	private VirtualAxis valueAxis;
 
 	void OnEnable ()
 	{
 		if (valueAxis == null)
-			valueAxis = new VirtualAxis (axisName);
+			valueAxis = new VirtualAxis ("Horizontal");
 		CnInputManager.RegisterVirtualAxis (valueAxis);
 	}
 

@@ -1,7 +1,8 @@
 // Stand-in for the EnhancedScroller plugin's scroller (EnhancedUI.EnhancedScroller); not that
 // library. It asks its delegate for the cells and their views and keeps them all active under its
 // transform (no viewport culling, no scroll position); a jump completes at once or after its tween
-// time in the host's frames. dataNumberMuti and centerNumber are the game's own additions to the plugin.
+// time in the host's frames. dataNumberMuti and centerNumber are the game's own additions to the
+// plugin.
 using System;
 using System.Collections;
 using System.Collections.Generic;

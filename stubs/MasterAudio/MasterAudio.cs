@@ -1,7 +1,6 @@
 // Stand-in for MasterAudio (Dark Tonic's audio plugin, DarkTonic.MasterAudio); not that library.
 // No sound: it keeps the playlist state of its one playlist controller and the playlist volume.
 // Host.Reset clears it.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace DarkTonic.MasterAudio

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using ExtensityMethodLibrary;
 using GameDataEditor;
 using UnityEngine;
 using Xunit;
