@@ -23,6 +23,7 @@ public class BusParkMission : MonoBehaviour {
 	}
 
 	void ParkOK(GameObject obj){
+		detect = true;
 	}
 	void NextPeople(){
 	}

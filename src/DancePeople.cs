@@ -133,6 +133,7 @@ public class DancePeople : MonoBehaviour
         }
         else
         {
+            nowPoint = 0;
             this.transform.position = new Vector3(walkPoints[0].position.x, this.transform.position.y, walkPoints[0].position.z);
             RaycastHit groundHit;
             if (Physics.Raycast(this.transform.position, -this.transform.up, out groundHit))
@@ -448,13 +449,13 @@ public class DancePeople : MonoBehaviour
                 }
             }
         }
-        else if (nowPoint > targetIndex)
+        else if (targetIndex >= 0 && nowPoint > targetIndex)
         {
             for (int i = targetIndex; i < walkPoints.Length && i < nowPoint; i++)
             {
                 if (i != nowPoint - 1)
                 {
-                    offsetVector = walkPoints[i].position - walkPoints[i - 1].position;
+                    offsetVector = walkPoints[i + 1].position - walkPoints[i].position;
                     offsetVector.y = 0;
                     targetDistance -= offsetVector.magnitude;
                 }

@@ -143,6 +143,7 @@ public class FinishSchool : MonoBehaviour
             Destroy(nowStudents[0].gameObject);
             nowStudents.Remove(nowStudents[0]);
         }
+        isInit = false;
         
 		CarParkGameRule.single.ToggleFinishSchoolAnimation(null) ;
 		CarParkGameRule.single.uiCtrl.ShowGameUI();

@@ -13,7 +13,7 @@ public class HandUP : MonoBehaviour
         if (other.tag == "Player" && HandUpFlag)
         {
             person = getOnBusNode.getInList.ToArray();
-            int randomNum = Random.Range(1, person.Length);
+            int randomNum = Random.Range(Mathf.Min(1, person.Length), person.Length + 1);
             aa = randomNum;
             for (int i = 0; i < randomNum; i++)
             {

@@ -180,4 +180,97 @@ public class J23_PassengerTests
         Host.Run(1f);
         Assert.InRange(rule.time, rule.levelTime - 1.1f, rule.levelTime - 0.9f);
     }
+
+    [Fact]
+    public void J23_WithTheDoorAtTheStartOfItsPathAllThreeBoard()
+    {
+        Host.Reset();
+        CarParkGameRule rule = InGame.Build();
+        BusRoadInfo info = Bus();
+        // The door is the outer step, the first point of the door's path.
+        info.inDoorPositionList[0] = info.getInPathList[0].pathPoints[0];
+        GetOnBusNode stop = Stop();
+        Host.Run(0.1f);
+        Park(stop.parkAre);
+        Host.Run(30f);
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+        Assert.Equal(3, info.totalGetOnCount);
+        Assert.Equal("Stop1--Done", stop.name);
+    }
+
+    [Fact]
+    public void J23_AnyWaitingPassengerMayWaveAndAnEmptyStopWavesNone()
+    {
+        Host.Reset();
+        InGame.Build();
+        GetOnBusNode stop = Stop();
+        GetOnBusNode empty = Stop();
+        empty.waitPeopleCount = 0;
+        Host.Run(0.1f);
+        HandUP[] hands = new[] { stop, empty }.Select(s => { HandUP h = InGame.Add<HandUP>("HandUp", s.transform); h.getOnBusNode = s; return h; }).ToArray();
+        hands[1].SendMessage("OnTriggerEnter", InGame.Body);
+        Assert.False(hands[1].HandUpFlag);
+        for (int i = 0; i < 30; i++)
+        {
+            hands[0].SendMessage("OnTriggerEnter", InGame.Body);
+            hands[0].SendMessage("OnTriggerExit", InGame.Body);
+        }
+        Assert.True(stop.getInList[2].CheckAnimatorState("HandUp"));
+    }
+
+    [Fact]
+    public void J23_APersonWalksASecondPathWithTheOldWalk()
+    {
+        Host.Reset();
+        DancePeople person = Object.Instantiate(PeoplePrefabLoader.GetSington().RandomDancePeoplePrefab());
+        person.WalkToTarget(new[] { Point("A", 0, 2), Point("B", 0, 4) }, false);
+        Host.Run(8f);
+        Assert.False(person.InActionState());
+        Transform end = Point("D", 10, 2);
+        person.WalkToTarget(new[] { Point("C", 10, 0), end }, false);
+        Host.Run(8f);
+        Assert.False(person.InActionState());
+        Assert.True(Vector3.Distance(end.position, person.transform.position) < 1.5f);
+    }
+
+    [Fact]
+    public void J23_AParkedGroupIsDoneWhenAllItsPeopleHaveGone()
+    {
+        Host.Reset();
+        InGame.Build();
+        GameObject group = new GameObject("Group");
+        ParkArea area = ParkBox(group.transform);
+        BusParkMission mission = area.gameObject.AddComponent<BusParkMission>();
+        mission.list = Enumerable.Range(0, 5).Select(i => Object.Instantiate(PeoplePrefabLoader.GetSington().RandomDancePeoplePrefab())).ToList();
+        Host.Frame();
+        Park(area);
+        Assert.True(group);
+        // Their walk onto the bus ends with them hidden.
+        mission.list.ForEach(p => p.gameObject.SetActive(false));
+        Host.Frame();
+        Assert.False(group);
+    }
+
+    [Fact]
+    public void J23_ASecondSchoolStopShowsItsStudentsToo()
+    {
+        Host.Reset();
+        InGame.Build();
+        InitLevelDataNode first = InGame.Node<InitLevelDataNode>("School1");
+        InGame.Node<InitLevelDataNode>("School2");
+        FinishSchool school = InGame.Add<FinishSchool>("FinishSchool");
+        school.peopleload = PeoplePrefabLoader.GetSington();
+        school.animationStudentCount = 3;
+        FinishSchoolAnimationPoint point = InGame.Add<FinishSchoolAnimationPoint>("SchoolPoint", school.transform);
+        point.targetCamera = InGame.Add<Camera>("SchoolCamera", point.transform);
+        point.cameraTween = point.targetCamera.gameObject.AddComponent<LPCameraTween>();
+        point.cameraTween.animList.Add(new AnimationInfo(0) { durationTime = 1 });
+        for (int i = 0; i < 3; i++) point.studentPosition.Add(Point("Place" + i, i, 10, point.transform));
+        school.schoolPoints.Add(point);
+        Host.Run(3f);
+        Assert.Equal(3, school.nowStudents.Count);
+        Host.Run(2f);
+        Assert.Equal("School1--Done", first.name);
+        Assert.Equal(3, school.nowStudents.Count);
+    }
 }
