@@ -23,9 +23,13 @@ public class DoorTrigger : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        if (!inOpenFlag && TriggerCondition(other) && !triggerInList.Contains(other))
+        if (TriggerCondition(other) && !triggerInList.Contains(other))
         {
             triggerInList.Add(other);
+            if (inOpenFlag)
+            {
+                return;
+            }
             ToggleDoorState(true);
 
             Rigidbody rb = other.gameObject.GetComponentInParent<Rigidbody>();

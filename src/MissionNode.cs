@@ -57,8 +57,12 @@ public class MissionNode : EasyPrefabExData
 			RegisterValue (isParallel, "isParallel");
 		RegisterValue (isAutoComplete, "isAutoComplete");
 		RegisterValue (isCompleteParent, "isCompleteParent");
-		// Captures the current object name so MissionInit can restore it after a reload.
-		nodeName=gameObject.name;
+		// Captures the current object name so MissionInit can restore it after a reload; a name that
+		// only shows the running or done state keeps the plain nodeName.
+		if(gameObject.name!=nodeName+"--Running..." && gameObject.name!=nodeName+"--Done")
+		{
+			nodeName=gameObject.name;
+		}
 		RegisterValue (nodeName, "nodeName");
 	}
 
@@ -145,7 +149,7 @@ public class MissionNode : EasyPrefabExData
 	{
 		name=nodeName+"--Done";
 		isActive=false;
-		if(isCompleteParent)
+		if(isCompleteParent && transform.parent!=null)
 		{
 			// The parent completes and makes its own jump before this node's jump below.
 			if(transform.parent.GetComponent<MissionNode>()!=null)
@@ -159,6 +163,10 @@ public class MissionNode : EasyPrefabExData
 
 	public void MissionJump()
 	{
+		if(transform.parent==null)
+		{
+			return;
+		}
 
 		//下一步
 		if(jumpType==JumpType.NEXT)

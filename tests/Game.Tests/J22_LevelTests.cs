@@ -170,4 +170,39 @@ public class J22_LevelTests
         Assert.True(rule.uiCtrl.fail.activeSelf);
         Assert.Equal("TIME OUT", rule.uiCtrl.infoText.text);
     }
+
+    [Fact]
+    public void J22_SavingTheLevelWhileAStepRunsKeepsTheStepsPlainName()
+    {
+        Host.Reset();
+        InGame.Build();
+        MissionNode step = InGame.Node<MissionNode>("Step");
+        InGame.Root.gameObject.AddComponent<EasyPrefabNode>();
+        step.gameObject.AddComponent<EasyPrefabNode>();
+        Host.Frame();
+        Host.Frame();
+        Assert.Equal("Step--Running...", step.name);
+        EasyPrefabNode level = InGame.Root.GetComponent<EasyPrefabNode>();
+        level.GetNowData();
+        Assert.Contains(level.nodeList[0].exData, d => d.Name == "nodeName" && d.value == "Step");
+        step.MissionComplete();
+        Assert.Equal("Step--Done", step.name);
+    }
+
+    [Fact]
+    public void J22_ATopLevelMissionTreeCompletesAndGoesOnToItsNextStep()
+    {
+        Host.Reset();
+        CarParkGameRule rule = InGame.Build();
+        InGame.Root.SetParent(null);
+        rule.missionRoot.nodeName = "Level";
+        GuidePointNode first = InGame.Guide("Guide1");
+        first.isCompleteParent = true;
+        GuidePointNode next = InGame.Guide("Guide2");
+        Host.Frame();
+        Host.Frame();
+        first.SendMessage("OnTriggerEnter", InGame.ParkCube);
+        Assert.Equal("Level--Done", InGame.Root.name);
+        Assert.True(next.isActive);
+    }
 }

@@ -42,4 +42,25 @@ public class J24_ParkingTests
         Assert.True(next.isActive);
         Assert.DoesNotContain(park.transform, InGame.Rule.ingameMission.mainTarget);
     }
+
+    [Fact]
+    public void J24_TheDoorStaysOpenWhileASecondCarIsStillInIt()
+    {
+        Host.Reset();
+        InGame.Build();
+        DoorTrigger door = InGame.Add<DoorTrigger>("Door");
+        door.targetLayerName = "Vehicle";
+        door.openDoorTweens = new UITween[0];
+        door.closeDoorTweens = new UITween[0];
+        InGame.Rule.userCar.gameObject.layer = LayerMask.NameToLayer("Vehicle");
+        Collider other = InGame.Add<BoxCollider>("OtherCar");
+        other.gameObject.AddComponent<Rigidbody>();
+        other.gameObject.layer = LayerMask.NameToLayer("Vehicle");
+        door.SendMessage("OnTriggerEnter", InGame.Body);
+        door.SendMessage("OnTriggerEnter", other);
+        door.SendMessage("OnTriggerExit", InGame.Body);
+        Assert.True(door.inOpenFlag);
+        door.SendMessage("OnTriggerExit", other);
+        Assert.False(door.inOpenFlag);
+    }
 }
