@@ -179,9 +179,10 @@ public class LanvozaDayTimeSystem : MonoBehaviour
 
     private void Awake()
     {
-        // The last instance to run Awake becomes the static one; in editor mode Init is skipped.
+        // The last instance to run Awake becomes the static one; in editor mode Init is skipped in the
+        // editor, while a build always runs it.
         sington = this;
-        if (!isEditorMode)
+        if (!isEditorMode || !Application.isEditor)
         {
             Init();
         }

@@ -101,7 +101,7 @@ public class SmoothFollow : MonoBehaviour
                 cameraList[i] = cdata.Copy();
                 if (nowFollowData.name == cameraList[i].name)
                 {
-                    nowFollowData = cameraList[i]; //重设当前摄像机
+                    nowFollowData = cameraList[i].Copy(); //重设当前摄像机
                 }
                 Debug.Log("Override:" + cdata.name);
                 return;

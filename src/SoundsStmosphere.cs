@@ -57,7 +57,7 @@ public class SoundsStmosphere : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	    
+	    SetMusicVolue(MasterAudio.PlaylistMasterVolume);
 	}
 	
 	// Update is called once per frame

@@ -101,4 +101,18 @@ public class J29_CameraTests
         Assert.Equal(2, ends);
         Assert.False(tween.animList[0].nowPlaying);
     }
+
+    [Fact]
+    public void J29_AnOverriddenViewThatTurnsLeavesItsStoredViewAsSet()
+    {
+        Host.Reset();
+        SmoothFollow follow = FollowCamera(new GameObject("Bus").transform, out _);
+        OverrideLanvozaCamera turning = new GameObject("Override").AddComponent<OverrideLanvozaCamera>();
+        turning.cameraData = new SmoothFollowData { name = "Far", distance = 8, useLineRotate = true, rotateSpeed = new Vector3(0, 30, 0) };
+        Host.Frame();
+        turning.OverrideTargetData(follow);
+        Host.Run(1f);
+        Assert.InRange(follow.nowFollowData.angleOffset.y, 25f, 35f);
+        Assert.Equal(Vector3.zero, follow.ReturnCamera("Far").angleOffset);
+    }
 }

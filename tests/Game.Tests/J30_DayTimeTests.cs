@@ -1,3 +1,5 @@
+using DarkTonic.MasterAudio;
+using milaTor.Widget;
 using UnityEngine;
 using Xunit;
 
@@ -6,7 +8,7 @@ public class J30_DayTimeTests
     // What the level scene holds: the sun, a day-time system with one preset per weather (the
     // light colour keyed at 8 and 12 o'clock, rain only in the second) and a building whose
     // lightmap material switches on outside 9..18.
-    static LanvozaDayTimeSystem BuildScene(LanvozaDayTimeSystem.TimeInitType initType, out Light sun, out GameObject rain)
+    static LanvozaDayTimeSystem BuildScene(LanvozaDayTimeSystem.TimeInitType initType, out Light sun, out GameObject rain, bool editorMode = false)
     {
         sun = new GameObject("Sun").AddComponent<Light>();
         rain = new GameObject("Rain");
@@ -20,6 +22,7 @@ public class J30_DayTimeTests
         LanvozaDayTimeSystem system = go.AddComponent<LanvozaDayTimeSystem>();
         system.sun = sun;
         system.timeInitType = initType;
+        system.isEditorMode = editorMode;
         system.datas.Add(sunny);
         system.datas.Add(rainy);
         go.SetActive(true);
@@ -86,5 +89,28 @@ public class J30_DayTimeTests
         Object.Destroy(system.gameObject);
         Host.Frame(0.02f);
         Assert.Equal(time, PlayerPrefs.GetFloat("LanvozaDayTimeSystem_NowTime"));
+    }
+
+    [Fact]
+    public void J30_ABuildSavedInEditorModeStillRunsTheDay()
+    {
+        Host.Reset();
+        LanvozaDayTimeSystem system = BuildScene(LanvozaDayTimeSystem.TimeInitType.FieldValue, out Light sun, out GameObject rain, true);
+        Host.Run(1.5f, 0.02f);
+        Assert.False(system.isEditorMode);
+        Assert.InRange(system.nowTime, 1f, 2f);
+    }
+
+    [Fact]
+    public void J30_MusicTurnedOffInTheSettingsStaysOffInTheLevel()
+    {
+        Host.Reset();
+        WidgetManager.Instance.Push(WidgetName.SettingPanel, true);
+        Host.Frame();
+        Object.FindObjectOfType<SoundSetting>().music.OnPointerClick(null);
+        Assert.Equal(0f, MasterAudio.PlaylistMasterVolume);
+        new GameObject("Sounds").AddComponent<SoundsStmosphere>().humanSounds = new GameObject("Human").AddComponent<AudioSource>();
+        Host.Run(1f);
+        Assert.Equal(0f, MasterAudio.PlaylistMasterVolume);
     }
 }
