@@ -9,6 +9,10 @@ public class BuildLightmapDayTimeHandle : MonoBehaviour
     public float dayTimeEnd = 18;
 
     public bool isDay = true;
+    void Start()
+    {
+        SetLightValue(isDay ? 0 : 1);
+    }
     void Update()
     {
         Freash();

@@ -187,7 +187,7 @@ public class CarMachineCtrl : MonoBehaviour
 				}
 			}
 		}
-		if (Mathf.Abs (transform.TransformDirection (GetComponent<Rigidbody> ().velocity).z) > 2) {
+		if (Mathf.Abs (transform.InverseTransformDirection (GetComponent<Rigidbody> ().velocity).z) > 2) {
 			canBreak = true;
 		}
 		if (GetComponent<RCCCarControllerV2> ().speed < 10) {

@@ -152,11 +152,12 @@ public class CarShakeSpark : MonoBehaviour
         for (int i = 0; i < contactSparkeList.Count; i++)
         {
             if (contactSparkeList[i].isPlaying)
-                return;
+                continue;
 
             contactSparkeList[i].transform.position = contactPoint;
             contactSparkeList[i].enableEmission = true;
             contactSparkeList[i].Play();
+            return;
         }
           
     }

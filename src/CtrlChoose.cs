@@ -13,6 +13,7 @@ public class CtrlChoose : MonoBehaviour {
 	void Start()
 	{
 		nowChoose =PlayerPrefs.GetInt ("CtrlType", 0);
+		nowType = (CtrlType)nowChoose;
 		Freash ();
 	}
 	void Freash()

@@ -29,10 +29,10 @@ public class InitLevelDataNode : MissionNode
     }
     public List<Vector3> GetRandomVector(int num)
     {
-        List<Vector3> list = upPosition;
+        List<Vector3> list = new List<Vector3>(upPosition);
         while (num > list.Count)
         {
-            list.Add(new Vector3(transform.position.x + UnityEngine.Random.Range(-1,1),transform.position.y, transform.position.z + UnityEngine.Random.Range(-3, 3)));
+            list.Add(new Vector3(transform.position.x + UnityEngine.Random.Range(-1f,1f),transform.position.y, transform.position.z + UnityEngine.Random.Range(-3f, 3f)));
         }
         return list;
 
