@@ -38,7 +38,7 @@ var targetIndex = i / 2;
 if(i%2 == 0){
 vertices[i] = targetCurvySpline.transform.InverseTransformPoint(targetCurvySpline.ControlPoints[targetIndex % pointCount].Position);
 }else{
-vertices[i] = targetCurvySpline.transform.InverseTransformPoint(targetCurvySpline.ControlPoints[targetIndex % pointCount].Position) + targetCurvySpline.transform.up * fenceHeight;
+vertices[i] = targetCurvySpline.transform.InverseTransformPoint(targetCurvySpline.ControlPoints[targetIndex % pointCount].Position) + Vector3.up * fenceHeight;
 }
 
 if(i == 0){

@@ -14,6 +14,7 @@ public Vector2 textureUVOffset = Vector2.zero;
 private static string path = string.Empty;
 public bool refresh = true;
 public bool meshColliderFlag = true;
+private Mesh madeMesh;
 
 public Vector3 worldUpDirection{
 get {
@@ -67,6 +68,9 @@ UpdateMesh();
 
 public virtual void SetMesh(Mesh targetMesh)
 {
+if (madeMesh != null && madeMesh != targetMesh)
+DestroyImmediate(madeMesh);
+madeMesh = targetMesh;
 targetMeshFilter.mesh = targetMesh;
 
 if (meshColliderFlag)
@@ -115,7 +119,7 @@ return spline.transform.InverseTransformPoint(segmentPosition);
 }
 
 public Vector3 GetLocalDirection(CurvySpline spline,Vector3 segmentDirection){
-return spline.transform.TransformDirection (segmentDirection);
+return spline.transform.InverseTransformDirection (segmentDirection);
 }
 
 }

@@ -24,7 +24,7 @@ Mesh targetMesh = new Mesh();
 	Vector4[] tangents = new Vector4[vertices.Length];
 	Vector4 tempTangent = new Vector4(1, 0, 0, 1);
 	Vector3[] normals = new Vector3[vertices.Length];
-	Vector3 normalVector = new Vector3(0,1,0);
+	Vector3 normalVector = (normalDirection & NormalDirection.Front) != 0 ? new Vector3(0,1,0) : new Vector3(0,-1,0);
 	for(int i=0;i<vertices.Length;i++){
 			vertices[i] = targetCurvySpline.transform.InverseTransformPoint(targetCurvySpline.ControlPoints[i].Position);
 			uv[i] = new Vector2(vertices[i].x / textureUnitSize.x, vertices[i].z / textureUnitSize.y) + textureUVOffset;

@@ -51,7 +51,10 @@ public class CurvySplineRectangleMaker : CurvySplineMeshMaker {
 			hollowMesh = CreateRectangleMesh(eachSectionVertiesCount, hollowShapePercent, m_normalDirection);
 		}
 		if(hollowMesh != null) {
+			Mesh solidPart = solidMesh;
 			solidMesh = CombineMesh(solidMesh,hollowMesh);
+			DestroyImmediate(solidPart);
+			DestroyImmediate(hollowMesh);
 		}
 		if(capFlag) {
 			List<int> triangles = new List<int>();
@@ -355,13 +358,13 @@ public class CurvySplineRectangleMaker : CurvySplineMeshMaker {
 						}
 						curRotationRight = Quaternion.AngleAxis(directionSymbol*upToDownAngle, worldUpDirection)*xzPlaneDirection2*directionSymbol;
 					} else if(preTransform != null) {
-						if(xzPlaneDirection1.magnitude != float.Epsilon) {
+						if(xzPlaneDirection1.magnitude > float.Epsilon) {
 							curRotationRight = Vector3.Cross(worldUpDirection,xzPlaneDirection1);
 						} else {
 							curRotationRight = worldRightDirection;
 						}
 					} else if(nextTransform != null) {
-						if(xzPlaneDirection2.magnitude != float.Epsilon) {
+						if(xzPlaneDirection2.magnitude > float.Epsilon) {
 							curRotationRight = Vector3.Cross(worldUpDirection,xzPlaneDirection2);
 						} else {
 							curRotationRight = worldRightDirection;

@@ -87,16 +87,17 @@ public class CurvySplineSegmentManager: MonoBehaviour
 		for(int j = 0; j < targetCurvySpline.ControlPointCount - 1; j++)
 		{
 			distance = Vector3.Distance(targetCurvySpline.ControlPoints[j + 1].position, targetCurvySpline.ControlPoints[j].position);
-			if(distance >= maxDistance * 1.5f)
+			if(maxDistance > 0 && distance >= maxDistance * 1.5f)
 			{
+				CurvySplineSegment nextPoint = targetCurvySpline.ControlPoints[j + 1];
 				CurvySplineSegment newPoint = targetCurvySpline.Add(targetCurvySpline.ControlPoints[j], true);
 				if(distance >= maxDistance * 2f)
 				{
-					newPoint.position = targetCurvySpline.ControlPoints[j].position + (targetCurvySpline.ControlPoints[j + 1].position - targetCurvySpline.ControlPoints[j].position).normalized * maxDistance;
+					newPoint.position = targetCurvySpline.ControlPoints[j].position + (nextPoint.position - targetCurvySpline.ControlPoints[j].position).normalized * maxDistance;
 				}
 				else
 				{
-					newPoint.position = (targetCurvySpline.ControlPoints[j + 1].position + targetCurvySpline.ControlPoints[j].position)/2;
+					newPoint.position = (nextPoint.position + targetCurvySpline.ControlPoints[j].position)/2;
 				}
 			}
 		}

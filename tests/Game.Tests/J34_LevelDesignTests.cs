@@ -196,4 +196,34 @@ public class J34_LevelDesignTests
         Assert.Equal(new Vector3(1, 2.05f, 1), crate.transform.position);
         Assert.True(crate.activeSelf);
     }
+
+    [Fact]
+    public void J34_SegmentManagerSplitsALongSegmentAlongItAndLeavesItWithNoMaxDistance()
+    {
+        Host.Reset();
+        CurvySpline spline = Spline("Road", new Vector3(0, 0, 0), new Vector3(10, 0, 0));
+        CurvySplineSegmentManager manager = spline.gameObject.AddComponent<CurvySplineSegmentManager>();
+        manager.Reset();
+        manager.maxDistance = 4;
+        manager.IncreaseSegmentCount();
+        Assert.Equal(new[] { 0f, 4, 7, 10 }, spline.ControlPoints.Select(cp => cp.Position.x));
+
+        manager.maxDistance = 0;
+        manager.IncreaseSegmentCount();
+        Assert.Equal(4, spline.ControlPointCount);
+    }
+
+    [Fact]
+    public void J34_AnAutoRefreshedFenceDestroysTheMeshItReplaces()
+    {
+        Host.Reset();
+        CurvySpline spline = Spline("Fence", new Vector3(0, 0, 0), new Vector3(5, 0, 0));
+        CurvySplineFenceMaker maker = Maker<CurvySplineFenceMaker>(spline);
+        maker.autoRefresh = true;
+        Host.Frame();
+        Mesh first = spline.GetComponent<MeshFilter>().sharedMesh;
+        Host.Frame();
+        Assert.False(first);
+        Assert.True(spline.GetComponent<MeshFilter>().sharedMesh);
+    }
 }
