@@ -54,13 +54,13 @@ public class EasyPrefabExData : MonoBehaviour {
 
 					if(list[i].type== typeof(float).ToString())
 					{
-						field.SetValue(this, float.Parse(list[i].value));
+						field.SetValue(this, float.Parse(list[i].value, System.Globalization.CultureInfo.InvariantCulture));
 
 					}
 					
 					if(list[i].type== typeof(int).ToString())
 					{
-						field.SetValue(this, int.Parse(list[i].value));
+						field.SetValue(this, int.Parse(list[i].value, System.Globalization.CultureInfo.InvariantCulture));
 						
 					}
 					
@@ -98,7 +98,7 @@ public class EasyPrefabExData : MonoBehaviour {
 
 		data.Name=variable;
 		data.type=addValue.GetType().FullName;
-		data.value=addValue.ToString();
+		data.value=System.Convert.ToString(addValue, System.Globalization.CultureInfo.InvariantCulture);
 
 
 		dataList.Add(data);

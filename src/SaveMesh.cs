@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 
 public class SaveMesh : MonoBehaviour
@@ -142,7 +143,7 @@ public class SaveMesh : MonoBehaviour
         foreach (Vector3 vertex in m.vertices)
         {
             Vector3 v = t.TransformPoint(vertex);
-            sb.Append(string.Format("v {0} {1} {2}\n", -v.x, v.y, v.z));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "v {0} {1} {2}\n", -v.x, v.y, v.z));
         }
 
         sb.Append("\n");
@@ -150,14 +151,14 @@ public class SaveMesh : MonoBehaviour
         foreach (Vector3 normal in m.normals)
         {
             Vector3 v = t.TransformDirection(normal);
-            sb.Append(string.Format("vn {0} {1} {2}\n", v.x, v.y, v.z));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "vn {0} {1} {2}\n", v.x, v.y, v.z));
         }
 
         sb.Append("\n");
 
         foreach (Vector2 uv in m.uv)
         {
-            sb.Append(string.Format("vt {0} {1}\n", uv.x, uv.y));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "vt {0} {1}\n", uv.x, uv.y));
         }
 
         for (int ii = 0; ii < m.subMeshCount; ii++)
@@ -169,10 +170,16 @@ public class SaveMesh : MonoBehaviour
             int[] triangles = m.GetTriangles(ii);
             for (int i = 0; i < triangles.Length; i += 3)
             {
-                sb.Append(string.Format("f {1}/{1}/{1} {0}/{0}/{0} {2}/{2}/{2}\n", 
+                sb.Append(string.Format("f {1}/{4}/{7} {0}/{3}/{6} {2}/{5}/{8}\n", 
                     triangles[i] + 1 + vertexOffset, 
+                    triangles[i + 1] + 1 + vertexOffset,
+                    triangles[i + 2] + 1 + vertexOffset,
+                    triangles[i] + 1 + uvOffset,
+                    triangles[i + 1] + 1 + uvOffset,
+                    triangles[i + 2] + 1 + uvOffset,
+                    triangles[i] + 1 + normalOffset,
                     triangles[i + 1] + 1 + normalOffset,
-                    triangles[i + 2] + 1 + uvOffset));
+                    triangles[i + 2] + 1 + normalOffset));
             }
         }
 

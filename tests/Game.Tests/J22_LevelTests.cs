@@ -170,4 +170,28 @@ public class J22_LevelTests
         Assert.True(rule.uiCtrl.fail.activeSelf);
         Assert.Equal("TIME OUT", rule.uiCtrl.infoText.text);
     }
+
+    [Fact]
+    public void J22_ANodesFloatSettingReadsBackOnAMachineWithAnotherCulture()
+    {
+        Host.Reset();
+        System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        ParkCarNode saved = InGame.Add<ParkCarNode>("Park");
+        ParkCarNode loaded = InGame.Add<ParkCarNode>("Park");
+        saved.keepTime = 2.5f;
+        try
+        {
+            System.Globalization.CultureInfo.CurrentCulture = comma;
+            saved.GetExData();
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            loaded.SetExData(saved.dataList);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = before;
+        }
+        Assert.Equal(2.5f, loaded.keepTime);
+    }
 }

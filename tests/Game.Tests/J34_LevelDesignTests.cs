@@ -226,4 +226,28 @@ public class J34_LevelDesignTests
         Assert.False(first);
         Assert.True(spline.GetComponent<MeshFilter>().sharedMesh);
     }
+
+    [Fact]
+    public void J34_SaveMeshWritesPointsWithADotWhateverTheCulture()
+    {
+        Host.Reset();
+        GameObject sign = new GameObject("Sign");
+        sign.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(1.5f, 0, 0) } };
+        sign.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) };
+        System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        System.Globalization.CultureInfo.CurrentCulture = comma;
+        try
+        {
+            sign.AddComponent<SaveMesh>().SaveMeshToFile();
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = before;
+        }
+        string[] lines = System.IO.File.ReadAllLines("Sign.obj");
+        System.IO.File.Delete("Sign.obj");
+        Assert.Equal("v -1.5 0 0", lines[2]);
+    }
 }
