@@ -93,6 +93,9 @@ public class EasyPrefabNode : MonoBehaviour
 			if(nodeList[i].prefab==null)
 			{
 				Debug.LogError("Prafab :"+nodeList[i].name+" is null");
+				// Its children have no parent to go under, so they are skipped with it.
+				while(i+1<nodeList.Count && nodeList[i+1].depth>nodeList[i].depth)
+					i++;
 				continue;
 			}
 

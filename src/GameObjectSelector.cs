@@ -48,7 +48,7 @@ public class GameObjectSelector : MonoBehaviour {
     }
 
     public static string GetFilterStr<T>() where T : UnityEngine.Object {
-        string typeStr = typeof(T).ToString();
+        string typeStr = typeof(T).Name;
         string str = string.Empty;
         string tStr = "t:";
 

@@ -21,12 +21,12 @@ public class GetColorData : MonoBehaviour {
         if (isConvert)
             colordata += GetColor255(nowColor);
         else
-            colordata = nowColor.ToString();
+            colordata += nowColor.ToString();
     }
 
     public static string GetColor255(Color color)
     {
-        string data = "'";
+        string data = string.Empty;
         data += ((int)(color.r * 255)) + ",";
 
         data += ((int)(color.g * 255)) + ",";

@@ -75,7 +75,7 @@ public class SelectorMeshFilterCondition : SelectorCondition {
         if(String.IsNullOrEmpty(exceptWord) == false) {
             for(int i = 0; i < targetSelector.results.Count; i++) {
                 MeshFilter targetMesh = targetSelector.results[i] as MeshFilter;
-                if(targetMesh.sharedMesh.name.Contains(exceptWord)) {
+                if(targetMesh.sharedMesh != null && targetMesh.sharedMesh.name.Contains(exceptWord)) {
                     targetSelector.results.RemoveAt(i);
                     i--;
                 }
@@ -89,7 +89,7 @@ public class SelectorMeshFilterCondition : SelectorCondition {
             bool cullFlag = true;
 
             for(int j = 0; j < expectWords.Count; j++) {
-                if(targetMesh.sharedMesh.name.Contains(expectWords[j])) {
+                if(targetMesh.sharedMesh != null && targetMesh.sharedMesh.name.Contains(expectWords[j])) {
                     cullFlag = false;
                     break;
                 }

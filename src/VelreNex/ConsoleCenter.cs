@@ -138,8 +138,11 @@ namespace VelreNex
 								}
 								else
 									CallOrder(call,value);
-						} catch (Exception) {
+						} catch (KeyNotFoundException) {
 								HintInfoManage.ShowHint("Error!不存在该指令->"+call, Color.red, 5);
+								return;
+						} catch (Exception e) {
+								HintInfoManage.ShowHint("Error!"+call+"->"+e.Message, Color.red, 5);
 								return;
 						}
 				    //提示执行命令
@@ -214,7 +217,7 @@ namespace VelreNex
 				public bool isNumber(string s)
 				{
 					Regex reg = new Regex(@"^\d+$");
-					if (reg.IsMatch(s))
+					if (reg.IsMatch(s) && int.TryParse(s, out _))
 					{
 						return true;
 					}

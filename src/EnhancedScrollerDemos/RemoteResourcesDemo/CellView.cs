@@ -33,8 +33,9 @@ namespace EnhancedScrollerDemos.RemoteResourcesDemo
         /// <param name="data"></param>
         public void SetData(Data data)
         {
-            // Each call starts its own request, so if two overlap, whichever finishes last sets
-            // the sprite. The coroutine stops if the GameObject is deactivated.
+            // A new call stops the earlier request, so only the latest data sets the sprite. The
+            // coroutine stops if the GameObject is deactivated.
+            StopAllCoroutines();
             StartCoroutine(LoadRemoteImage(data)); //發送請求
         }
 
