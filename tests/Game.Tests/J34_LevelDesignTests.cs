@@ -196,4 +196,58 @@ public class J34_LevelDesignTests
         Assert.Equal(new Vector3(1, 2.05f, 1), crate.transform.position);
         Assert.True(crate.activeSelf);
     }
+
+    [Fact]
+    public void J34_SegmentManagerSplitsALongSegmentAlongItAndLeavesItWithNoMaxDistance()
+    {
+        Host.Reset();
+        CurvySpline spline = Spline("Road", new Vector3(0, 0, 0), new Vector3(10, 0, 0));
+        CurvySplineSegmentManager manager = spline.gameObject.AddComponent<CurvySplineSegmentManager>();
+        manager.Reset();
+        manager.maxDistance = 4;
+        manager.IncreaseSegmentCount();
+        Assert.Equal(new[] { 0f, 4, 7, 10 }, spline.ControlPoints.Select(cp => cp.Position.x));
+
+        manager.maxDistance = 0;
+        manager.IncreaseSegmentCount();
+        Assert.Equal(4, spline.ControlPointCount);
+    }
+
+    [Fact]
+    public void J34_AnAutoRefreshedFenceDestroysTheMeshItReplaces()
+    {
+        Host.Reset();
+        CurvySpline spline = Spline("Fence", new Vector3(0, 0, 0), new Vector3(5, 0, 0));
+        CurvySplineFenceMaker maker = Maker<CurvySplineFenceMaker>(spline);
+        maker.autoRefresh = true;
+        Host.Frame();
+        Mesh first = spline.GetComponent<MeshFilter>().sharedMesh;
+        Host.Frame();
+        Assert.False(first);
+        Assert.True(spline.GetComponent<MeshFilter>().sharedMesh);
+    }
+
+    [Fact]
+    public void J34_SaveMeshWritesPointsWithADotWhateverTheCulture()
+    {
+        Host.Reset();
+        GameObject sign = new GameObject("Sign");
+        sign.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(1.5f, 0, 0) } };
+        sign.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) };
+        System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        System.Globalization.CultureInfo.CurrentCulture = comma;
+        try
+        {
+            sign.AddComponent<SaveMesh>().SaveMeshToFile();
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = before;
+        }
+        string[] lines = System.IO.File.ReadAllLines("Sign.obj");
+        System.IO.File.Delete("Sign.obj");
+        Assert.Equal("v -1.5 0 0", lines[2]);
+    }
 }
