@@ -28,8 +28,8 @@ public class SpecialOfferTime : MonoBehaviour
         {
             PlayerPrefs.SetInt("fristStart_SpecialOffer", 1);
             PlayerPrefs.SetInt(SpecialOfferShowFlag, 0);
-            PlayerPrefs.SetString(lastRemainTime, (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + waitTime).ToString());
-            PlayerPrefs.SetString(futureTime_30min, (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+            PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + waitTime).ToString());
+            PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
         }
         _lastRemainTime = double.Parse(PlayerPrefs.GetString(lastRemainTime));
     }
@@ -41,22 +41,22 @@ public class SpecialOfferTime : MonoBehaviour
         {
             //显示剩余时间
             hideSpecialOffer();
-            float time = (float)(_lastRemainTime - (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds));
+            float time = (float)(_lastRemainTime - ((DateTime.Now - DateTime.MinValue).TotalSeconds));
             if (remainShowTime != null)
                 SetTime(remainShowTime, time);
 
             if (time <= 0)
             {
                 PlayerPrefs.SetInt(SpecialOfferShowFlag, 1);
-                PlayerPrefs.SetString(lastRemainTime, (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + showTime + waitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime + waitTime).ToString());
                 _lastRemainTime = double.Parse(PlayerPrefs.GetString(lastRemainTime));
-                PlayerPrefs.SetString(futureTime_30min, (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+                PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
             }
         }
         else
         {            
             showSpecialOffer();
-            float time = (float)(double.Parse(PlayerPrefs.GetString(futureTime_30min)) - (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds));
+            float time = (float)(double.Parse(PlayerPrefs.GetString(futureTime_30min)) - ((DateTime.Now - DateTime.MinValue).TotalSeconds));
             SetTime(remainTime, time);
             SetTime(remainTime2, time);
             if (time <= 0)

@@ -206,10 +206,10 @@ public class WatchAdGetReward : SDKComponent
 
         if (wait)
         {
-            // Now is measured as day of year × 86400 plus seconds of the day, the same scale as
-            // the stored deadline. For example, a deadline of 1600 with now at 1250 leaves 350
-            // seconds, shown as 05:50.
-            float time = (float)(lastTime - ((long)DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds));
+            // Now is measured in seconds since the first day of year 1, the same scale as the
+            // stored deadline, so it keeps rising across a new year. For example, a deadline of
+            // 1600 with now at 1250 leaves 350 seconds, shown as 05:50.
+            float time = (float)(lastTime - (DateTime.Now - DateTime.MinValue).TotalSeconds);
             int minute = (int)(time / 60);
             int second = (int)(time - minute * 60);
             if (text != null)
@@ -278,7 +278,7 @@ public class WatchAdGetReward : SDKComponent
         // A deadline is stored on every completion but only counted down once the limit is hit.
         // For example, with watchTimes 3, the third completion brings the count to 3, sets
         // CanWatch to 0, resets the counter and starts waiting for waitTime seconds.
-        PlayerPrefs.SetString(keyWord + "LastReTime", ((long)System.DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds + waitTime).ToString());
+        PlayerPrefs.SetString(keyWord + "LastReTime", ((System.DateTime.Now - DateTime.MinValue).TotalSeconds + waitTime).ToString());
         PlayerPrefs.SetInt(keyWord + "CanWatchTimes", PlayerPrefs.GetInt(keyWord + "CanWatchTimes", 0) + 1);
         if (PlayerPrefs.GetInt(keyWord + "CanWatchTimes", 0) >= watchTimes)
         {

@@ -43,10 +43,10 @@ public class J14_ShopTests
         Assert.True(plus.activeSelf);
     }
 
-    // Seconds as the offer counts them: day of the year and time of day.
+    // Seconds as the offer counts them: since the first day of year 1.
     static string Now(double plus)
     {
-        return (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + plus).ToString();
+        return ((DateTime.Now - DateTime.MinValue).TotalSeconds + plus).ToString();
     }
 
     static Text Label(string name)
