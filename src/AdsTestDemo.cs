@@ -63,7 +63,7 @@ public class AdsTestDemo : SDKComponent
     }
     public void LoadBannerAd (bool hide = false)
     {
-        SDKManager.Instance().LoadBannerAd (null, false);
+        SDKManager.Instance().LoadBannerAd (null, hide);
     }
     public void HideBannerAd ()
     {

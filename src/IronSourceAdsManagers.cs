@@ -392,6 +392,7 @@ public class IronSourceAdsManagers : MonoBehaviour
         {
             Append("DestroyBannerAd To Reload:Banner Loaded " + bannerLoaded + " --> PreOption :" + GetOptionsInfo(preBannerShowOptions) + " --> now Option " + GetOptionsInfo(options));
             IronSource.Agent.destroyBanner();
+            bannerLoaded = false;
             CopyShowOptions(ref preBannerShowOptions, options);
             IronSource.Agent.loadBanner(options.Size, options.Position);
 
@@ -443,14 +444,14 @@ public class IronSourceAdsManagers : MonoBehaviour
 
     /// <summary>
     /// Reshows with the stored options only when the last lock is gone and a banner is still
-    /// wanted. The count here is taken without pruning destroyed entries.
+    /// wanted. Destroyed entries are pruned first, so they do not count as locks.
     /// </summary>
     public static void UnLockBanner(GameObject item)
     {
         if (Instance().lockBannerItems.Contains(item))
         {
             Instance().lockBannerItems.Remove(item);
-            if (isBannerWantShowNow && Instance().lockBannerItems.Count == 0)
+            if (isBannerWantShowNow && !Instance().CheckIsLockBanner())
             {
                 Instance().ShowBannerAd();
             }

@@ -10,10 +10,17 @@ public class SDKBannerAdComponent : SDKComponent
 
     static bool hasInitAdmob = false;
 
+    //  Start 之后再次启用时重新显示横幅 (Start 只执行一次)
+    bool started = false;
+
     public bool isBannerAdReadyFlag { get { return SDKManager.Instance().IsBannerAdReady(ShowOption); } }
 
     private void OnEnable()
     {
+        if (started)
+        {
+            LoadBannerAd();
+        }
     }
 
     void OnDisable()
@@ -23,6 +30,7 @@ public class SDKBannerAdComponent : SDKComponent
 
     void Start()
     {
+        started = true;
         LoadBannerAd();
     }
 

@@ -50,7 +50,9 @@ public class ZallalinAdMob : ZallalinComponent {
 	void OnDestroy()
 	{
 		
-		AdmobAd.Instance().DestroyBannerAd();
+		if (isbanneron) {
+			AdmobAd.Instance().DestroyBannerAd();
+		}
 		isbanneron = false;
 	}
 	void Update ()
