@@ -31,6 +31,9 @@ public class DailyBonusControl : MonoBehaviour
     [HideInInspector]
     public string HasGotADsReward = "HasGotADsReward";
 
+    [HideInInspector]
+    public string CheckDay = "CheckDay";
+
     public delegate void GetReward();
 
     #region 事件
@@ -59,9 +62,10 @@ public class DailyBonusControl : MonoBehaviour
     public void CheckIsNewDay()
     {
         int nowDayNumber = PlayerPrefs.GetInt(NowDay, 0);
-        // 今天===>如果是第二天
-        if (DateTime.Now.DayOfYear != nowDayNumber)
+        // 今天===>如果是第二天 (当天已检查过则不再累加天数)
+        if (DateTime.Now.DayOfYear != nowDayNumber && DateTime.Now.DayOfYear != PlayerPrefs.GetInt(CheckDay, 0))
         {
+            PlayerPrefs.SetInt(CheckDay, DateTime.Now.DayOfYear);
 
             PlayerPrefs.SetInt(HasGotReward, 0); // 刷新领取状态
             PlayerPrefs.SetInt(HasGotADsReward, 0);//刷新广告获得奖励状态

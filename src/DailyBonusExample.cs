@@ -21,6 +21,7 @@ public class DailyBonusExample : MonoBehaviour
         oneday = oneday.AddDays(-d);
         PlayerPrefs.SetInt("HasGotReward", 0);
         PlayerPrefs.SetInt("NowDay", oneday.DayOfYear);
+        PlayerPrefs.SetInt("CheckDay", oneday.DayOfYear);
         Debug.Log("OneDayLater");
 
     }

@@ -71,4 +71,23 @@ public class J12_DailyBonusTests
         Assert.True(DailyBonusControl.HasGotAdsReward());
         Assert.Equal(Vector3.zero, daily.watchAdToGetMoreReward.transform.localScale);
     }
+
+    [Fact]
+    public void J12_OpeningThePanelAgainOnTheNextDayKeepsTodaysReward()
+    {
+        Host.Reset();
+        AdsLayer.Fresh();
+        DailyBonusExample example = new GameObject("Example").AddComponent<DailyBonusExample>();
+        int start = Money();
+        Open(example).getRewardButton.onClick.Invoke();
+        Host.Run(2.5f);
+
+        example.OneDayLater();
+        Open(example);
+        DailyBonusControl daily = Open(example);
+        Assert.Equal("Today", ((CoinItem)daily.dayList[1]).dayText.text);
+        daily.getRewardButton.onClick.Invoke();
+        Host.Run(2.5f);
+        Assert.Equal(start + 300, Money());
+    }
 }
