@@ -1,10 +1,10 @@
 /*
  * Grants coins to the player's money and plays the matching reward feedback: a popup animation,
  * "Buy" and "GetReward" sounds, and count-up text. CoinReward adds a fixed amount.
- * CoinRewardWithAnim reads the amount from TargetText, credits it, then, once the popup finishes,
- * runs DoAnim coroutines that count TargetText and TargetTotalText up by the bonus and doubles the
- * multiplier label. The popup's GetRewardAnim.animTime sets the delay before the sounds and
- * counting start.
+ * CoinRewardWithAnim reads the amount from TargetText, credits it times the multiplier, then, once
+ * the popup finishes, runs DoAnim coroutines that count TargetText and TargetTotalText up by that
+ * bonus and doubles the multiplier label. The popup's GetRewardAnim.animTime sets the delay before
+ * the sounds and counting start.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -77,9 +77,9 @@ public class RewardResponses : MonoBehaviour {
         // credited.
         int reward = int.Parse(TargetText.text.ToString());
 
-        // Only the base reward reaches the player's money, and it does so at once. The count-up
-        // below changes only the displayed text.
-        Main.Sington().GetUserData().money += reward;
+        // The bonus, reward times pesent, reaches the player's money at once. The count-up below
+        // changes only the displayed text, by the same bonus.
+        Main.Sington().GetUserData().money += (int)(reward * pesent);
 
         if (cashAnimText != null)
         {

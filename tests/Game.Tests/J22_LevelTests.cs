@@ -170,4 +170,32 @@ public class J22_LevelTests
         Assert.True(rule.uiCtrl.fail.activeSelf);
         Assert.Equal("TIME OUT", rule.uiCtrl.infoText.text);
     }
+
+    [Fact]
+    public void J22_AWatchedAdPaysTheMultipliedBonusThatTheWinPanelCountsUp()
+    {
+        Host.Reset();
+        AdsLayer.Fresh();
+        int start = Main.Sington().GetUserData().money;
+        // The win panel's offer of more coins for an ad: the reward grows by twice the level's reward.
+        GameObject go = new GameObject("MoreCoins");
+        go.SetActive(false);
+        WatchAdGetReward watch = go.AddComponent<WatchAdGetReward>();
+        watch.keyWord = "MoreCoins";
+        watch.watchAdButton = InGame.Add<Button>("Watch", go.transform);
+        RewardResponses rewards = go.AddComponent<RewardResponses>();
+        rewards.TargetText = InGame.Add<Text>("Reward", go.transform);
+        rewards.TargetText.text = "100";
+        rewards.TargetTotalText = InGame.Add<Text>("Total", go.transform);
+        rewards.TargetTotalText.text = "500";
+        rewards.cashAnim = InGame.Add<GetRewardAnim>("CashAnim", go.transform).gameObject;
+        watch.OnReward.AddListener(() => rewards.CoinRewardWithAnim(2));
+        go.SetActive(true);
+        Host.Run(0.2f);
+
+        View.Tap(watch, "Watch");
+        Host.Run(4f);
+        Assert.Equal("700", rewards.TargetTotalText.text);
+        Assert.Equal(start + 200, Main.Sington().GetUserData().money);
+    }
 }
