@@ -21,6 +21,10 @@ public class NativeNotificationListener : MonoBehaviour {
 	
 	private void OnNotificationClicked(Dictionary<string, string> notification)
 	{
+		if (!notification.ContainsKey("action") || !notification.ContainsKey("actioninfo"))
+		{
+			return;
+		}
 		if (notification ["action"] == "opengame")
 		{
 			Application.OpenURL("market://details?id="+notification ["actioninfo"]);
