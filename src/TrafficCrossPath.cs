@@ -61,6 +61,7 @@ public class TrafficCrossPath {
             this.middleSegmentPath.Clear();
             this.availableCrossList.Clear();
             this.worldPathPoints.Clear();
+            this.pathLength = -1;
 
             return;
         }
@@ -335,6 +336,7 @@ public class TrafficCrossPath {
         }
         //填充世界坐标线路；
         worldPathPoints.Clear();
+        pathLength = -1;
 
         bool isSameRoad = true;
         if (startSegmentPath.Count > 0 || middleSegmentPath.Count > 0 || endSegmentPath.Count > 0

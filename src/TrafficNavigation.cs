@@ -630,7 +630,6 @@ public class TrafficNavigation : MonoBehaviour
             if (allAreaList[i].CheckInArea(position, true))
             {
                 inAreaRange.Add(allAreaList[i]);
-                break;
             }
         }
         if (inAreaRange.Count == 1)

@@ -139,7 +139,7 @@ public class TrafficNavigationRoadAdapter : MonoBehaviour {
     /// </summary>
     public static Vector3 TfToRightward(CurvySpline road, float tf) {
 
-        return Vector3.Cross(TfToForward(road, tf), TfToUpward(road, tf));
+        return Vector3.Cross(TfToUpward(road, tf), TfToForward(road, tf));
     }
 
 

@@ -59,6 +59,10 @@ public class TrafficNavigationTestDemo : MonoBehaviour
         {
             ToggleNavigation();
         }
+        if (gamerule == null)
+        {
+            return;
+        }
 
         if (trafficNavigation.targetNavigationList.Count == 0 && gamerule.userCar != null && targetPoint != null)
         {

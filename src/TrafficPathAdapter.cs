@@ -159,13 +159,12 @@ public class TrafficPathAdapter : MonoBehaviour {
     public static void GetNextPaths(ref List<List<TrafficInfoPoint>> pathList)
     {
 
-        for (int i = 0; i < pathList.Count; i++)
+        for (int i = 0, count = pathList.Count; i < count; i++)
         {
             List<TrafficInfoPoint> pathRef = pathList[i];
             TrafficInfoPoint lastOne = pathRef[pathRef.Count - 1];
-            // Copies appended below are visited later in this same loop, since it reads
-            // pathList.Count on each pass, so a branched path can advance more than one point per
-            // call.
+            // Copies appended below lie past count and wait for the next call, so each path
+            // advances one point per call and the caller's round limit bounds a cycle.
             if (IsRoadEndPoint(lastOne))
             {
                 continue;
@@ -190,6 +189,7 @@ public class TrafficPathAdapter : MonoBehaviour {
                 // a path A, B where B connects to C and D, the copies A, B, C and A, B, D are
                 // appended at the end.
                 i--;
+                count--;
                 for (int j = 0; j < connectedPoints.Length; j++)
                 {
                     List<TrafficInfoPoint> newPath = new List<TrafficInfoPoint>();

@@ -160,6 +160,16 @@ public class J27_TrafficTests
         Near(new Vector3(60, 0, 2), toParking[toParking.Count - 1]);
         List<Vector3> toRamp = navigation.AddNavigation(car, Point("OnRamp", 99, 20)).crossPath.worldPathPoints;
         Near(new Vector3(95, 0, 2), toRamp[toRamp.Count - 1]);
+
+        // A storey above the parking, listed after it: a target up there is led to the upper storey's point.
+        TrafficNavigationSpecialArea upper = Area<TrafficNavigationSpecialArea>(150, 50);
+        upper.transform.position = new Vector3(150, 10, 50);
+        upper.navigationPoint = Point("UpperEntrance", 97, 80);
+        navigation.specialNavigationAreaList.Add(upper);
+        Transform upstairs = Point("ParkedUpstairs", 150, 50);
+        upstairs.position = upper.transform.position;
+        List<Vector3> toUpstairs = navigation.AddNavigation(car, upstairs).crossPath.worldPathPoints;
+        Near(new Vector3(98, 0, 80), toUpstairs[toUpstairs.Count - 1]);
     }
 
     [Fact]
@@ -234,5 +244,41 @@ public class J27_TrafficTests
         barrier.SetActive(false);
         Host.Run(1f);
         Assert.True(car.nowSpeed > 0 && npc.transform.position.z > stoppedAt);
+    }
+
+    [Fact]
+    public void J27_TheRouteLengthFollowsTheRouteWhenTheTargetMovesAlongItsRoad_RightwardIsToTheRight()
+    {
+        Host.Reset();
+        TrafficNavigation navigation = World();
+        Transform car = Point("Car", 20, -6), target = Point("Target", 97, 80);
+        Host.Frame();
+        TrafficCrossPath route = navigation.AddNavigation(car, target).crossPath;
+        float before = route.GetLength();
+        target.position = new Vector3(97, 0, 60);
+        Host.Frame();
+        Assert.Same(route, navigation.GetNavigationPath(car, target).crossPath);
+        Assert.Equal(TrafficNavigation.GetPathLenght(route.worldPathPoints), route.GetLength(), 3);
+        Assert.True(route.GetLength() < before);
+
+        // The B-C lane on the right of the street runs north, so its right is east.
+        CurvySpline northbound = navigation.trafficRoads[2];
+        Near(Vector3.right, TrafficNavigation.TfToRightward(northbound, 0.5f));
+    }
+
+    [Fact]
+    public void J27_ALoopOfBranchingLanePointsStopsAtTheRoundLimit()
+    {
+        Host.Reset();
+        // Two lane points lead into each other and each out to a lane end.
+        TrafficInfoPoint a = Info("A", 0, 10, true), b = Info("B", 0, 30, true);
+        a.connnetPoints = new[] { b, Info("EA", 10, 10, false) };
+        b.connnetPoints = new[] { a, Info("EB", 10, 30, false) };
+        Info("E0", 0, 0, false).connnetPoints = new[] { a };
+        TrafficPathAdapter adapter = new GameObject("Adapter").AddComponent<TrafficPathAdapter>();
+
+        Assert.True(System.Threading.Tasks.Task.Run(adapter.CreateRoadsFromInfoPoint).Wait(120000));
+        Assert.Equal(new[] { new Vector3(0, 0, 10), new Vector3(10, 0, 10) }, adapter.roads[0].ControlPoints.Select(p => p.position));
+        Assert.Equal(new[] { new Vector3(0, 0, 10), new Vector3(0, 0, 30), new Vector3(10, 0, 30) }, adapter.roads[1].ControlPoints.Select(p => p.position));
     }
 }

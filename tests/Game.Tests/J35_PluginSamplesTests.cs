@@ -52,4 +52,23 @@ public class J35_PluginSamplesTests
         Near(new Vector3(-3, 0, 0), basics.cubeA.position);
         Near(new Vector3(3, 0, 0), basics.cubeB.position);
     }
+
+    [Fact]
+    public void J35_TrafficNavigationTestDemoWaitsForTheGameRuleAndTogglesOnTenEscapes()
+    {
+        Host.Reset();
+        TrafficNavigationTestDemo demo = new GameObject("Demo").AddComponent<TrafficNavigationTestDemo>();
+        demo.trafficNavigation = new GameObject("TrafficNavigation").AddComponent<TrafficNavigation>();
+        demo.missionArrow = new GameObject("MissionArrow").AddComponent<MissionArrow>();
+        Host.Frame();
+
+        // No game rule in the scene yet.
+        for (int i = 0; i < 10; i++)
+        {
+            Host.PressKey(KeyCode.Escape);
+            Host.Frame();
+        }
+        Assert.False(demo.trafficNavigation.enabled);
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+    }
 }
