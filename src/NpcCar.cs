@@ -33,7 +33,7 @@ public class NpcCar : MonoBehaviour
     void Start()
     {
 
-        nowSpeed = speed + Random.Range(0, 1);
+        nowSpeed = speed + Random.Range(0f, 1f);
     }
     // Update is called once per frame
     void Update()
