@@ -394,17 +394,19 @@ public class DayTimeData
 
     public static void AnimationCurveDeleteKey(ref AnimationCurve curvy, float time)
     {
-        // Removes the last key whose time equals the given time exactly. With no match, the curve
-        // is left as it is.
+        // Removes the last key whose time equals the given time exactly, and gives every key
+        // tangent mode 21. With no match, no key is removed.
         int deleteKeyIndex = -1;
-        for (int i = 0; i < curvy.keys.Length; i++)
+        Keyframe[] keys = curvy.keys;
+        for (int i = 0; i < keys.Length; i++)
         {
-            if (curvy.keys[i].time == time)
+            if (keys[i].time == time)
             {
                 deleteKeyIndex = i;
             }
-            curvy.keys[i].tangentMode = 21;
+            keys[i].tangentMode = 21;
         }
+        curvy.keys = keys;
         if (deleteKeyIndex != -1)
         {
             curvy.RemoveKey(deleteKeyIndex);

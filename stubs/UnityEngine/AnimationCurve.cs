@@ -16,8 +16,12 @@ namespace UnityEngine
         {
         }
 
-        // A copy: changing the returned array does not change the curve.
-        public Keyframe[] keys { get { return m_Keys.ToArray(); } }
+        // A copy: changing the returned array does not change the curve until it is set back.
+        public Keyframe[] keys
+        {
+            get { return m_Keys.ToArray(); }
+            set { m_Keys.Clear(); foreach (Keyframe key in value) AddKey(key); }
+        }
 
         public int length { get { return m_Keys.Count; } }
 
