@@ -25,7 +25,7 @@ public class ColorSlot : MonoBehaviour {
 
     public void SetH(InputField targetInput)
     {
-        h = GetIntValue(targetInput, h);
+        h = GetIntValue(targetInput, h, maxH);
     }
 
     public Vector3 hArrowBeginPositon;
@@ -150,7 +150,7 @@ public class ColorSlot : MonoBehaviour {
 
 
 
-    public int GetIntValue(InputField targetInput, int defaultValue)
+    public int GetIntValue(InputField targetInput, int defaultValue, int maxValue = -1)
     {
         if (targetInput != null)
         {
@@ -164,7 +164,7 @@ public class ColorSlot : MonoBehaviour {
                 defaultValue = tempValue;
             }
             
-            defaultValue = Mathf.Clamp(defaultValue, 0, maxRgb);
+            defaultValue = Mathf.Clamp(defaultValue, 0, maxValue < 0 ? maxRgb : maxValue);
         }
         return defaultValue;
     }
@@ -299,7 +299,12 @@ public class ColorSlot : MonoBehaviour {
     public void GetColorTexture()
     {
         int texSize = maxRgb;
-        colorTexture = new Texture2D(texSize + 1, texSize + 1);
+        //拖动色相时每帧都会重画, 只在第一次新建图片和精灵, 之后重画同一张
+        bool newTexture = colorTexture == null;
+        if (newTexture)
+        {
+            colorTexture = new Texture2D(texSize + 1, texSize + 1);
+        }
         for (int i = 0; i <= texSize; i++)
         {
             for (int j = 0; j <= texSize; j++)
@@ -310,7 +315,7 @@ public class ColorSlot : MonoBehaviour {
             }
         }
         colorTexture.Apply();
-        if (colorTextureImage != null)
+        if (newTexture && colorTextureImage != null)
         {
             colorTextureImage.sprite = Texture2DefaultSprite(colorTexture);
         }

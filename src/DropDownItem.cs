@@ -203,24 +203,24 @@ public class DropDownItem : MonoBehaviour
                     i--;
                 }
             }
-
-            for (int i = 0; i < targetList.Count; i++) {
-                DropDownItemElement item;
-                if (itemButtons.Count <= i) {
-                    item = Instantiate (itemPrefab) as DropDownItemElement;
-                    item.SetToggleWithoutEvent(false);
-                    // SetParent keeps the world transform by default, so the prefab's local scale
-                    // is copied back afterwards.
-                    item.transform.SetParent (itemButtonRoot);
-                    item.transform.localScale = itemPrefab.transform.localScale;
-                    itemButtons.Add (item);
-                }
-                item = itemButtons [i];
-                item.name = targetList [i];
-                item.text = targetList [i];
-            }
-            UpdateSizeInfo ();
         }
+        // Names and texts are written on every Init, so a new list of the same length shows too.
+        for (int i = 0; i < targetList.Count; i++) {
+            DropDownItemElement item;
+            if (itemButtons.Count <= i) {
+                item = Instantiate (itemPrefab) as DropDownItemElement;
+                item.SetToggleWithoutEvent(false);
+                // SetParent keeps the world transform by default, so the prefab's local scale
+                // is copied back afterwards.
+                item.transform.SetParent (itemButtonRoot);
+                item.transform.localScale = itemPrefab.transform.localScale;
+                itemButtons.Add (item);
+            }
+            item = itemButtons [i];
+            item.name = targetList [i];
+            item.text = targetList [i];
+        }
+        UpdateSizeInfo ();
         // Any running fold tween is killed first so it cannot overwrite the scale set here.
         itemButtonRoot.DOKill ();
         itemButtonRoot.localScale = foldFlag ? foldScale : unfoldScale;
@@ -242,7 +242,7 @@ public class DropDownItem : MonoBehaviour
         // same original place.
         if (oldSiblingIndex == -1) {
             oldSiblingIndex = transform.GetSiblingIndex ();
-            if (menuBgMask == transform.parent) {
+            if (menuRoot == transform) {
                 oldParent = transform.parent;
             } else {
                 oldParent = transform;

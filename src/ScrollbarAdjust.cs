@@ -198,6 +198,11 @@ public class ScrollbarAdjust : MonoBehaviour, IPointerUpHandler, IDragHandler, I
     {
         float value = 0;
 
+        //内容放得下 (size 为 1) 时无处可滚, 保持原值
+        if (scrollbar.size >= 1)
+        {
+            return scrollbar.value;
+        }
         value = (offset / length) / (1 - scrollbar.size) + 0.5f;
 
         return value;

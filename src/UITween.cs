@@ -192,6 +192,8 @@ public class UITween : MonoBehaviour {
     {
         isShow = true;
         isHide = false;
+        //先停掉本组件还在播的动画, 免得两个动画抢同一属性, 旧动画的完成回调提前触发
+        this.DOKill(false);
 
         DOVirtual.DelayedCall(showDelayTime, delegate () {
             SendMessage("YILIUIShow", SendMessageOptions.DontRequireReceiver);
@@ -273,6 +275,7 @@ public class UITween : MonoBehaviour {
 
         if(tween != null)
         {
+            tween.SetId(this);
             if(useShowAnmation == true)
             {
                 tween.SetEase(showAnimationCurve);
@@ -288,6 +291,7 @@ public class UITween : MonoBehaviour {
     {
         isShow = false;
         isHide = true;
+        this.DOKill(false);
         DOVirtual.DelayedCall(hideDelayTime, delegate () {
             SendMessage("YILIUIHide", SendMessageOptions.DontRequireReceiver);
         }, ignoreTimeScale);
@@ -367,6 +371,7 @@ public class UITween : MonoBehaviour {
         }
         if(tween != null)
         {
+            tween.SetId(this);
             if(useHideAnmation == true)
             {
                 tween.SetEase(hideAnimationgCurve);
@@ -442,7 +447,7 @@ public class UITween : MonoBehaviour {
         switch(tweenType)
         {
             case UITweenType.uiPosition:
-                rectTransform.DOKill(false);
+                this.transform.DOKill(false);
                 if(isTransfromPosition == false)
                 {
                     GetRectTrandform().anchoredPosition3D = showTargetPosition;
@@ -495,7 +500,7 @@ public class UITween : MonoBehaviour {
         switch(tweenType)
         {
             case UITweenType.uiPosition:
-                rectTransform.DOKill(false);
+                this.transform.DOKill(false);
                 if(isTransfromPosition == false)
                 {
                     GetRectTrandform().anchoredPosition3D = hidePosition;

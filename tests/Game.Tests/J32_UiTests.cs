@@ -105,4 +105,135 @@ public class J32_UiTests
         Assert.Same(canvas, dropDown.transform.parent);
         Assert.Equal("Hard", dropDown.selectValue.text);
     }
+
+    [Fact]
+    public void J32_ADropDownInAPanelGoesBackThereWhenItClosesAndShowsANewListOfTheSameLength()
+    {
+        Host.Reset();
+        DropDownItem dropDown = DropDown();
+        Transform canvas = dropDown.transform.parent;
+        Transform panel = new GameObject("Panel").AddComponent<RectTransform>();
+        panel.SetParent(canvas);
+        dropDown.transform.SetParent(panel);
+        dropDown.Init(new List<string> { "Easy", "Hard" }, "Easy");
+        dropDown.ToggleFold();
+        Assert.Same(canvas, dropDown.transform.parent);
+        dropDown.ToggleFold();
+        Assert.Same(panel, dropDown.transform.parent);
+
+        dropDown.Init(new List<string> { "Day", "Night" }, "Night");
+        Assert.Equal(new[] { "Day", "Night" }, dropDown.itemButtons.ConvertAll(e => e.text));
+        Assert.Equal(new[] { false, true }, dropDown.itemButtons.ConvertAll(e => e.toggle.isOn));
+        dropDown.itemButtons[0].toggle.OnPointerClick(null);
+        Assert.Equal("Day", dropDown.Value);
+    }
+
+    [Fact]
+    public void J32_AScrollbarWhoseContentFitsKeepsItsValueWhenPressed()
+    {
+        Host.Reset();
+        GameObject go = new GameObject("Scrollbar");
+        go.SetActive(false);
+        go.AddComponent<RectTransform>().sizeDelta = new Vector2(20, 300);
+        Scrollbar scrollbar = go.AddComponent<Scrollbar>();
+        scrollbar.direction = Scrollbar.Direction.BottomToTop;
+        scrollbar.size = 1;
+        scrollbar.handleRect = new GameObject("Handle").AddComponent<RectTransform>();
+        scrollbar.handleRect.SetParent(go.transform);
+        scrollbar.handleRect.gameObject.AddComponent<Image>();
+        ScrollbarAdjust adjust = go.AddComponent<ScrollbarAdjust>();
+        adjust.Reset();
+        go.SetActive(true);
+        Host.Frame();
+        adjust.OnPointerDown(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(10, 200) });
+        Host.Frame();
+        Assert.Equal(0f, scrollbar.value);
+    }
+
+    [Fact]
+    public void J32_ShowingThenHidingATweenMidWayEndsHiddenAndCallsBackOnce()
+    {
+        Host.Reset();
+        UITween grow = ScaleTween("Grow");
+        int over = 0;
+        grow.OnOver.AddListener(() => over++);
+        Host.Frame();
+        grow.Show();
+        Host.Run(0.25f);
+        grow.Hide();
+        Host.Run(0.35f);
+        Assert.Equal(0, over);
+        Host.Run(0.3f);
+        Assert.Equal(1, over);
+        Assert.Equal(Vector3.zero, grow.transform.localScale);
+    }
+
+    // A colour picker: its hue arrow runs up 359 points, with the hue field and the colour square.
+    static ColorSlot ColorPicker()
+    {
+        GameObject go = new GameObject("ColorSlot");
+        go.SetActive(false);
+        ColorSlot slot = go.AddComponent<ColorSlot>();
+        slot.hArrowTransform = new GameObject("HueArrow").AddComponent<RectTransform>();
+        slot.hArrowTransform.SetParent(go.transform);
+        slot.hArrowEndPosition = new Vector3(0, 359, 0);
+        slot.svDotTransform = new GameObject("Dot").AddComponent<RectTransform>();
+        slot.hInputField = new GameObject("Hue").AddComponent<InputField>();
+        slot.colorTextureImage = new GameObject("Colours").AddComponent<Image>();
+        go.SetActive(true);
+        Host.Frame();
+        slot.ColorValue = new Color32(255, 0, 0, 255);
+        return slot;
+    }
+
+    [Fact]
+    public void J32_AHueTypedAbove255IsTaken()
+    {
+        Host.Reset();
+        ColorSlot slot = ColorPicker();
+        slot.hInputField.text = "300";
+        slot.SetH(slot.hInputField);
+        Assert.Equal(300, slot.h);
+        Assert.Equal(new Color32(255, 0, 255, 255), slot.ColorValue);
+    }
+
+    [Fact]
+    public void J32_DraggingTheHueArrowRepaintsTheSameColourSquare()
+    {
+        Host.Reset();
+        ColorSlot slot = ColorPicker();
+        Texture2D square = slot.colorTexture;
+        Sprite sprite = slot.colorTextureImage.sprite;
+        slot.inChangeSlotFlag = true;
+        Host.MousePosition = new Vector3(0, 60, 0);
+        Host.Frame();
+        Host.MousePosition = new Vector3(0, 120, 0);
+        Host.Frame();
+        Assert.Equal(120, slot.h);
+        Assert.Same(square, slot.colorTexture);
+        Assert.Same(sprite, slot.colorTextureImage.sprite);
+        Assert.Equal(Color.green, square.GetPixel(255, 255));
+    }
+
+    [Fact]
+    public void J32_SetTargetAndSetHideStopAMoveUnderWayOfAnObjectWithoutARectTransform()
+    {
+        Host.Reset();
+        UITween move = new GameObject("Slide").AddComponent<UITween>();
+        move.tweenType = UITween.UITweenType.uiPosition;
+        move.isTransfromPosition = true;
+        move.showTargetPosition = new Vector3(100, 0, 0);
+        move.hidePosition = new Vector3(-100, 0, 0);
+        Host.Frame();
+        move.Hide();
+        Host.Run(0.25f);
+        move.SetTarget();
+        Host.Run(0.5f);
+        Assert.Equal(new Vector3(100, 0, 0), move.transform.localPosition);
+        move.Show();
+        Host.Run(0.25f);
+        move.SetHide();
+        Host.Run(0.5f);
+        Assert.Equal(new Vector3(-100, 0, 0), move.transform.localPosition);
+    }
 }
