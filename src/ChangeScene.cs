@@ -49,8 +49,9 @@ public class ChangeScene : MonoBehaviour
 				lastSceneName=Application.loadedLevelName;
 				DOTween.Clear(false);
 				Application.LoadLevel(loadName);
-				if(nowalpha<=0)
+				if(!hasPlayBalckTriggerEvent)
 				{
+					hasPlayBalckTriggerEvent=true;
 					blackTriggerEvent.Invoke();
 				}
 			}

@@ -177,6 +177,8 @@ public class GameWindowInterface : MonoBehaviour {
         CloseLastWindow();
 
         GameWindowInterface setpan = GetSingle(WindowInfo[wind]);
+        //再次打开当前窗口时保留它原来的上一个窗口, 否则它会指向自己
+        if (LastWindow != wind)
         setpan.lastWindow = LastWindow;
         setpan.OpenEvent = openEvent;
         setpan.CloseEvent = closeEvent;

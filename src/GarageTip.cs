@@ -14,6 +14,11 @@ public class GarageTip : MonoBehaviour {
         Destroy(this.gameObject);
     }
 
+    void OnDestroy()
+    {
+        targetButton._button.onClick.RemoveListener(OnClick);
+    }
+
 	// Update is called once per frame
 	void Update () {
 	

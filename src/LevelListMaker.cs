@@ -19,11 +19,11 @@ public class LevelListMaker : MonoBehaviour
     List<GameObject> list = new List<GameObject>();
     void Awake()
     {
+        positionOffset =copyLevel.GetComponent<RectTransform>().anchoredPosition;
         if (autoMaker)
         {
             MakeList(makeNumber);
         }
-        positionOffset =copyLevel.GetComponent<RectTransform>().anchoredPosition;
     }
 
     public int GetPageCountPer()

@@ -39,6 +39,13 @@ public class NumberShowWithAnim : MonoBehaviour
     public virtual void OnDisable()
     {
         StopUpdate();
+        // Disabling stops the count before its callback runs: show the final number and allow
+        // counting again.
+        if (!FreshFlag)
+        {
+            text.text = money.ToString();
+            FreshFlag = true;
+        }
     }
 
     public void StartUpdate()

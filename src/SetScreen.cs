@@ -84,6 +84,7 @@ public class SetScreen : MonoBehaviour
                 scaleWidth--;
             }
             Debug.Log("SetMobileResolutionScale:" + scaleWidth + ":" + scaleHeight);
+            Screen.SetResolution(scaleWidth, scaleHeight, true);
         }
     }
 

@@ -120,7 +120,8 @@ public class TextChangeAnimation : MonoBehaviour
         {
             text = GetComponent<Text>();
         }
-        return int.Parse(text.text);
+        // The text may still hold the last change's prefix; only the number at its end is read.
+        return int.Parse(System.Text.RegularExpressions.Regex.Match(text.text, @"-?\d+$").Value);
     }
 	void Start()
 	{

@@ -62,6 +62,7 @@ public class TopBarW : Widget
         dailyButton._button.onClick.RemoveListener(OnDailyClick);
         cashButton.onClick.RemoveListener(OnCashClick);
         settingButton._button.onClick.RemoveListener(OnSettingClick);
+        DailyBonusControl.OnGetReward -= FreshRedPointSymbol;
         DestroyWidget();
 
     }

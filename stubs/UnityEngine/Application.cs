@@ -36,6 +36,8 @@ namespace UnityEngine
         public static int height = 720;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+
+        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
 
     public static class SleepTimeout

@@ -78,4 +78,19 @@ public class J02_SceneTests
         Host.Run(0.2f);
         Assert.Equal(1, loads);
     }
+
+    [Fact]
+    public void J2_ChangeSceneRaisesItsBlackEventOnceWhenTheScreenIsBlack()
+    {
+        Host.Reset();
+        StartInCover(false).OnClick();
+        ChangeScene changer = Object.FindObjectsOfType<ChangeScene>().Single();
+        int black = 0;
+        changer.blackTriggerEvent.AddListener(() => black++);
+        Host.Run(0.6f);
+        Assert.Equal("Garage", Application.loadedLevelName);
+        Assert.Equal(1, black);
+        Host.Run(0.6f);
+        Assert.Equal(1, black);
+    }
 }

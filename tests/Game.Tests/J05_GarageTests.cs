@@ -211,4 +211,21 @@ public class J05_GarageTests
         Host.Frame();
         Assert.False(tip);
     }
+
+    [Fact]
+    public void J05_TheTipsButtonOpensTheFirstPurchasePanelOnlyWhileTheTipIsThere()
+    {
+        Host.Reset();
+        TopBarW bar = TopBar.Build();
+        GarageTip tip = new GameObject("GarageTip").AddComponent<GarageTip>();
+        tip.targetButton = TopBar.Button("TipButton");
+        Host.Frame();
+        tip.targetButton._button.onClick.Invoke();
+        Host.Frame();
+        Assert.False(tip);
+
+        tip.targetButton._button.onClick.Invoke();
+        Assert.IsType<FirstPurchaseW>(WidgetManager.Instance.GetTopWidget());
+        Assert.True(bar.firstPuechaseButton.choosed);
+    }
 }

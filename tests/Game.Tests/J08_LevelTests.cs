@@ -67,4 +67,24 @@ public class J08_LevelTests
         Assert.Same(window.pageActivateSprite, hints[1].sprite);
         Assert.Same(window.pageNoActivateSprite, hints[0].sprite);
     }
+
+    [Fact]
+    public void J8_AListMadeOnItsOwnStartsItsTilesWhereTheTemplateStands()
+    {
+        Host.Reset();
+        GameObject page = new GameObject("Page");
+        page.SetActive(false);
+        LevelListMaker maker = page.AddComponent<LevelListMaker>();
+        maker.copyLevel = new GameObject("Level");
+        maker.copyLevel.AddComponent<RectTransform>().anchoredPosition = new Vector2(-200, 100);
+        maker.copyLevel.transform.SetParent(page.transform);
+        maker.autoMaker = true;
+        maker.makeNumber = 3;
+        maker.tileX = 2;
+        maker.tileXDistance = 150;
+        maker.tileYDistance = -120;
+        page.SetActive(true);
+        Vector2[] tiles = Enumerable.Range(0, 3).Select(i => page.transform.Find("Level_" + i).GetComponent<RectTransform>().anchoredPosition).ToArray();
+        Assert.Equal(new[] { new Vector2(-200, 100), new Vector2(-50, 100), new Vector2(-200, -20) }, tiles);
+    }
 }

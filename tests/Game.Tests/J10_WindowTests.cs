@@ -135,4 +135,18 @@ public class J10_WindowTests
         Assert.True(bar.firstPuechaseButton.choosed);
         Assert.Equal(3, WidgetManager.Instance.nowStackSize);
     }
+
+    [Fact]
+    public void J10_AWindowClosedByOpeningItAgainIsNotClosedOnceMore()
+    {
+        Host.Reset();
+        GameWindowInterface.OpenWindow(GameWindow.Setting);
+        int closes = 0;
+        GameWindowInterface setting = GameWindowInterface.OpenWindow(GameWindow.Setting, true, () => closes++);
+        Assert.False(setting.isActivate);
+        Assert.Equal(1, closes);
+        GameWindowInterface.OpenWindow(GameWindow.DailyBonus);
+        Assert.Equal(1, closes);
+        Assert.Equal(GameWindow.DailyBonus, GameWindowInterface.nowWindow);
+    }
 }

@@ -50,4 +50,39 @@ public class J11_CoinsTests
         Assert.False(flying);
         Assert.False(coin.activeSelf);
     }
+
+    [Fact]
+    public void J11_TheMoneyLabelCountsAgainAfterItsPanelClosedMidCount()
+    {
+        Host.Reset();
+        GameObject panel = new GameObject("Panel");
+        panel.SetActive(false);
+        moneyShow money = panel.AddComponent<moneyShow>();
+        money.text = new GameObject("Money").AddComponent<Text>();
+        panel.SetActive(true);
+        int before = Main.Sington().GetUserData().money;
+        Main.Sington().GetUserData().money = before + 900;
+        Host.Run(1f);
+        panel.SetActive(false);
+        panel.SetActive(true);
+        Main.Sington().GetUserData().money = before + 1000;
+        Host.Run(2f);
+        Assert.Equal((before + 1000).ToString(), money.text.text);
+    }
+
+    [Fact]
+    public void J11_ALabelCountedWithAPrefixCountsAgain()
+    {
+        Host.Reset();
+        Text label = new GameObject("Total").AddComponent<Text>();
+        label.text = "100";
+        TextChangeAnimation count = label.gameObject.AddComponent<TextChangeAnimation>();
+        Host.Frame();
+        count.ChangeNum("$", 200);
+        Host.Run(1.2f);
+        Assert.Equal("$200", label.text);
+        count.ChangeNum(300);
+        Host.Run(1.2f);
+        Assert.Equal("300", label.text);
+    }
 }

@@ -130,4 +130,24 @@ public class J31_HintTests
         Host.SendToAll("OnApplicationPause", true);
         Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
     }
+
+    [Fact]
+    public void J31_SetScreenScalesALargeScreenDownToTheDesign()
+    {
+        Host.Reset();
+        int width = Screen.width, height = Screen.height;
+        try
+        {
+            Screen.width = 2048;
+            Screen.height = 1536;
+            new GameObject("SetScreen").AddComponent<SetScreen>();
+            Assert.Equal(1281, Screen.width);
+            Assert.Equal(960, Screen.height);
+        }
+        finally
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+    }
 }
