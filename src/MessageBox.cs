@@ -89,6 +89,9 @@ public class MessageBox : MonoBehaviour
     private void Show(string message, string yes, System.Action yesCallBackAction, string no, System.Action noCallBackAction, System.Action closeCallBackAction)
     {
         messageText.text = message;
+        // The rate panel may have been shown on this instance before: bring the message layout back.
+        messageBoxRoot.SetActive(true);
+        starRoot.SetActive(false);
         // Cancel is shown only when a close callback is given; ShowTip and ShowYesNoDialog always
         // pass null here.
         if (closeCallBackAction == null)

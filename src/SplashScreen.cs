@@ -108,9 +108,9 @@ public class SplashScreen : MonoBehaviour
 
 			//tween动画
 			Tween doFadeIn = img.DOColor(Color.white, splashAnims[c].showDuration);
-            // Grows the copy to 110% over show plus keep plus hide, for example 0.5 + 0.5 + 0.5 =
-            // 1.5 seconds.
-            Tween Scale_In = goCopy.transform.DOScale(goCopy.transform.localScale * 1.1f, splashAnims[c].showDuration + splashAnims[c].keepDuration + splashAnims[c].hideDuration); ;
+            // With useScale, grows the copy to 110% over show plus keep plus hide, for example
+            // 0.5 + 0.5 + 0.5 = 1.5 seconds.
+            Tween Scale_In = splashAnims[c].useScale ? goCopy.transform.DOScale(goCopy.transform.localScale * 1.1f, splashAnims[c].showDuration + splashAnims[c].keepDuration + splashAnims[c].hideDuration) : null;
 
             //组合动画
             _Seq.Append(doFadeIn);
