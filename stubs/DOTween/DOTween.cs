@@ -74,9 +74,10 @@ namespace DG.Tweening
         }
 
         // Kills the top-level tweens whose target or id is targetOrId; complete first jumps them to
-        // their end and calls OnComplete.
+        // their end and calls OnComplete. A null target or id kills nothing.
         internal static void Kill(object targetOrId, bool complete)
         {
+            if (targetOrId == null) return;
             foreach (Tween t in tweens.ToArray())
             {
                 if (!ReferenceEquals(t.target, targetOrId) && !Equals(t.id, targetOrId)) continue;
