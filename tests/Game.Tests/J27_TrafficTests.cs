@@ -267,7 +267,7 @@ public class J27_TrafficTests
     }
 
     [Fact]
-    public void J27_ALoopOfBranchingLanePointsStopsAtTheRoundLimit()
+    public async System.Threading.Tasks.Task J27_ALoopOfBranchingLanePointsStopsAtTheRoundLimit()
     {
         Host.Reset();
         // Two lane points lead into each other and each out to a lane end.
@@ -277,7 +277,8 @@ public class J27_TrafficTests
         Info("E0", 0, 0, false).connnetPoints = new[] { a };
         TrafficPathAdapter adapter = new GameObject("Adapter").AddComponent<TrafficPathAdapter>();
 
-        Assert.True(System.Threading.Tasks.Task.Run(adapter.CreateRoadsFromInfoPoint).Wait(120000));
+        System.Threading.Tasks.Task roads = System.Threading.Tasks.Task.Run(adapter.CreateRoadsFromInfoPoint);
+        Assert.Same(roads, await System.Threading.Tasks.Task.WhenAny(roads, System.Threading.Tasks.Task.Delay(120000)));
         Assert.Equal(new[] { new Vector3(0, 0, 10), new Vector3(10, 0, 10) }, adapter.roads[0].ControlPoints.Select(p => p.position));
         Assert.Equal(new[] { new Vector3(0, 0, 10), new Vector3(0, 0, 30), new Vector3(10, 0, 30) }, adapter.roads[1].ControlPoints.Select(p => p.position));
     }
