@@ -8,5 +8,8 @@ namespace UnityEngine
 
         // Images are not decoded here: a blank texture stands for what was asked for.
         public Texture2D texture { get { return new Texture2D(8, 8); } }
+
+        // With nothing fetched, no request fails here.
+        public string error { get { return null; } }
     }
 }

@@ -55,8 +55,10 @@ namespace EnhancedScrollerDemos.RemoteResourcesDemo
 
             // The sprite uses imageDimensions both as the rectangle taken from the texture,
             // anchored at the bottom-left corner, and as pixels per unit through the x value. The
-            // dimensions must therefore fit inside the downloaded texture.
+            // dimensions must therefore fit inside the downloaded texture. A failed request leaves
+            // the sprite as it is.
             yield return www;//傳輸數據
+            if (!string.IsNullOrEmpty(www.error)) yield break;
             //生成圖片
             cellImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, data.imageDimensions.x, data.imageDimensions.y), new Vector2(0, 0), data.imageDimensions.x);
         }
