@@ -55,7 +55,7 @@ public class CarShakeSpark : MonoBehaviour
         {
             for (int i = 0; i < maximumContactSparkle; i++)
             {
-                GameObject setContactSparkle = (GameObject)Instantiate(contactSparkle, transform.position, Quaternion.identity);
+                GameObject setContactSparkle = Instantiate(contactSparkle, transform.position, Quaternion.identity);
                 setContactSparkle.transform.SetParent(allContactParticles.transform);
 
                 contactSparkeList.Add(setContactSparkle.GetComponent<ParticleSystem>());
