@@ -9,7 +9,7 @@ public class Dontde : MonoBehaviour
     }
 
     [ContextMenu("fgfgd")]
-    void sas()
+    void DestroyAllTrees()
     {
         while (GameObject.Find("Tree") != null)
         {

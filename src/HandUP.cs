@@ -5,7 +5,7 @@ public class HandUP : MonoBehaviour
     public bool HandUpFlag = true;
     public DancePeople[] person;
     public GetOnBusNode getOnBusNode;
-    public int aa;
+    public int handUpCount;
 
 
     private void OnTriggerEnter(Collider other)
@@ -14,7 +14,7 @@ public class HandUP : MonoBehaviour
         {
             person = getOnBusNode.getInList.ToArray();
             int randomNum = Random.Range(Mathf.Min(1, person.Length), person.Length + 1);
-            aa = randomNum;
+            handUpCount = randomNum;
             for (int i = 0; i < randomNum; i++)
             {
                 person[i].HandUp();

@@ -31,7 +31,7 @@ public class SmoothFollow : MonoBehaviour
     private bool fixPosition = true;
 
     //用于给予输出速度,调用角速度
-    private Vector3 oldSpeed = Vector3.zero;
+    private Vector3 oldPosition = Vector3.zero;
     public Vector3 targetSpeed = Vector3.zero;
     //用于修正碰撞导致的位移
     public Vector3 crossWallOffset = Vector3.zero;
@@ -314,9 +314,9 @@ public class SmoothFollow : MonoBehaviour
 
         if (Time.deltaTime != 0)
         {
-            targetSpeed = (target.position - oldSpeed) / Time.deltaTime;
+            targetSpeed = (target.position - oldPosition) / Time.deltaTime;
         }
-        oldSpeed = target.position;
+        oldPosition = target.position;
     }
 
     void FixedUpdate()

@@ -48,9 +48,9 @@ public class TrashRandom : MonoBehaviour
                 else
                 {
                     // The copy appears at the child's world position and rotation.
-                    GameObject a =Instantiate<GameObject>(trashTypes[i], trashTypes[i].transform.position, trashTypes[i].transform.rotation);
-                    a.transform.parent = null;
-                    a.gameObject.SetActive(true);
+                    GameObject copy =Instantiate<GameObject>(trashTypes[i], trashTypes[i].transform.position, trashTypes[i].transform.rotation);
+                    copy.transform.parent = null;
+                    copy.gameObject.SetActive(true);
                 }
             }
         }
