@@ -221,9 +221,9 @@ public class ColorSlot : MonoBehaviour {
             {
                 ColorImage.color = _ColorValue;
             }
-            _r = (int)_ColorValue.r;
-            _g = (int)_ColorValue.g;
-            _b = (int)_ColorValue.b;
+            _r = _ColorValue.r;
+            _g = _ColorValue.g;
+            _b = _ColorValue.b;
             float[] hsbColor = rgb2hsb(r, g, b);
             _h = (int)(hsbColor[0]);
             _s = (int)(hsbColor[1] * 100);
@@ -311,7 +311,7 @@ public class ColorSlot : MonoBehaviour {
             {
                 int s = j * 100 / texSize;//纵坐标映射0-100
                 int v = i * 100 / texSize;//横坐标映射0-100
-                colorTexture.SetPixel(i, j, (Color)HSB2Color32(h, v, s));
+                colorTexture.SetPixel(i, j, HSB2Color32(h, v, s));
             }
         }
         colorTexture.Apply();
@@ -476,7 +476,7 @@ public class ColorSlot : MonoBehaviour {
 
     public Color32 HSB2Color32(int h ,int s , int v)
     {
-        return HSB2Color32(((float)h),((float)s)/100.0f, ((float)v) / 100.0f);
+        return HSB2Color32(h, s / 100.0f, v / 100.0f);
     }
 
     public Color32 HSB2Color32(float h, float s, float v)

@@ -70,7 +70,7 @@ public class ItemListCtrl : MonoBehaviour {
         }
         for (int i = 0; i < datas.Count; i ++)
         {
-            GameObject g = Instantiate(copyobj) as GameObject;
+            GameObject g = Instantiate(copyobj);
             g.transform.SetParent(plane);
             g.transform.localScale = Vector3.one;
             g.SetActive(true);

@@ -80,7 +80,7 @@ public class LevelSelect : GameWindowInterface
         pagelist.Add(pageHintImage);
         for (int i = 1; i < Page.maxPage; i++)
         {
-            Image image = (Instantiate(pageHintImage.gameObject) as GameObject).GetComponent<Image>();
+            Image image = Instantiate(pageHintImage.gameObject).GetComponent<Image>();
             image.transform.parent = pageHintImage.transform.parent;
             Vector3 pos = pageHintImage.GetComponent<RectTransform>().anchoredPosition;
             image.GetComponent<RectTransform>().localScale = Vector3.one;

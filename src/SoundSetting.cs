@@ -7,11 +7,11 @@ public class SoundSetting : MonoBehaviour {
 	public Toggle sound;
 	// Use this for initialization
 	void Start () {
-		if(PersistentAudioSettings.MixerVolume.GetValueOrDefault() == 0.0f&& PersistentAudioSettings.MixerVolume!=null)
+		if(PersistentAudioSettings.MixerVolume == 0.0f)
 		{
 			sound.isOn = false;
 		}
-		if(PersistentAudioSettings.MusicVolume.GetValueOrDefault()==0.0f && PersistentAudioSettings.MusicVolume!=null)
+		if(PersistentAudioSettings.MusicVolume == 0.0f)
 		{
 			music.isOn =false;
 		}

@@ -244,7 +244,7 @@ public class SplashScreen : MonoBehaviour
 		// SetParent keeps the world transform, so local scale and position are copied back from
 		// the template. This makes the copy sit where the template does, and SetActive lets the
 		// template itself stay inactive.
-		GameObject _Object = Instantiate(_Prefab) as GameObject;
+		GameObject _Object = Instantiate(_Prefab);
 		_Object.transform.SetParent(_parent);
 		_Object.SetActive(true);
 		_Object.transform.localScale = _Prefab.transform.localScale;
