@@ -44,15 +44,15 @@ public class BuyCarItemView : EnhancedScrollerCellView
 	}
 
 	public void OnClick(){
-		int thanPlayer = dataIndex - parentEnhancedScroller.centerNumber;
+		int jumpIndex = dataIndex - parentEnhancedScroller.centerNumber;
 
-		if(thanPlayer < 0)
+		if(jumpIndex < 0)
 		{	
-			thanPlayer = dataIndex - parentEnhancedScroller.centerNumber + parentEnhancedScroller.NumberOfCells;
+			jumpIndex = dataIndex - parentEnhancedScroller.centerNumber + parentEnhancedScroller.NumberOfCells;
 		}
 		
 		_number = number;
-		parentEnhancedScroller.JumpToDataIndex (thanPlayer, 0f, 0f, true, EnhancedScroller.TweenType.linear, 0.2f, JumpOver);
+		parentEnhancedScroller.JumpToDataIndex (jumpIndex, 0f, 0f, true, EnhancedScroller.TweenType.linear, 0.2f, JumpOver);
 	}
 
 	public void JumpOver(){

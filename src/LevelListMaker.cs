@@ -44,7 +44,7 @@ public class LevelListMaker : MonoBehaviour
         for (int i = 0; i < 1000000; i++)
         {
 
-            var newOBJ = GameObject.Instantiate(copyLevel) as GameObject;
+            var newOBJ = GameObject.Instantiate(copyLevel);
             newOBJ.transform.SetParent(copyLevel.transform.parent);
             newOBJ.transform.localScale = copyLevel.transform.localScale;
             newOBJ.name = copyLevel.name + "_" + i;
@@ -58,7 +58,7 @@ public class LevelListMaker : MonoBehaviour
                 return list;
             }
 			if (pagebg != null && (i+1)  / (tileX * tileY) == index) {
-                var newbg = GameObject.Instantiate(pagebg) as GameObject;
+                var newbg = GameObject.Instantiate(pagebg);
                 newbg.transform.parent = pagebg.transform.parent;
                 newbg.transform.localScale = pagebg.transform.localScale;
                 newbg.name = pagebg.name + "_" + index;
@@ -81,7 +81,7 @@ public class LevelListMaker : MonoBehaviour
 
     void FreashPosition()
     {
-        int page = 0;
+        int itemIndex = 0;
         for (int pageID = 0; pageID < 1000000; pageID++)
         {
             for (int my=0;my< tileY; my++)
@@ -90,14 +90,14 @@ public class LevelListMaker : MonoBehaviour
                 {
                     if (useYDir)
                     {
-                        list[page].GetComponent<RectTransform>().anchoredPosition = new Vector2(tileXDistance * mx, pageDistance * pageID + tileYDistance * my)+ positionOffset;
+                        list[itemIndex].GetComponent<RectTransform>().anchoredPosition = new Vector2(tileXDistance * mx, pageDistance * pageID + tileYDistance * my)+ positionOffset;
                     }
                     else
                     {
-                        list[page].GetComponent<RectTransform>().anchoredPosition = new Vector2(pageDistance * pageID + tileXDistance * mx, tileYDistance * my)+ positionOffset;
+                        list[itemIndex].GetComponent<RectTransform>().anchoredPosition = new Vector2(pageDistance * pageID + tileXDistance * mx, tileYDistance * my)+ positionOffset;
                     }
-                    page++;
-                    if (page>= list.Count)
+                    itemIndex++;
+                    if (itemIndex>= list.Count)
                     {
                         return;
                     }

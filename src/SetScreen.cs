@@ -54,16 +54,16 @@ public class SetScreen : MonoBehaviour
             int h = Screen.currentResolution.height;//1536
             int dw = designedWidth;
             int dh = designedHight;
-            float ads = (float)dw / (float)dh;//4/3
-            float _ADS = (float)w / (float)h;//4/3
+            float designAspect = (float)dw / (float)dh;//4/3
+            float screenAspect = (float)w / (float)h;//4/3
 
-            if (ads < _ADS)
+            if (designAspect < screenAspect)
             {
-                dw = Mathf.FloorToInt(dh * _ADS);
+                dw = Mathf.FloorToInt(dh * screenAspect);
             }
-            else if (ads > _ADS)
+            else if (designAspect > screenAspect)
             {
-                dh = Mathf.FloorToInt(dw / _ADS);
+                dh = Mathf.FloorToInt(dw / screenAspect);
             }
             float dr = (float)dw / (float)w;//1536/2048
 

@@ -155,9 +155,9 @@ public class TopBarW : Widget
 		DOVirtual.DelayedCall(1, () => {
 			WidgetManager.Instance.Push(WidgetName.FirstPuechaseTipPanel, true);
 		
-			FirstPurchaseTipW uu = WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel) as FirstPurchaseTipW;
+			FirstPurchaseTipW tipWidget = WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel) as FirstPurchaseTipW;
 			DOVirtual.DelayedCall(1, () => {
-				uu.PlayAnim ();
+				tipWidget.PlayAnim ();
 			},true);
 		},true);
     }
