@@ -23,9 +23,7 @@ public class AnimatorStatePreview : MonoBehaviour
 
     public static List<T> GetSelectedTypeObject<T>() where T : UnityEngine.Object
     {
-        List<T>  currentSceneSelectedGUISprites = new List<T>();
-        
-        return currentSceneSelectedGUISprites;
+        return new List<T>();
     }
 
     static string GetFileName(string source)

@@ -118,7 +118,7 @@ public class CurvySplineRectangleMaker : CurvySplineMeshMaker {
 						solidCapPannel1[i] = solidCapPannel[i-1];
 					}
 				}
-				int pointCount = solidMesh.vertices.Length-6;
+				int pointCount = solidMesh.vertices.Length-eachSectionVertiesCount;
 				if ((normalDirection&NormalDirection.Front)!=0)
 				{
 					triangles.AddRange(solidCapPannel);
@@ -254,7 +254,7 @@ public class CurvySplineRectangleMaker : CurvySplineMeshMaker {
 						capPannel1[i] = capPannel[i-1];
 					}
 				}
-				int pointCount = (solidMesh.vertices.Length)/2-6;
+				int pointCount = (solidMesh.vertices.Length)/2-eachSectionVertiesCount;
 				if ((normalDirection&NormalDirection.Front)!=0)
 				{
 					triangles.AddRange(capPannel);

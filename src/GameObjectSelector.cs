@@ -43,7 +43,7 @@ public class GameObjectSelector : MonoBehaviour {
         results.Clear();
 
         for(int i = 0; i < roots.Count; i++) {
-            results.AddRange((IEnumerable<Component>)roots[i].gameObject.GetComponentsInChildren(targetTypeName, includeInactive));
+            results.AddRange(roots[i].gameObject.GetComponentsInChildren(targetTypeName, includeInactive));
         }
     }
 

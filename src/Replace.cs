@@ -6,7 +6,7 @@ public class Replace : MonoBehaviour {
 	// Use this for initialization
     void Awake()
     {
-        GameObject go = (GameObject)Instantiate(replaceObj, transform.position, transform.rotation);
+        GameObject go = Instantiate(replaceObj, transform.position, transform.rotation);
         go.transform.parent = transform.parent;
         Destroy(gameObject);
     }
