@@ -78,11 +78,11 @@ public class EasyPrefabNode : MonoBehaviour
 	public  void LoadAsset()
 	{
 		CleanNodes();
-		// equal[d] is the parent for entries at depth d: index 0 is this object, and each created
+		// parentsByDepth[d] is the parent for entries at depth d: index 0 is this object, and each created
 		// object becomes the parent for depth d+1.
-		List<Transform> equal=new List<Transform>();
+		List<Transform> parentsByDepth=new List<Transform>();
 
-		equal.Add(transform);
+		parentsByDepth.Add(transform);
 
 		int	depth=0;
 
@@ -112,20 +112,20 @@ public class EasyPrefabNode : MonoBehaviour
 				}
 				// The shared pivot takes the stored local pose under the parent, so its world
 				// position and rotation can be passed to Instantiate.
-				assetTargetPivot.transform.parent=equal[depth];
+				assetTargetPivot.transform.parent=parentsByDepth[depth];
 				assetTargetPivot.transform.localPosition=nodeList[i].position;
 				assetTargetPivot.transform.localEulerAngles=nodeList[i].angle;
 				assetTargetPivot.transform.localScale=nodeList[i].scale;
 
-				creat=(GameObject)Instantiate(nodeList[i].prefab,assetTargetPivot.position,assetTargetPivot.rotation);
-				creat.transform.parent=equal[depth];
+				creat=Instantiate(nodeList[i].prefab,assetTargetPivot.position,assetTargetPivot.rotation);
+				creat.transform.parent=parentsByDepth[depth];
 				// 因为是从pivot上得到继承，所以要设置子物体的Local Sacle！
 				creat.transform.localScale=assetTargetPivot.localScale;
 
 			}
 			else
 			{
-				creat.transform.parent=equal[depth];
+				creat.transform.parent=parentsByDepth[depth];
 				creat.transform.localPosition=nodeList[i].position;
 				creat.transform.localEulerAngles=nodeList[i].angle;
 				creat.transform.localScale=nodeList[i].scale;
@@ -143,15 +143,15 @@ public class EasyPrefabNode : MonoBehaviour
 
 
 
-			// For the list A(0), B(1), C(1), D(0), A sets equal[1], so B and C go under A; D goes
-			// under this object and then replaces equal[1].
-			if( equal.Count<=depth+1)
+			// For the list A(0), B(1), C(1), D(0), A sets parentsByDepth[1], so B and C go under A; D goes
+			// under this object and then replaces parentsByDepth[1].
+			if( parentsByDepth.Count<=depth+1)
 			{
-				equal.Add(creat.transform);
+				parentsByDepth.Add(creat.transform);
 			}
 			else
 			{
-				equal[depth+1]=creat.transform;
+				parentsByDepth[depth+1]=creat.transform;
 			}
 			
 		}
@@ -214,12 +214,12 @@ public class EasyPrefabNode : MonoBehaviour
 	}
 	
 
-	void ReadFromTransfrom(Transform tram,EasyPrefabNodeDataTree parentNode)
+	void ReadFromTransfrom(Transform parentTransform,EasyPrefabNodeDataTree parentNode)
 	{
-		for(int i=0;i<tram.childCount;i++)
+		for(int i=0;i<parentTransform.childCount;i++)
 		{
 			EasyPrefabNodeDataTree node=new EasyPrefabNodeDataTree();
-			Transform child=tram.GetChild(i);
+			Transform child=parentTransform.GetChild(i);
 			if(child.GetComponent<EasyPrefabNode>()!=null)
 			{
 				

@@ -114,13 +114,13 @@ public class SaveMesh : MonoBehaviour
             sw.Write("mtllib ./" + path + ".mtl" + "\n");
             for (int i = 0; i < meshDataList.Length; i++)
             {
-                sw.Write(MeshToString2(meshDataList[i]));
+                sw.Write(MeshToString(meshDataList[i]));
 
             }
         }
     }
 
-    static string MeshToString2(MeshData targetMeshData)
+    static string MeshToString(MeshData targetMeshData)
     {
         if (targetMeshData == null)
         {

@@ -18,7 +18,7 @@ public class SelectType1 : PageSelect, IPointerUpHandler,IDragHandler,IPointerDo
 	public float pageDistance = 1280f;
 	public bool fixLimit = false;
 	Vector2 oldPosition;
-	Vector2 vec = Vector2.zero;
+	Vector2 lastDragDelta = Vector2.zero;
 	Vector2 oldAnchoredPosition;
 	int oldPage = 0;
 	float screenScale;
@@ -44,20 +44,19 @@ public class SelectType1 : PageSelect, IPointerUpHandler,IDragHandler,IPointerDo
 		if(nowPage!=oldPage)
 			return;
 		if(moveX){
-			// vec is the last drag delta; a rightward flick goes back a page because later pages
-			// lie at more negative offsets.
-			if (vec.x > movePageByDragSpeed) {
+			// A rightward flick goes back a page because later pages lie at more negative offsets.
+			if (lastDragDelta.x > movePageByDragSpeed) {
 				nowPage--;
 			}
-			if (vec.x < -movePageByDragSpeed) {
+			if (lastDragDelta.x < -movePageByDragSpeed) {
 				nowPage++;
 			}
 		}
 		if(moveY){
-			if (vec.y > movePageByDragSpeed) {
+			if (lastDragDelta.y > movePageByDragSpeed) {
 				nowPage--;
 			}
-			if (vec.y < -movePageByDragSpeed) {
+			if (lastDragDelta.y < -movePageByDragSpeed) {
 				nowPage++;
 			}
 		}
@@ -124,7 +123,7 @@ public class SelectType1 : PageSelect, IPointerUpHandler,IDragHandler,IPointerDo
 			}
 		}
 		draging = eventData.dragging;
-		vec = eventData.delta;
+		lastDragDelta = eventData.delta;
 	}
 
 	// Update is called once per frame

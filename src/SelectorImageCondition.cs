@@ -33,8 +33,8 @@ public class SelectorImageCondition : SelectorCondition {
 
     private void CullObjectByExceptSprite(Sprite exceptSprite) {
         for(int i = 0; i < targetSelector.results.Count; i++) {
-            Image targetMesh = targetSelector.results[i] as Image;
-            if(targetMesh.sprite == exceptSprite) {
+            Image targetImage = targetSelector.results[i] as Image;
+            if(targetImage.sprite == exceptSprite) {
                 targetSelector.results.RemoveAt(i);
                 i--;
             }
@@ -43,11 +43,11 @@ public class SelectorImageCondition : SelectorCondition {
 
     private void CullObjectByExpectSprite(List<Sprite> expectSpriteList) {
         for(int i = 0; i < targetSelector.results.Count; i++) {
-            Image targetMesh = targetSelector.results[i] as Image;
+            Image targetImage = targetSelector.results[i] as Image;
             bool cullFlag = true;
 
             for(int j = 0; j < expectSpriteList.Count; j++) {
-                if(targetMesh.sprite == expectSpriteList[j]) {
+                if(targetImage.sprite == expectSpriteList[j]) {
                     cullFlag = false;
                     break;
                 }
