@@ -317,13 +317,13 @@ public class BusRoadInfo : MonoBehaviour
         if (getOnMission != null)
         {
             on_number = getOnMission.waitPeopleCount;
-            onGroup.AddRange((getOnMission as GetOnBusNode).getInList);
+            onGroup.AddRange(getOnMission.getInList);
             targetPositions = getOnMission.peoplePositions;
         }
         else if (getOnAndOffMission != null)
         {
             on_number = getOnAndOffMission.waitPeopleCount;
-            onGroup.AddRange((getOnAndOffMission as GetOnAndOffBusNode).getInList);
+            onGroup.AddRange(getOnAndOffMission.getInList);
             targetPositions = getOnAndOffMission.peoplePositions;
         }
 
@@ -470,13 +470,13 @@ public class BusRoadInfo : MonoBehaviour
 
         if (getOffMission != null)
         {
-            (getOffMission as GetOffBusNode).getOutList.Clear();
-            (getOffMission as GetOffBusNode).getOutList.AddRange(currentMissionGetOffList);
+            getOffMission.getOutList.Clear();
+            getOffMission.getOutList.AddRange(currentMissionGetOffList);
         }
         else if (getOnAndOffMission != null)
         {
-            (getOnAndOffMission as GetOnAndOffBusNode).getOutList.Clear();
-            (getOnAndOffMission as GetOnAndOffBusNode).getOutList.AddRange(currentMissionGetOffList);
+            getOnAndOffMission.getOutList.Clear();
+            getOnAndOffMission.getOutList.AddRange(currentMissionGetOffList);
         }
         SetStudentParent(currentMissionGetOffList, false);
     }

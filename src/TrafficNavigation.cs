@@ -200,8 +200,7 @@ public class TrafficNavigation : MonoBehaviour
     [ContextMenu("ToggleNavigation")]
     public void ToggleNavigation()
     {
-        bool newflag = !enabled;
-        ToggleNavigation(newflag);
+        ToggleNavigation(!enabled);
     }
 
     public void ToggleNavigation(bool flag)
@@ -931,7 +930,7 @@ public class TrafficNavigation : MonoBehaviour
         float distance = 0;
         float nearestTf = 0;
         Vector3 nearestPoint = Vector3.zero;
-        float dotResult = 0;
+        float angle = 0;
         Vector3 cross2Position = Vector3.zero;
         Vector3 segmentForward = Vector3.zero;
         for (int i = 0; i < cross.directions.Count; i++)
@@ -945,8 +944,8 @@ public class TrafficNavigation : MonoBehaviour
                 cross2Position.y = 0;
                 segmentForward = segment.IsFirstControlPoint ? segment.transform.forward : -segment.transform.forward;
                 segmentForward.y = 0;
-                dotResult = Vector3.Angle(cross2Position, segmentForward);
-                if (dotResult > 90)
+                angle = Vector3.Angle(cross2Position, segmentForward);
+                if (angle > 90)
                 {
                     //不是正导向的道路，跳过
                     continue;
@@ -1465,8 +1464,7 @@ public class TrafficNavigation : MonoBehaviour
     private static void DrawLine(TrafficNavigationPath path)
     {
         List<Vector3> list = path.crossPath.worldPathPoints;
-        Color col = Color.green;
-        Gizmos.color = col;
+        Gizmos.color = Color.green;
         for (int i = 0; i < list.Count; i++)
         {
             if (i != 0)
