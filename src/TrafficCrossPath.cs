@@ -289,9 +289,9 @@ public class TrafficCrossPath {
         else if (availableCrossList.Count >= 2) {
             //超过两个路口可连结
 
-            TrafficCross startUpec = availableCrossList[0];
+            TrafficCross startCross = availableCrossList[0];
 
-            if (startUpec.IsPointOutConnect(source.nearstRoad)) {//源点的面朝路口内
+            if (startCross.IsPointOutConnect(source.nearstRoad)) {//源点的面朝路口内
                 TrafficNavigation.AddPointToList(ref startSegmentPath, source.nearstRoad, source.pointIndexForward, -1);
             }
             else {
@@ -302,12 +302,12 @@ public class TrafficCrossPath {
                 else {
                     //源点的面朝路口外
                     TrafficNavigation.AddPointToList(ref startSegmentPath, source.nearstRoad, source.pointIndexForward, -1);
-                    TrafficNavigation.AddPointToList(ref startSegmentPath, startUpec.GetInverseConnectedRoad(source.nearstRoad), 0, -1);
+                    TrafficNavigation.AddPointToList(ref startSegmentPath, startCross.GetInverseConnectedRoad(source.nearstRoad), 0, -1);
                 }
             }
 
-            TrafficCross endUpec = availableCrossList[availableCrossList.Count - 1];
-            if (endUpec.IsPointInConnect(target.nearstRoad)) {//目标点的面朝路口内
+            TrafficCross endCross = availableCrossList[availableCrossList.Count - 1];
+            if (endCross.IsPointInConnect(target.nearstRoad)) {//目标点的面朝路口内
                 TrafficNavigation.AddPointToList(ref endSegmentPath, target.nearstRoad, 0, target.pointIndexBackward);
             }
             else {
@@ -316,7 +316,7 @@ public class TrafficCrossPath {
                 }
                 else {
                     //目标点的面朝路口外
-                    TrafficNavigation.AddPointToList(ref endSegmentPath, endUpec.GetInverseConnectedRoad(target.nearstRoad), 0, -1);
+                    TrafficNavigation.AddPointToList(ref endSegmentPath, endCross.GetInverseConnectedRoad(target.nearstRoad), 0, -1);
                     TrafficNavigation.AddPointToList(ref endSegmentPath, target.nearstRoad, 0, target.pointIndexBackward);
                 }
             }

@@ -26,7 +26,7 @@ public class TrafficNavigationRoadAdapter : MonoBehaviour {
         if (road.Count == 0)
             return -1;
         float dist = float.MaxValue,f=0;
-        float d = 0;
+        float nearestF = 0;
         CurvySplineSegment rs = null;
         if (stopSegmentIndex == -1) {
             stopSegmentIndex = road.Count - 1;
@@ -43,13 +43,13 @@ public class TrafficNavigationRoadAdapter : MonoBehaviour {
 
             if (dis <= dist) {
                 rs = road[i];
-                d = f;
+                nearestF = f;
                 nearest = pos;
                 dist = dis;
             }
         }
 
-        return SegmentToTF(rs, d);
+        return SegmentToTF(rs, nearestF);
     }
 
     /// <summary>
