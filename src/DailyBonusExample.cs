@@ -12,7 +12,7 @@ public class DailyBonusExample : MonoBehaviour
     /// </summary>
     public void OnOpen()
     {
-        GameObject DailyBonus = (GameObject)Instantiate((GameObject)Resources.Load("DailyBonusCanvas"));
+        GameObject DailyBonus = Instantiate((GameObject)Resources.Load("DailyBonusCanvas"));
     }
 
     public void OneDayLater()

@@ -30,7 +30,7 @@ public class GetRewardAnim : MonoBehaviour
         if (targetText)
         {
             //生成飘字
-            _targetObj = Instantiate(targetText, targetText.position, targetText.rotation) as Transform;
+            _targetObj = Instantiate(targetText, targetText.position, targetText.rotation);
 
             _targetObj.gameObject.SetActive(true);
             _targetObj.parent = targetText.parent;
@@ -75,7 +75,7 @@ public class GetRewardAnim : MonoBehaviour
         }
         else
         {
-            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * 0.1f)
+            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent)
              .SetUpdate(true)
              .OnComplete(() => { Destroy(_targetObj.gameObject); });
         }

@@ -47,7 +47,7 @@ public class RatemeLevelHandler : MonoBehaviour {
         if (instance == null)
         {
             RatemeLevelHandler resource = Resources.Load<RatemeLevelHandler>(typeof(RatemeLevelHandler).ToString());
-            instance = (RatemeLevelHandler)Instantiate(resource);
+            instance = Instantiate(resource);
             instance.name = typeof(RatemeLevelHandler).Name;
             return instance;
         }

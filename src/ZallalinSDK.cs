@@ -129,10 +129,10 @@ public class ZallalinSDK : MonoBehaviour {
         bool r = false;
         if (_canRestore)
         {
-            PurchasableItem unity = Unibiller.GetPurchasableItemById(id);
-            if (null != unity && PurchaseType.NonConsumable == unity.PurchaseType)
+            PurchasableItem item = Unibiller.GetPurchasableItemById(id);
+            if (null != item && PurchaseType.NonConsumable == item.PurchaseType)
             {
-                if (Unibiller.GetPurchaseCount(unity) > 0)
+                if (Unibiller.GetPurchaseCount(item) > 0)
                 {
                     r = true;
                 }
@@ -437,7 +437,7 @@ public class ZallalinSDK : MonoBehaviour {
 			ZallalinSDK res=Resources.Load<ZallalinSDK>(typeof(ZallalinSDK).ToString());
 			if(res!=null)
 			{
-				instance=(ZallalinSDK)Instantiate(res);
+				instance=Instantiate(res);
 			}
 			else
 			{
