@@ -59,12 +59,12 @@ public class FirstPurchaseSingleton : MonoBehaviour {
     void onPurchased(PurchaseEvent e)
     {
         DOVirtual.DelayedCall(1.0f, ()=>{
-            CheckCheckFirstShowAction();
+            CheckFirstShowAction();
             FirstPurchaseCheckButton.CheckAllButtonState();
         });
     }
 
-    public void CheckCheckFirstShowAction()
+    public void CheckFirstShowAction()
     {
         if (PlayerPrefs.GetInt("FirstPurchaseReward", 0) == 0)
         {

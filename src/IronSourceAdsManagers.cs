@@ -141,7 +141,7 @@ public class IronSourceAdsManagers : MonoBehaviour
     {
         return Instance().CheckIsLockBanner();
     }
-    public static bool IsWantShowShowBanner()
+    public static bool IsWantShowBanner()
     {
         return isBannerWantShowNow;
     }
@@ -269,7 +269,7 @@ public class IronSourceAdsManagers : MonoBehaviour
                 // The child events object is parented here, so it persists with the manager across
                 // scene loads.
                 DontDestroyOnLoad(this.gameObject);
-                var ironSourceEventsInstance = (IronSourceEvents)Instantiate(ironSourceEventsPrefab, Vector3.zero, Quaternion.identity);
+                var ironSourceEventsInstance = Instantiate(ironSourceEventsPrefab, Vector3.zero, Quaternion.identity);
                 ironSourceEventsInstance.transform.SetParent(transform, false);
 
                 IronSource.Agent.reportAppStarted();
@@ -593,9 +593,9 @@ public class IronSourceAdsManagers : MonoBehaviour
             tem();
         }
     }
-    void RewardedVideoAdRewardedEvent(IronSourcePlacement ssp)
+    void RewardedVideoAdRewardedEvent(IronSourcePlacement placement)
     {
-        Append("RewardedVideoAdRewardedEvent, amount = " + ssp.getRewardAmount() + " name = " + ssp.getRewardName());
+        Append("RewardedVideoAdRewardedEvent, amount = " + placement.getRewardAmount() + " name = " + placement.getRewardName());
         CompleteRewardVideo();
     }
 
@@ -604,9 +604,9 @@ public class IronSourceAdsManagers : MonoBehaviour
         Append("RewardedVideoAdShowFailedEvent, code :  " + error.getCode() + ", description : " + error.getDescription());
     }
 
-    void RewardedVideoAdClickedEvent(IronSourcePlacement ssp)
+    void RewardedVideoAdClickedEvent(IronSourcePlacement placement)
     {
-        Append("RewardedVideoAdClickedEvent, name = " + ssp.getRewardName());
+        Append("RewardedVideoAdClickedEvent, name = " + placement.getRewardName());
     }
 
     void RewardedVideoAvailabilityChangedEvent(bool canShowAd)
@@ -647,7 +647,7 @@ public class IronSourceAdsManagers : MonoBehaviour
     /// </summary>
     public static bool IsBannerAdReady(BannerShowOptions targetShowOptions)
     {
-        var Ins = Instance();
+        Instance();
         if (CompareShowOptions(preBannerShowOptions, targetShowOptions))
         {
             return bannerLoaded;
@@ -657,13 +657,13 @@ public class IronSourceAdsManagers : MonoBehaviour
 
     public static bool IsInterstitialAdReady()
     {
-        var Ins = Instance();
+        Instance();
         return IronSource.Agent.isInterstitialReady();
     }
 
     public static bool IsRewardAdReady()
     {
-        var Ins = Instance();
+        Instance();
         return IronSource.Agent.isRewardedVideoAvailable();
     }
 

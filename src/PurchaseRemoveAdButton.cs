@@ -11,7 +11,7 @@ public class PurchaseRemoveAdButton : SDKComponent
     public UnityEvent RemoveADAdditionAction = new UnityEvent();
 
     public UnityEvent removeAdItemTipAction = new UnityEvent();
-    bool showedItemTipAniamton = true;
+    bool canShowItemTipAnimation = true;
 
     #region Unity CallBack
 
@@ -55,7 +55,7 @@ public class PurchaseRemoveAdButton : SDKComponent
 
     public void ShowItemAniamtor()
     {
-        if (!showedItemTipAniamton)
+        if (!canShowItemTipAnimation)
         {
             return;
         }
@@ -71,7 +71,7 @@ public class PurchaseRemoveAdButton : SDKComponent
 
     void ShowItemAniamtorWithoutDelay()
     {
-        showedItemTipAniamton = false;
+        canShowItemTipAnimation = false;
         if (removeAdItemTipAction != null)
         {
             removeAdItemTipAction.Invoke();
